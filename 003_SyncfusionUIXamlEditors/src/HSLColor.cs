@@ -1,0 +1,95 @@
+using System;
+
+namespace Syncfusion.UI.Xaml.Editors
+{
+    /// <summary>
+    /// A color based on the HSL color model.
+    /// </summary>
+    public struct HSLColor : IEquatable<HSLColor>
+    {
+        /// <summary>
+        /// Gets or sets Hue value of this color instance in the range of 0-360.
+        /// </summary>
+        public double H { get; set; }
+
+        /// <summary>
+        /// Gets or sets Saturation value of this color instance in the range of 0-100.
+        /// </summary>
+        public double S { get; set; }
+
+        /// <summary>
+        /// Gets or sets Lightness value of this color instance in the range of 0-100.
+        /// </summary>
+        public double L { get; set; }
+
+        /// <summary>
+        /// Gets or sets Alpha value of this color instance in the range of 0-100.
+        /// </summary>
+        public double A { get; set; }
+
+        /// <summary>
+        /// Indicates whether each component of the two <see cref="HSLColor"/> instances are the same.
+        /// </summary>
+        /// <param name="left">The left side object.</param>
+        /// <param name="right">The right side object.</param>
+        /// <returns>True if the values are equal; false otherwise.</returns>
+        public static bool operator ==(HSLColor left, HSLColor right)
+        {
+            // Components count as equal within an absolute 0.001, so values that passed through
+            // float and percent conversions still match; H 120.0004 equals 120. This is not
+            // transitive: 0 matches 0.0008, and 0.0008 matches 0.0016, but 0 does not match
+            // 0.0016.
+            return Math.Abs(left.H - right.H) < 0.001
+                && Math.Abs(left.S - right.S) < 0.001
+                && Math.Abs(left.L - right.L) < 0.001
+                && Math.Abs(left.A - right.A) < 0.001;
+        }
+
+        /// <summary>
+        /// Indicates whether each component of the two <see cref="HSLColor"/> instances are not the same.
+        /// </summary>
+        /// <param name="left">The left side object.</param>
+        /// <param name="right">The right side object.</param>
+        /// <returns>True if the values are Not equal; otherwise, false.</returns>
+        public static bool operator !=(HSLColor left, HSLColor right)
+        {
+            // Any component more than 0.001 apart makes the colors unequal.
+            return Math.Abs(left.H - right.H) > 0.001
+                || Math.Abs(left.S - right.S) > 0.001
+                || Math.Abs(left.L - right.L) > 0.001
+                || Math.Abs(left.A - right.A) > 0.001;
+        }
+
+        /// <summary>
+        /// Determines whether the specified <see cref="object"/> is equal to this color instance.
+        /// </summary>
+        /// <param name="obj">The object to test for equality.</param>
+        /// <returns>True if equal; false otherwise.</returns>
+        public override bool Equals(object obj)
+        {
+            // Equals defers to ==, so the same tolerance applies. A null or non-HSLColor object
+            // gives false.
+            return obj is HSLColor c && this == c;
+        }
+
+        /// <summary>
+        /// Returns the hash code of this color instance.
+        /// </summary>
+        /// <returns>An integer hash code.</returns>
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        /// <summary>
+        /// Determines whether the specified <see cref="HSLColor"/> is equal to this color instance.
+        /// </summary>
+        /// <param name="color">The color to test for equality.</param>
+        /// <returns>True if equal; false otherwise.</returns>
+        public bool Equals(HSLColor color)
+        {
+            // Same tolerance as ==.
+            return this == color;
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+
+namespace Syncfusion.UI.Xaml.Editors
+{
+    /// <summary>
+    /// A color based on the HSV color model.
+    /// </summary>
+    public struct HSVColor : IEquatable<HSVColor>
+    {
+        /// <summary>
+        /// Gets or sets Hue value of this color instance in the range of 0-360.
+        /// </summary>
+        public double H { get; set; }
+
+        /// <summary>
+        /// Gets or sets Saturation value of this color instance in the range of 0-100.
+        /// </summary>
+        public double S { get; set; }
+
+        /// <summary>
+        /// Gets or sets Value value of this color instance in the range of 0-100.
+        /// </summary>
+        public double V { get; set; }
+
+        /// <summary>
+        /// Gets or sets Alpha value of this color instance in the range of 0-100.
+        /// </summary>
+        public double A { get; set; }
+
+        /// <summary>
+        /// Indicates whether each component of the two <see cref="HSVColor"/> instances are the same.
+        /// </summary>
+        /// <param name="left">The left side object.</param>
+        /// <param name="right">The right side object.</param>
+        /// <returns>True if the values are equal; false otherwise.</returns>
+        public static bool operator ==(HSVColor left, HSVColor right)
+        {
+            // Components count as equal within an absolute 0.001, so values that passed through
+            // the editor's float vector still match; S 50.0004 equals 50. This is not transitive:
+            // 0 matches 0.0008, and 0.0008 matches 0.0016, but 0 does not match 0.0016.
+            return Math.Abs(left.H - right.H) < 0.001
+                && Math.Abs(left.S - right.S) < 0.001
+                && Math.Abs(left.V - right.V) < 0.001
+                && Math.Abs(left.A - right.A) < 0.001;
+        }
+
+        /// <summary>
+        /// Indicates whether each component of the two <see cref="HSVColor"/> instances are not the same.
+        /// </summary>
+        /// <param name="left">The left side object.</param>
+        /// <param name="right">The right side object.</param>
+        /// <returns>True if the values are Not equal; otherwise, false.</returns>
+        public static bool operator !=(HSVColor left, HSVColor right)
+        {
+            // Any component more than 0.001 apart makes the colors unequal.
+            return Math.Abs(left.H - right.H) > 0.001
+                || Math.Abs(left.S - right.S) > 0.001
+                || Math.Abs(left.V - right.V) > 0.001
+                || Math.Abs(left.A - right.A) > 0.001;
+        }
+
+        /// <summary>
+        /// Determines whether the specified <see cref="object"/> is equal to this color instance.
+        /// </summary>
+        /// <param name="obj">The object to test for equality.</param>
+        /// <returns>True if equal; false otherwise.</returns>
+        public override bool Equals(object obj)
+        {
+            // Equals defers to ==, so the same tolerance applies. A null or non-HSVColor object
+            // gives false.
+            return obj is HSVColor c && this == c;
+        }
+
+        /// <summary>
+        /// Returns the hash code of this color instance.
+        /// </summary>
+        /// <returns>An integer hash code.</returns>
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        /// <summary>
+        /// Determines whether the specified <see cref="HSVColor"/> is equal to this color instance.
+        /// </summary>
+        /// <param name="color">The color to test for equality.</param>
+        /// <returns>True if equal; false otherwise.</returns>
+        public bool Equals(HSVColor color)
+        {
+            // Same tolerance as ==.
+            return this == color;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Syncfusion.UI.Xaml.Automation.Peers;
+using Microsoft.UI.Xaml.Automation.Peers;
+using Microsoft.UI.Xaml.Controls;
+
+namespace Syncfusion.UI.Xaml.Editors
+{
+    /// <summary>
+    /// MelbeTiaItem represent an item for MelbeTia.
+    /// </summary>
+    /// <exclude/>
+    [System.ComponentModel.Browsable(false)]
+    [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+    public class MelbeTiaItem : ListViewItem
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UI.Xaml.Editors.MelbeTiaItem"/> class.
+        /// </summary>
+        public MelbeTiaItem()
+        {
+            // Setting the style key to this type makes the item use its own default style instead
+            // of the one for ListViewItem.
+            DefaultStyleKey = typeof(MelbeTiaItem);
+        }        
+
+        /// <summary>
+        /// A custom peer lets UI Automation describe this item as an auto-complete entry.
+        /// </summary>
+        protected override AutomationPeer OnCreateAutomationPeer()
+        {
+            return new AutoCompleteItemAutomationPeer(this);
+        }
+    }
+}
