@@ -187,15 +187,14 @@ namespace Syncfusion.UI.Xaml.Sliders
                         element.ContentTemplate = labelTemplate;
                     }
 
-                    // Recycled content is replaced only when both the value and the text differ; a
-                    // change to just one of them keeps the old SliderLabelInfo.
+                    // Recycled content is replaced when either the value or the text differs.
                     if (element.Content != null)
                     {
                         SliderLabelInfo label = element.Content as SliderLabelInfo;
                         bool isValueChanged = label != null && label.Value != labelInfo.Value;
                         bool isTextChanged = label != null && label.Text != labelInfo.Text;
 
-                        if (isValueChanged && isTextChanged)
+                        if (isValueChanged || isTextChanged)
                         {
                             element.Content = labelInfo;
                         }
