@@ -189,6 +189,7 @@ namespace Syncfusion.UI.Xaml.Sliders
         /// </summary>
         public static readonly DependencyProperty DisabledBrushProperty =
             DependencyProperty.Register(nameof(DisabledBrush), typeof(Brush), typeof(SliderBase), new PropertyMetadata(null, OnScalePropertyChanged));
+
         #endregion
 
         #region Fields
@@ -482,6 +483,7 @@ namespace Syncfusion.UI.Xaml.Sliders
             get { return (Brush)this.GetValue(DisabledBrushProperty); }
             set { this.SetValue(DisabledBrushProperty, value); }
         }
+
         /// <summary>
         /// Gets the labels of the range; they also place the major ticks and the dividers.
         /// </summary>
