@@ -4,7 +4,10 @@ using Windows.Foundation;
 
 namespace Syncfusion.UI.Xaml.Notifications
 {
-    internal class BadgePanel : Canvas
+    /// <summary>
+    /// Places each badge over its container's content; the BadgeContainer template creates it.
+    /// </summary>
+    public class BadgePanel : Canvas
     {
         protected override Size ArrangeOverride(Size finalSize)
         {

@@ -170,7 +170,7 @@ namespace Syncfusion.UI.Xaml.Notifications
         /// <summary>
         /// Gets or sets double indicating the row of busy content
         /// </summary>
-        internal int ContentRow
+        public int ContentRow
         {
             // Written only by OnContentPositionChanged, with a value from 0 to 2.
             get { return (int)GetValue(ContentRowProperty); }
@@ -180,7 +180,7 @@ namespace Syncfusion.UI.Xaml.Notifications
         /// <summary>
         /// Gets or sets double indicating the column of busy content.
         /// </summary>
-        internal int ContentColumn
+        public int ContentColumn
         {
             // Written only by OnContentPositionChanged, with a value from 0 to 2.
             get { return (int)GetValue(ContentColumnProperty); }
@@ -190,7 +190,7 @@ namespace Syncfusion.UI.Xaml.Notifications
         /// <summary>
         /// Gets or sets double indicating the height of busy indicator.
         /// </summary>
-        internal double IndicatorHeight
+        public double IndicatorHeight
         {
             // Derived as SizeFactor times 100 and not meant to be set on its own.
             get { return (double)GetValue(SfBusyIndicator.IndicatorHeightProperty); }
@@ -200,7 +200,7 @@ namespace Syncfusion.UI.Xaml.Notifications
         /// <summary>
         /// Gets or sets double indicating the width of busy content.
         /// </summary>
-        internal double IndicatorWidth
+        public double IndicatorWidth
         {
             // Always set to the same value as IndicatorHeight, so the indicator stays square.
             get { return (double)GetValue(SfBusyIndicator.IndicatorWidthProperty); }
@@ -210,7 +210,7 @@ namespace Syncfusion.UI.Xaml.Notifications
         /// <summary>
         /// Gets or sets double indicating the width of right grid witout the width of rectangle.
         /// </summary>
-        internal double RightGridWidth
+        public double RightGridWidth
         {
             // Derived from the oscillating box grid width less RectangleSize each time that grid
             // changes size.
@@ -221,7 +221,7 @@ namespace Syncfusion.UI.Xaml.Notifications
         /// <summary>
         /// Gets or sets double indicating the width of left grid witout the width of rectangle.
         /// </summary>
-        internal double LeftGridWidth
+        public double LeftGridWidth
         {
             // Always the negative of RightGridWidth, the far left end of the box's travel.
             get { return (double)GetValue(SfBusyIndicator.LeftGridWidthProperty); }
@@ -231,7 +231,7 @@ namespace Syncfusion.UI.Xaml.Notifications
         /// <summary>
         /// Gets or sets double indicating the size of rectangle.
         /// </summary>
-        internal double RectangleSize
+        public double RectangleSize
         {
             // Derived as SizeFactor times 10 plus 2, so it stays between 2 and 12 for values in
             // range.

@@ -293,8 +293,7 @@ namespace Syncfusion.UI.Xaml.Notifications
                             // instead of leaving it without a started clock.
                             this.storyBoard.Begin();
                             this.storyBoard.Pause();
-                            // isPaused is never reset, so after the first pause every later Normal
-                            // pass resumes the storyboard instead of restarting it.
+                            // Reset by the next Normal pass, which resumes the storyboard.
                             isPaused = true;
                         }
                     }
@@ -311,6 +310,7 @@ namespace Syncfusion.UI.Xaml.Notifications
                         if (isPaused)
                         {
                             this.storyBoard.Resume();
+                            isPaused = false;
                         }
                         else
                         {
@@ -353,14 +353,16 @@ namespace Syncfusion.UI.Xaml.Notifications
             {
                 if (busyIndicator.IsActive)
                 {
-                    // IsActive only toggles Visibility; it does not call UpdateVisualState, so the
-                    // storyboard is not restarted here.
+                    // IsActive toggles Visibility, then UpdateVisualState restarts or stops the
+                    // storyboard to match.
                     busyIndicator.Visibility = Visibility.Visible;
                 }
                 else
                 {
                     busyIndicator.Visibility = Visibility.Collapsed;
                 }
+
+                busyIndicator.UpdateVisualState();
             }
         }
 

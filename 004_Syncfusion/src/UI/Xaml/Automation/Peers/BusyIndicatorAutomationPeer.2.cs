@@ -11,7 +11,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
     /// <para>UIAutomation is a Microsoft Windows framework that provides programmatic access to most user interface (UI) elements on the desktop. Automation peers are core to UIAutomation. UIAutomation clients use automation peers to access and manipulate UI elements.</para>
     /// <para>Every UI element should create an automation peer class that encapsulates the UI automation semantics of the specific control. It should also export a mapping from an element to its corresponding peer. The automation peer also provides a place to implement member functions that are control-specific.</para>
     /// </summary>
-    public class BusyIndicatorAutomationPeer : FrameworkElementAutomationPeer, IInvokeProvider
+    public partial class BusyIndicatorAutomationPeer : FrameworkElementAutomationPeer, IInvokeProvider
     {
         /// <summary>
         ///  Initializes a new instance of the <see cref="BusyIndicatorAutomationPeer"/>. 
@@ -23,17 +23,6 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         }
 
         #region Overriding Methods
-
-        /// <summary>
-        /// Returns the initial value of the AutomationProperties.HelpText or AutomationProperties.Name property.
-        /// </summary>
-        /// <returns>Returns the automation presentation inside <see cref="SfBusyIndicator"/></returns>
-        protected override string GetNameCore()
-        {
-            // Screen readers always announce this fixed name, whatever AutomationProperties.Name
-            // is set to on the control.
-            return "Busy";
-        }
 
         /// <summary>
         /// Gets the control type for the element associated with the UI Automation peer. 

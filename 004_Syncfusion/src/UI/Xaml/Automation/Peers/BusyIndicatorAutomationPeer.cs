@@ -11,28 +11,10 @@ using Syncfusion.UI.Xaml.Notifications;
 namespace Syncfusion.UI.Xaml.Automation.Peers
 {
     /// <summary>
-    /// Accessibility peer for SfBusyIndicator, which clients see as an Edit control named after its
-    /// busy content.
+    /// Accessibility peer for SfBusyIndicator, named after its busy content.
     /// </summary>
-    public class BusyIndicatorAutomationPeer : FrameworkElementAutomationPeer
+    public partial class BusyIndicatorAutomationPeer : FrameworkElementAutomationPeer
     {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="BusyIndicatorAutomationPeer"/> class.
-        /// </summary>
-        /// <param name="control">The control.</param>
-        public BusyIndicatorAutomationPeer(SfBusyIndicator control) : base(control)
-        {
-        }
-
-        /// <summary>
-        /// Gets the control automation type.
-        /// </summary>
-        /// <returns></returns>
-        protected override Microsoft.UI.Xaml.Automation.Peers.AutomationControlType GetAutomationControlTypeCore()
-        {
-            return Microsoft.UI.Xaml.Automation.Peers.AutomationControlType.Edit;
-        }
-
         /// <summary>
         /// Gets the instance of SfBusyIndicator.
         /// </summary>
@@ -55,9 +37,9 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
             }
             else
             {
-                // The content text is joined with no separator, so "Loading" gives
-                // "LoadingSfBusyIndicator".
-                return BusyIndicator.BusyContent.ToString() + "SfBusyIndicator";
+                // The content text is joined with a separator, so "Loading" gives
+                // "Loading SfBusyIndicator".
+                return BusyIndicator.BusyContent.ToString() + " SfBusyIndicator";
             }
         }
     }
