@@ -368,7 +368,7 @@ namespace Syncfusion.UI.Xaml.Editors
                throw new ArgumentNullException(nameof(e));
             }
 
-            base.OnKeyDown(e); if (e == null && !this.IsEnabled)
+            base.OnKeyDown(e); if (!this.IsEnabled)
             {
                 return;
             }
@@ -409,7 +409,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
             base.OnKeyUp(e);
 
-            if (e == null && !this.IsEnabled)
+            if (!this.IsEnabled)
             {
                 return;
             }
