@@ -50,6 +50,8 @@ namespace Syncfusion.UI.Xaml.Editors
     public class MelbeTia : DropDownListBase
     {
         private const string ClearButton = "ClearButton";
+        private const string HighlightIconPresenter = "HighlightIconPresenter";
+        private const string ClearIconPresenter = "ClearIconPresenter";
         private const string FocusedState = "Focused";
         private Button clearButton;
         // This field holds the token from RegisterPropertyChangedCallback for TextProperty; it is
@@ -1106,7 +1108,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 {
                     var tokenItem = new AutoCompleteTokenItem();
                     tokenItem.ShowEditableTextBox = true;
-                    CreateTokenItem(tokenItem);
+                    CreateTokenItem(tokenItem, true);
                 }
             }
         }

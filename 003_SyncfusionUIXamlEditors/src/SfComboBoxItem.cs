@@ -4,6 +4,7 @@ using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Automation.Peers;
 using Syncfusion.UI.Xaml.Automation.Peers;
+using ComboBoxItemAutomationPeer = Syncfusion.UI.Xaml.Automation.Peers.ComboBoxItemAutomationPeer;
 
 namespace Syncfusion.UI.Xaml.Editors
 {
