@@ -2383,7 +2383,7 @@ namespace Syncfusion.UI.Xaml.Editors
                     foreach (var token in this.TokenContainer.Items)
                     {
                         var existingTokenItem = token as TokenItem;
-                        if (existingTokenItem != null && existingTokenItem.DataContext.Equals(item))
+                        if (existingTokenItem != null && Equals(existingTokenItem.DataContext, item))
                         {
                             tokenItem = existingTokenItem;
                         }
