@@ -201,7 +201,9 @@ namespace Syncfusion.UI.Xaml.Editors
         internal static List<MaskProperties> ParseRegEx(string mask)
         {
             List<MaskProperties> elements = new List<MaskProperties>();
-            string complete = "^(?:" + mask.TrimStart('^').TrimEnd('$') + ")$";
+            int first = mask.StartsWith('^') ? 1 : 0;
+            int last = mask.EndsWith('$') && !mask.EndsWith("\\$") ? mask.Length - 1 : mask.Length;
+            string complete = "^(?:" + mask.Substring(first, System.Math.Max(0, last - first)) + ")$";
             int i = 0;
             while (i < mask.Length)
             {
