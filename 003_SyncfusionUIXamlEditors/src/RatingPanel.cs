@@ -40,7 +40,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 {
                     var child = this.Children[i];
                     child.Arrange(new Rect(offset, 0, viewWidth, viewHeight));
-                    offset += viewHeight;
+                    offset += viewWidth;
                 }
             }
             else

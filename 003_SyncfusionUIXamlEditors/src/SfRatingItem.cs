@@ -55,18 +55,18 @@ namespace Syncfusion.UI.Xaml.Editors
         /// Using a <see cref="T:DependencyProperty"/> as the backing store for RatedItemStyle.
         /// </summary>
         internal static readonly DependencyProperty RatedItemStyleProperty =
-            DependencyProperty.Register("RatedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null));
+            DependencyProperty.Register("RatedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null, OnTemplatePartValueChanged));
 
         /// <summary>
         /// Using a <see cref="T:DependencyProperty"/> as the backing store for UnratedItemStyle.
         /// </summary>
         internal static readonly DependencyProperty UnratedItemStyleProperty =
-            DependencyProperty.Register("UnratedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null));
+            DependencyProperty.Register("UnratedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null, OnTemplatePartValueChanged));
 
         /// <summary>
         /// Using a <see cref="T:DependencyProperty"/> as the backing store for ToolTipContent.
         /// </summary>
-        internal static readonly DependencyProperty ToolTipContentProperty = DependencyProperty.Register("ToolTipContent", typeof(string), typeof(SfRatingItem), new PropertyMetadata(null));
+        internal static readonly DependencyProperty ToolTipContentProperty = DependencyProperty.Register("ToolTipContent", typeof(string), typeof(SfRatingItem), new PropertyMetadata(null, OnTemplatePartValueChanged));
 
         #endregion
 
@@ -505,6 +505,20 @@ namespace Syncfusion.UI.Xaml.Editors
         private bool IsHorizontal()
         {
             return Rating.Orientation == Orientation.Horizontal;
+        }
+
+        /// <summary>
+        /// Hands the rated and unrated styles and the tooltip text to the template parts that show them.
+        /// </summary>
+        private static void OnTemplatePartValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var item = (SfRatingItem)d;
+            if (item.ratedPath != null)
+                item.ratedPath.Style = item.RatedItemStyle;
+            if (item.unratedPath != null)
+                item.unratedPath.Style = item.UnratedItemStyle;
+            if (item.textBlock != null)
+                item.textBlock.Text = item.ToolTipContent ?? string.Empty;
         }
         #endregion
     }

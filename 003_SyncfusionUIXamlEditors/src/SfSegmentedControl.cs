@@ -513,7 +513,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             if (Items != null)
             {
-                for (int i = 0; i <= Items.Count; i++)
+                for (int i = 0; i < Items.Count; i++)
                 {
                     SfSegmentedItem sfSegmentedItem = GetSegmentedItem(i);
 
