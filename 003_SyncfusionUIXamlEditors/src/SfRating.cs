@@ -112,7 +112,6 @@ namespace Syncfusion.UI.Xaml.Editors
         public SfRating()
         {
             this.DefaultStyleKey = typeof(SfRating);
-            this.IsEnabledChanged += (s, e) => this.UpdateItemStyles();
             this.CreateItems();
         }
 
@@ -355,16 +354,30 @@ namespace Syncfusion.UI.Xaml.Editors
             for (var i = 0; i < this.ItemsCount; i++)
             {
                 var item = new SfRatingItem { Rating = this, Width = this.ItemSize, Height = this.ItemSize };
+                // An item follows the rating's IsEnabled, so its own change restyles it.
+                item.IsEnabledChanged += (s, e) => this.UpdateItemStyle((SfRatingItem)s);
                 this.items.Add(item);
                 this.panel.Children.Add(item);
             }
         }
 
+        /// <summary>
+        /// Redraws the items for the value; with a template selector, the items then take their
+        /// chosen templates again, as redrawing shows the default view.
+        /// </summary>
         private void UpdateRatedValues()
         {
             foreach (var item in this.items)
             {
                 item.UpdateRatedValue();
+            }
+
+            if (this.ItemTemplateSelector != null)
+            {
+                foreach (var item in this.items)
+                {
+                    item.UpdateContentTemplate();
+                }
             }
         }
 
@@ -376,10 +389,15 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             foreach (var item in this.items)
             {
-                if (VisualTreeHelper.GetChildrenCount(item) > 0)
-                {
-                    item.UpdateRatedItemStyle();
-                }
+                this.UpdateItemStyle(item);
+            }
+        }
+
+        private void UpdateItemStyle(SfRatingItem item)
+        {
+            if (VisualTreeHelper.GetChildrenCount(item) > 0)
+            {
+                item.UpdateRatedItemStyle();
             }
         }
 
