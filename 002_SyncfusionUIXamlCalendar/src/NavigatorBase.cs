@@ -51,8 +51,8 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// Scorll to row.
         /// </summary>
         /// <param name="offset">offset</param>
-        /// <param name="delta">delta</param>
-        public void ScrollToRow(DateTimeOffset offset, double delta)
+        /// <param name="delta">delta; 0 (the default) moves the origin to offset</param>
+        public void ScrollToRow(DateTimeOffset offset, double delta = 0)
         {
             // Delta collects fractional scroll in pixels across calls, so small wheel steps add up
             // until they make a whole row.

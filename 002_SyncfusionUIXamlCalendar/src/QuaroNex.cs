@@ -228,7 +228,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// </summary>
         public static readonly DependencyProperty NavigationDirectionProperty = DependencyProperty.Register(
             "NavigationDirection", typeof(Orientation), typeof(QuaroNex),
-            new PropertyMetadata(null, OnNavigationDirectionChanged));
+            new PropertyMetadata(Orientation.Vertical, OnNavigationDirectionChanged));
 
         /// <summary>
         /// Identifies the <see cref="ShowWeekNumbers"/> dependency property.

@@ -17,7 +17,6 @@ namespace Syncfusion.UI.Xaml.Calendar
     using Microsoft.UI.Xaml.Controls;
     using Microsoft.UI.Xaml.Controls.Primitives;
     using Microsoft.UI.Xaml.Input;
-    using Syncfusion.UI.Xaml.Shared;
     using Windows.UI.Core;
 
     /// <summary>
@@ -790,13 +789,13 @@ namespace Syncfusion.UI.Xaml.Calendar
                 this.SetSelectedDate(this.SelectedDate, this.quaroNex.SelectedDate);
             }
 
-            // None places the caret without a selection, Date focuses the box, and DateTime
+            // None places the caret without a selection, Normal focuses the box, and Mask
             // reselects the current field.
             if (this.EditMode == DateTimeEditMode.None)
             {
                 this.MaskTextBox.SelectionLength = 0;
             }
-            else if (this.EditMode == DateTimeEditMode.Date)
+            else if (this.EditMode == DateTimeEditMode.Normal)
             {
                 UpdateTextBoxFocus(this.MaskTextBox);
             }
@@ -1234,9 +1233,9 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="e">Provides information about the event.</param>
         private void MaskTextBoxOnPointerWheelChanged(object sender, PointerRoutedEventArgs e)
         {
-            // The wheel edits only while DateTime mode has focus and the box is writable.
+            // The wheel edits only while Mask mode has focus and the box is writable.
             // Otherwise the event is left for scrolling.
-            if (!(this.EditMode == DateTimeEditMode.DateTime && this.MaskTextBox.FocusState != FocusState.Unfocused)
+            if (!(this.EditMode == DateTimeEditMode.Mask && this.MaskTextBox.FocusState != FocusState.Unfocused)
                 || this.MaskTextBox.IsReadOnly)
             {
                 return;
@@ -1552,9 +1551,9 @@ namespace Syncfusion.UI.Xaml.Calendar
                 this.SetValue(SelectedDateProperty, null);
             }
 
-            if (this.EditMode == DateTimeEditMode.Date)
+            if (this.EditMode == DateTimeEditMode.Normal)
             {
-                // Only Date mode empties the text directly. In other modes the text keeps whatever
+                // Only Normal mode empties the text directly. In other modes the text keeps whatever
                 // the property change produced.
                 this.MaskTextBox.Text = string.Empty;
             }
@@ -1700,7 +1699,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             var isValidDate = this.DateTimeHandlerValue.IsValidDate(this.MaskTextBox.Text)?.FirstOrDefault() ?? false;
             var isValid = (bool)isValidDate;
             DateTimeOffset? newSelectedValue;
-            if (this.EditMode == DateTimeEditMode.Date && !string.IsNullOrEmpty(this.MaskTextBox.Text)
+            if (this.EditMode == DateTimeEditMode.Normal && !string.IsNullOrEmpty(this.MaskTextBox.Text)
                 && isValid)
             {
                 // Parsing runs a second time to fetch the date at index 1. DateTimeOffset.MinValue
@@ -1734,11 +1733,11 @@ namespace Syncfusion.UI.Xaml.Calendar
             {
                 this.SetSelectedDate(this.SelectedDate, null);
             }
-            else if (this.EditMode == DateTimeEditMode.DateTime)
+            else if (this.EditMode == DateTimeEditMode.Mask)
             {
-                // In DateTime mode the handler first reconciles the partly edited fields into
+                // In Mask mode the handler first reconciles the partly edited fields into
                 // CurrentDate, and that result is what gets committed.
-                this.DateTimeHandlerValue.ValidateDateTimeField();
+                this.DateTimeHandlerValue.ValidateDateTimeField(VirtualKey.None);
                 if (!this.IsBlackOutDate(this.DateTimeHandlerValue.CurrentDate, false))
                 {
                     this.SetSelectedDate(this.SelectedDate, this.DateTimeHandlerValue.CurrentDate);
@@ -1760,7 +1759,7 @@ namespace Syncfusion.UI.Xaml.Calendar
                 this.DateTimeHandlerValue.DisplayText = this.MaskTextBox.Text;
             }
 
-            this.DateTimeHandlerValue.ValidateDateTimeField();
+            this.DateTimeHandlerValue.ValidateDateTimeField(VirtualKey.None);
             this.DateTimeHandlerValue.UpdateDisplayText();
             // The drop-down calendar is pushed the committed value and range, so that opening it
             // right after typing shows the same date.
@@ -1812,13 +1811,13 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="e">Provides information about the event.</param>
         private void MaskTextBoxOnPreviewKeyDown(object sender, KeyRoutedEventArgs e)
         {
-            if (this.EditMode == DateTimeEditMode.Date && (e.Key == VirtualKey.Enter || e.Key == VirtualKey.Tab))
+            if (this.EditMode == DateTimeEditMode.Normal && (e.Key == VirtualKey.Enter || e.Key == VirtualKey.Tab))
             {
                 this.UpdateDateOnLostFocus();
             }
-            else if (this.EditMode == DateTimeEditMode.DateTime && !this.MaskTextBox.IsReadOnly)
+            else if (this.EditMode == DateTimeEditMode.Mask && !this.MaskTextBox.IsReadOnly)
             {
-                // In DateTime mode, deleting the whole selected text clears the value when null is
+                // In Mask mode, deleting the whole selected text clears the value when null is
                 // allowed, and the key is consumed.
                 if (!string.IsNullOrEmpty(this.MaskTextBox.SelectedText) && this.MaskTextBox.SelectedText.Length == this.MaskTextBox.Text.Length
                     && this.AllowNull && (e.Key == VirtualKey.Back || e.Key == VirtualKey.Delete))
@@ -1931,7 +1930,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="e">Provides information about the event.</param>
         private void MaskTextBoxOnPointerPressed(object sender, PointerRoutedEventArgs e)
         {
-            if (this.EditMode != DateTimeEditMode.DateTime || this.MaskTextBox.IsReadOnly)
+            if (this.EditMode != DateTimeEditMode.Mask || this.MaskTextBox.IsReadOnly)
             {
                 return;
             }
@@ -1941,7 +1940,7 @@ namespace Syncfusion.UI.Xaml.Calendar
                 // The caret position is saved, because field validation rewrites the text and
                 // would otherwise move the caret away from where the user clicked.
                 var start = this.MaskTextBox.SelectionStart;
-                this.DateTimeHandlerValue.ValidateDateTimeField();
+                this.DateTimeHandlerValue.ValidateDateTimeField(VirtualKey.None);
                 this.MaskTextBox.SelectionStart = start;
             }
         }

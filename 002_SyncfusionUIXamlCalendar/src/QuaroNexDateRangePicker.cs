@@ -668,6 +668,12 @@ namespace Syncfusion.UI.Xaml.Calendar
 			}
 			base.OnAcceptButtonClicked();
 		}
+
+		/// <inheritdoc/>
+		protected override AutomationPeer OnCreateAutomationPeer()
+		{
+			return new CalendarDateRangePickerAutomationPeer(this);
+		}
 		#endregion
 
 		#region on Pointer state changed
