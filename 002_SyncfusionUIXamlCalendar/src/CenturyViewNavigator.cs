@@ -326,8 +326,8 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <returns>Returns true or false</returns>
         protected internal override bool IsBeyondMinMaxDate(CalendarItemInfo info)
         {
-            DateTimeOffset minDate = this.GetMinDate();
-            DateTimeOffset maxDate = this.GetMaxDate();
+            DateTimeOffset minDate = this.GetMinDate(false);
+            DateTimeOffset maxDate = this.GetMaxDate(false);
 
             if (info is CalendarYearRangeItemInfo calendarYearRangeInfo)
             {

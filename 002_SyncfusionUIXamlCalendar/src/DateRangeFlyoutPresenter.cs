@@ -237,8 +237,8 @@ namespace Syncfusion.UI.Xaml.Calendar
 
             if (newValue != null)
             {
-                // A new range reaches the calendar only if the calendar already holds a range.
-                if (flyout?.LeftCalendar?.SelectedRange != null)
+                // A new range reaches the calendar unless it already holds the same days.
+                if (flyout?.LeftCalendar != null)
                 {
                     if (!newValue.IsEqual(flyout.LeftCalendar.SelectedRange))
                     {

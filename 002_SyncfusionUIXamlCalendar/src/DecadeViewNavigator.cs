@@ -302,8 +302,8 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <returns>Returns true or false</returns>
         protected internal override bool IsBeyondMinMaxDate(CalendarItemInfo info)
         {
-            DateTimeOffset minDate = this.GetMinDate();
-            DateTimeOffset maxDate = this.GetMaxDate();
+            DateTimeOffset minDate = this.GetMinDate(false);
+            DateTimeOffset maxDate = this.GetMaxDate(false);
             // The bounds check uses whole years. A year that contains the min or max date stays
             // enabled.
             if (info.Date.Year < minDate.Year || info.Date.Year > maxDate.Year)

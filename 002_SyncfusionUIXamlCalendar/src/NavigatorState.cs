@@ -1317,7 +1317,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             {
                 selectedDate = null;
                 this.currentlySelectedItem = null;
-                model.DateInfo.Remove(CalendarDateInfo.Selected);
+                model.DateInfo = model.DateInfo.Remove(CalendarDateInfo.Selected);
             }
             else if (model != null)
             {

@@ -1525,12 +1525,12 @@ namespace Syncfusion.UI.Xaml.Calendar
             // here.
             this.navigatorState?.OnSelectedDatesCollectionChanged(newCollection);
 
-            // SelectedDatesChanged needs both OldItems and NewItems, which a Replace carries. A
-            // plain Add, Remove or Reset updates the navigator without raising it.
-            if (this.SelectedDatesChanged != null && newCollection != null && oldCollection != null)
+            // SelectedDatesChanged is raised for every change that carries items (Add, Remove,
+            // Replace); the side a change does not carry is passed empty.
+            if (this.SelectedDatesChanged != null && (newCollection != null || oldCollection != null))
             {
                 SelectedDatesChangedEventArgs selectedValueChanagedArgs =
-                new SelectedDatesChangedEventArgs(newCollection, oldCollection);
+                new SelectedDatesChangedEventArgs(newCollection ?? new List<DateTimeOffset>(), oldCollection ?? new List<DateTimeOffset>());
                 this.SelectedDatesChanged.Invoke(this, selectedValueChanagedArgs);
             }
 

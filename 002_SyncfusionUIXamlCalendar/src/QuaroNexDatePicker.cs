@@ -1352,6 +1352,13 @@ namespace Syncfusion.UI.Xaml.Calendar
             {
                 this.quaroNex.Language = this.Language;
                 this.quaroNex.CalendarIdentifier = this.CalendarIdentifier;
+                // A new range lying after the calendar's current MaxDate takes MaxDate first, so
+                // MinDate is never set above MaxDate.
+                if (this.MinDate.IsGreaterThan(this.quaroNex.MaxDate))
+                {
+                    this.quaroNex.MaxDate = this.MaxDate;
+                }
+
                 this.quaroNex.MinDate = this.MinDate;
                 this.quaroNex.MaxDate = this.MaxDate;
                 this.quaroNex.DisplayMode = this.DisplayMode;
@@ -1766,6 +1773,13 @@ namespace Syncfusion.UI.Xaml.Calendar
             if (this.quaroNex != null)
             {
                 this.quaroNex.SelectedDate = this.SelectedDate;
+                // A new range lying after the calendar's current MaxDate takes MaxDate first, so
+                // MinDate is never set above MaxDate.
+                if (this.MinDate.IsGreaterThan(this.quaroNex.MaxDate))
+                {
+                    this.quaroNex.MaxDate = this.MaxDate;
+                }
+
                 this.quaroNex.MinDate = this.MinDate;
                 this.quaroNex.MaxDate = this.MaxDate;
             }

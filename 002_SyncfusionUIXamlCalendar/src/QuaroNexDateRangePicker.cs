@@ -852,14 +852,14 @@ namespace Syncfusion.UI.Xaml.Calendar
 				{
 					rangePicker.UpdateDisplayValue(newValue);
 
-					if (rangePicker.MaxDatesCountInRange != null && rangePicker.MinDatesCountInRange != 0)
+					if (rangePicker.MaxDatesCountInRange != null || rangePicker.MinDatesCountInRange != 0)
 					{
 						var count = newValue.EndDate - newValue.StartDate ?? TimeSpan.Zero;
-						// This check runs only when a maximum is set and the minimum is non-zero.
+						// Each limit is checked when it is set (a maximum, or a non-zero minimum).
 						// It comes after the change event, the flyout sync, the automation event
 						// and the text update, and the property already holds the new value when
 						// the exception is thrown.
-						if (count.Days < Convert.ToInt64(rangePicker.MinDatesCountInRange) || count.Days > Convert.ToInt64(rangePicker.MaxDatesCountInRange.Value))
+						if (count.Days < Convert.ToInt64(rangePicker.MinDatesCountInRange) || (rangePicker.MaxDatesCountInRange != null && count.Days > Convert.ToInt64(rangePicker.MaxDatesCountInRange.Value)))
 						{
 							throw new InvalidOperationException(rangePicker.minMaxDayCountException);
 						}
@@ -1088,6 +1088,13 @@ namespace Syncfusion.UI.Xaml.Calendar
 			quaroNex.CalendarIdentifier = this.CalendarIdentifier;
 			quaroNex.FirstDayOfWeek = this.FirstDayOfWeek;
 			quaroNex.BlackoutDates = this.BlackoutDates;
+			// A new range lying after the calendar's current MaxDate takes MaxDate first, so
+			// MinDate is never set above MaxDate.
+			if (this.MinDate.IsGreaterThan(quaroNex.MaxDate))
+			{
+				quaroNex.MaxDate = this.MaxDate;
+			}
+
 			quaroNex.MinDate = this.MinDate;
 			quaroNex.MaxDate = this.MaxDate;
 			quaroNex.DayFormat = this.DayFormat;
