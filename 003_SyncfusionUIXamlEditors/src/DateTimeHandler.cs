@@ -795,9 +795,9 @@ namespace Syncfusion.UI.Xaml.Editors
                 }
                 else
                 {
-                    // A two-digit year shows only the last two digits of the stepped value. For
-                    // example, 2025 is shown as "25".
-                    this.SelectedText = value.ToString(CultureInfo.CurrentUICulture.DateTimeFormat).Substring(2);
+                    // A two-digit year holds only the last two digits, so the stepped value wraps
+                    // within 00 to 99. For example, "25" up gives "26", and "00" down gives "99".
+                    this.SelectedText = (value % 100).ToString("00", CultureInfo.CurrentUICulture.DateTimeFormat);
                 }
             }
             else if (dateTimeEditProperties.DateTimeField == DateTimeField.Meridiem)
@@ -1074,12 +1074,9 @@ namespace Syncfusion.UI.Xaml.Editors
                 }
 
                 this.CurrentDate = currentDate;
-                // This checks for a result earlier than 1601-01-01 06:00 UTC. Only such a result
-                // is then tested against MinDate and MaxDate and replaced by whichever limit it
-                // passes.
-                DateTimeOffset? minimumDate = new DateTimeOffset(1601, 1, 1, 6, 0, 0, new TimeSpan(0));
-
-                if (this.CurrentDate != null && minimumDate != null && this.CurrentDate.Value < minimumDate)
+                // The result is tested against MinDate and MaxDate and replaced by whichever limit
+                // it passes.
+                if (this.CurrentDate != null)
                 {
                     if (this.CurrentDate.Value.DateTime < this.MinDate.DateTime)
                     {
@@ -1788,7 +1785,8 @@ namespace Syncfusion.UI.Xaml.Editors
                 DateTimeProperties dateTimeProperty = this.DateTimeProperties[i];
                 // The caret may sit at the end of a field and still count as inside it. A
                 // read-only part under the caret returns the last selected field instead.
-                if (dateTimeProperty.StartPosition <= this.SelectionStart && !(this.SelectionStart > dateTimeProperty.StartPosition + dateTimeProperty.Length))
+                // A read-only part that ends at the caret gives way to the part that starts there.
+                if (dateTimeProperty.StartPosition <= this.SelectionStart && !(this.SelectionStart > dateTimeProperty.StartPosition + dateTimeProperty.Length) && !(dateTimeProperty.IsReadOnly && this.SelectionStart == dateTimeProperty.StartPosition + dateTimeProperty.Length && i < this.DateTimeProperties.Count - 1))
                 {
                     if (dateTimeProperty.IsReadOnly == false)
                     {

@@ -322,10 +322,8 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <param name="element">The spinner item element.</param>
         public override void ItemPrepared(int index, ISpinnerItemInfo spinnerItemInfo, SpinnerItem element)
         {
-            // Columns.Count < index lets index == Count through. The Columns[index] lookup below
-            // would then be out of range.
             DateTimeFieldItemInfo dateTimeFieldItemInfo = spinnerItemInfo as DateTimeFieldItemInfo;
-            if (dateTimeFieldItemInfo == null || element == null || !Columns.Any() || Columns.Count < index)
+            if (dateTimeFieldItemInfo == null || element == null || !Columns.Any() || Columns.Count <= index)
             {
                 return;
             }
@@ -878,11 +876,11 @@ namespace Syncfusion.UI.Xaml.Editors
                 selectedIndex = items.IndexOf(value);
                 // Only values below 10 can differ by a leading zero, so the padding retries are
                 // limited to them.
-                if (selectedIndex < 0 && Regex.IsMatch(value, "[0-9]{1,}") && int.Parse(value, numberFormatInfo) < 10)
+                if (selectedIndex < 0 && Regex.IsMatch(value, "^[0-9]{1,}$") && int.Parse(value, numberFormatInfo) < 10)
                 {
                     selectedIndex = items.IndexOf(int.Parse(value, numberFormatInfo).ToString(numberFormatInfo));
                 }
-                if (selectedIndex < 0 && Regex.IsMatch(value, "[0-9]{1,}") && int.Parse(value, numberFormatInfo) < 10)
+                if (selectedIndex < 0 && Regex.IsMatch(value, "^[0-9]{1,}$") && int.Parse(value, numberFormatInfo) < 10)
                 {
                     selectedIndex = items.IndexOf("0" + value);
                 }
@@ -1736,11 +1734,11 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 if (spinnerColumn.Field == DateTimeField.Day)
                 {
-                    // This clamps to the month length. For example, index 29 (value 30) in a
-                    // 29‑day month gives day 29.
+                    // This clamps to the calendar's month length. For example, index 29 (value
+                    // 30) in a 29‑day month gives day 29. The day is kept apart from the carrier,
+                    // whose Gregorian month may be shorter than the calendar's.
                     int dt = Math.Min(this.calendar.GetDaysInMonth(datetime.Year, datetime.Month), selectedIndex);
-                    datetime = datetime.AddDays(dt - datetime.Day);
-                    day = datetime.Day;
+                    day = dt;
                 }
                 else if (spinnerColumn.Field == DateTimeField.Month || spinnerColumn.Field == DateTimeField.MonthName)
                 {
@@ -1866,7 +1864,7 @@ namespace Syncfusion.UI.Xaml.Editors
             int hour = this.calendar.GetHour(dateTime);
             int minute = this.calendar.GetMinute(dateTime);
             int second = this.calendar.GetSecond(dateTime);
-            int daysInMonth = this.calendar.GetDaysInMonth(year, month);
+            int daysInMonth = DateTime.DaysInMonth(year, month);
             // A calendar day that exceeds the Gregorian month length for the same numbers is
             // clamped, so the DateTime constructor does not throw.
             if (day > daysInMonth)

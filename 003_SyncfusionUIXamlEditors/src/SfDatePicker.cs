@@ -13,6 +13,7 @@ using Syncfusion.Core.WinUI;
 using Syncfusion.UI.Xaml.Automation.Peers;
 using Windows.System;
 using Windows.UI.Core;
+using DatePickerAutomationPeer = Syncfusion.UI.Xaml.Automation.Peers.DatePickerAutomationPeer;
 
 namespace Syncfusion.UI.Xaml.Editors
 {

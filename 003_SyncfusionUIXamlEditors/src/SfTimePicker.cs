@@ -18,6 +18,7 @@ using Microsoft.UI.Xaml.Controls.Primitives;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using Control = Microsoft.UI.Xaml.Controls.Control;
+using TimePickerAutomationPeer = Syncfusion.UI.Xaml.Automation.Peers.TimePickerAutomationPeer;
 
 namespace Syncfusion.UI.Xaml.Editors
 {

@@ -474,7 +474,7 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 // The panel is only scrolled once it is loaded and holds containers; otherwise
                 // only the notifications below run.
-                ColumnView.SpinnerPanel.MoveSelectedItemToCenter (args.NewIndex, canNavigateDisabledItem: false);
+                ColumnView.SpinnerPanel.MoveSelectedItemToCenter (args.NewIndex, canReuseItem: false);
             }
             
             // The overridable hook runs before the owning spinner view is told about the change.
