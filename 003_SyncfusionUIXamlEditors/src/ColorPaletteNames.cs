@@ -1,0 +1,28 @@
+namespace Syncfusion.UI.Xaml.Editors
+{
+    /// <summary>
+    /// The sets of theme colors that <see cref="SfColorPalette"/> can show.
+    /// </summary>
+    public enum ColorPaletteNames
+    {
+        /// <summary>
+        /// Office theme colors.
+        /// </summary>
+        Office,
+
+        /// <summary>
+        /// Shades of gray.
+        /// </summary>
+        Grayscale,
+
+        /// <summary>
+        /// Reds, oranges and browns.
+        /// </summary>
+        Warm,
+
+        /// <summary>
+        /// Blues, teals and greens.
+        /// </summary>
+        Cool
+    }
+}
