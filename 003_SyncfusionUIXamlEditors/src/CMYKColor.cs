@@ -59,12 +59,9 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <returns>True if the values are Not equal; otherwise false.</returns>
         public static bool operator !=(CMYKColor left, CMYKColor right)
         {
-            // Any component more than 0.001 apart makes the colors unequal.
-            return Math.Abs(left.C - right.C) > 0.001
-                || Math.Abs(left.M - right.M) > 0.001
-                || Math.Abs(left.Y - right.Y) > 0.001
-                || Math.Abs(left.K - right.K) > 0.001
-                || Math.Abs(left.A - right.A) > 0.001;
+            // The exact negation of ==, so a component exactly 0.001 apart makes the colors
+            // unequal rather than neither equal nor unequal.
+            return !(left == right);
         }
 
         /// <summary>

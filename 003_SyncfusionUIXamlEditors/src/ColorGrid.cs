@@ -59,16 +59,16 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 // With 340 available and 10 columns, margins take 10 * 4 = 40, and 300 / 10 gives
                 // 30. An odd result such as 31 drops to 30.
-                colorItemSize = width / 10;
+                colorItemSize = width / column;
                 colorItemSize = Math.Floor(colorItemSize);
                 colorItemSize = (colorItemSize % 2) == 0 ? colorItemSize : colorItemSize - 1;
             }
 
             // Negative spacing is treated as zero.
             double spacing = ColorShadesSpacing > 0 ? ColorShadesSpacing : 0;
-            // Spacing is only added when there are exactly six rows, that is one color row plus
-            // five shade rows.
-            if(theme != 6)
+            // As in ArrangeOverride, five rows (shades only) and one row (colors only) get no gap;
+            // any other count, such as one color row plus five shade rows, gets one.
+            if(theme == 5 || theme == 1)
             spacing = 0;
 
             // With 10 columns, 30 cells, 6 rows and spacing 8, this is 10 * 34 = 340 wide and 6 *

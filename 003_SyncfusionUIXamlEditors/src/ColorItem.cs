@@ -73,7 +73,7 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 this.Select();
             }
-            base.OnKeyUp(args);
+            base.OnKeyDown(args);
         }
 
         protected override AutomationPeer OnCreateAutomationPeer()

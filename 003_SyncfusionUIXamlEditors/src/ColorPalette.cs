@@ -267,9 +267,10 @@ namespace Syncfusion.UI.Xaml.Editors
 
                     if (grid != null)
                     {
-                        // The column count comes from the enclosing SfColorPalette, or is 10
-                        // without one.
-                        grid.MaximunColumn = this.GetColumnCount();
+                        // A row holds one variant of every theme color, as the transposition
+                        // below lays them out; without colors it comes from the enclosing
+                        // SfColorPalette, or is 10 without one.
+                        grid.MaximunColumn = this.Model != null && this.Model.Colors != null && this.Model.Colors.Count > 0 ? this.Model.Colors.Count : this.GetColumnCount();
                     }
 
                     List<List<ColorItemModel>> subItems = new List<List<ColorItemModel>>();

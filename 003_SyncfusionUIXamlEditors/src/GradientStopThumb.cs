@@ -55,8 +55,8 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <summary>
         /// Ancestor GradientStopsEditor, found once the template is applied. Drag positions are
         /// measured against its width, and it is told to redraw its background when this thumb's
-        /// color or offset changes. It stays null until OnApplyTemplate runs, and Dispose disposes
-        /// it.
+        /// color or offset changes. It stays null until OnApplyTemplate runs, and Dispose releases
+        /// it without disposing it.
         /// </summary>
         private GradientStopsEditor editor;
         private bool isPressed;
@@ -151,7 +151,6 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             if (this.editor != null)
             {
-                this.editor.Dispose();
                 this.editor = null;
             }
         }

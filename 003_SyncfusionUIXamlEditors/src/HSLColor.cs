@@ -53,11 +53,9 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <returns>True if the values are Not equal; otherwise, false.</returns>
         public static bool operator !=(HSLColor left, HSLColor right)
         {
-            // Any component more than 0.001 apart makes the colors unequal.
-            return Math.Abs(left.H - right.H) > 0.001
-                || Math.Abs(left.S - right.S) > 0.001
-                || Math.Abs(left.L - right.L) > 0.001
-                || Math.Abs(left.A - right.A) > 0.001;
+            // The exact negation of ==, so a component exactly 0.001 apart makes the colors
+            // unequal rather than neither equal nor unequal.
+            return !(left == right);
         }
 
         /// <summary>

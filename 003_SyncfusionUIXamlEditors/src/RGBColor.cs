@@ -8,22 +8,22 @@ namespace Syncfusion.UI.Xaml.Editors
     public struct RGBColor : IEquatable<RGBColor>
     {
         /// <summary>
-        /// Gets or sets Red value of this color instance in the range of 0-100.
+        /// Gets or sets Red value of this color instance in the range of 0-255.
         /// </summary>
         public double R { get; set; }
 
         /// <summary>
-        /// Gets or sets Green value of this color instance in the range of 0-100.
+        /// Gets or sets Green value of this color instance in the range of 0-255.
         /// </summary>
         public double G { get; set; }
 
         /// <summary>
-        /// Gets or sets Blue value instance in the range of 0-100.
+        /// Gets or sets Blue value instance in the range of 0-255.
         /// </summary>
         public double B { get; set; }
 
         /// <summary>
-        /// Gets or sets Alpha value instance in the range of 0-100.
+        /// Gets or sets Alpha value instance in the range of 0-255.
         /// </summary>
         public double A { get; set; }
 
@@ -53,11 +53,9 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <returns>True if the values are Not equal; otherwise, false.</returns>
         public static bool operator !=(RGBColor left, RGBColor right)
         {
-            // Any component more than 0.001 apart makes the colors unequal.
-            return Math.Abs(left.R - right.R) > 0.001
-                || Math.Abs(left.G - right.G) > 0.001
-                || Math.Abs(left.B - right.B) > 0.001
-                || Math.Abs(left.A - right.A) > 0.001;
+            // The exact negation of ==, so a component exactly 0.001 apart makes the colors
+            // unequal rather than neither equal nor unequal.
+            return !(left == right);
         }
 
         /// <summary>

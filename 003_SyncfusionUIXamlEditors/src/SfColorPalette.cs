@@ -567,12 +567,12 @@ namespace Syncfusion.UI.Xaml.Editors
 
         /// <summary>
         /// Lookup order is theme, then standard, then recent colors; the first match wins. A null
-        /// brush clears the highlight without changing RecentColors.
+        /// or gradient brush clears the highlight without changing RecentColors.
         /// </summary>
         private void RaiseSelectionUpdated(Brush oldbrush, Brush newbrush)
         {
             ColorItemModel newSelectionMode = null;
-            if (newbrush != null)
+            if (newbrush is SolidColorBrush)
             {
                 Windows.UI.Color color = (newbrush as SolidColorBrush).Color;
 

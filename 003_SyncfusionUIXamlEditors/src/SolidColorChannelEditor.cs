@@ -313,6 +313,7 @@ namespace Syncfusion.UI.Xaml.Editors
             if (editor.ColorInfo != null)
             {
                 editor.ColorInfo.PropertyChanged += editor.OnColorInfoPropertyChanged;
+                editor.UpdateView();
             }
         }
         #endregion

@@ -473,9 +473,9 @@ namespace Syncfusion.UI.Xaml.Editors
                 }
 
                 var rgb = ColorHelper.FromHsv(ToHSV(tempColor));
-                // Alpha is forced to 100 so the color text in the slider tooltip ignores opacity,
-                // which has its own tooltip.
-                rgb.A = 100;
+                // Alpha is forced to opaque (255) so the color text in the slider tooltip ignores
+                // opacity, which has its own tooltip.
+                rgb.A = 255;
                 var WebColor = ColorHelper.SuchColor(ColorHelper.ToSystemColor(rgb));
                 var name = sliderComponent.ToString();
                 var value = (int)spectrumSlider.Value;
