@@ -472,7 +472,7 @@ namespace Syncfusion.UI.Xaml.Editors
                         break;
                 }
 
-                var rgb = ColorHelper.FromHsv(ToHSV(tempColor));
+                var rgb = ColorHelper.FromHsv(ToHSV(vector));
                 // Alpha is forced to opaque (255) so the color text in the slider tooltip ignores
                 // opacity, which has its own tooltip.
                 rgb.A = 255;
