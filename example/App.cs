@@ -27,6 +27,9 @@ namespace Syncfusion.WinUI.Example
         public App()
         {
             this.providers.Add(new XamlControlsXamlMetaDataProvider());
+            this.providers.Add(new Syncfusion.Core.WinUI.Syncfusion_Core_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider());
+            this.providers.Add(new Syncfusion.Editors.WinUI.Syncfusion_Editors_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider());
+            this.providers.Add(new Syncfusion.Notifications.WinUI.Syncfusion_Notifications_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider());
         }
 
         /// <summary>
