@@ -55,18 +55,18 @@ namespace Syncfusion.UI.Xaml.Editors
         /// Using a <see cref="T:DependencyProperty"/> as the backing store for RatedItemStyle.
         /// </summary>
         internal static readonly DependencyProperty RatedItemStyleProperty =
-            DependencyProperty.Register("RatedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null, OnTemplatePartValueChanged));
+            DependencyProperty.Register("RatedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null));
 
         /// <summary>
         /// Using a <see cref="T:DependencyProperty"/> as the backing store for UnratedItemStyle.
         /// </summary>
         internal static readonly DependencyProperty UnratedItemStyleProperty =
-            DependencyProperty.Register("UnratedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null, OnTemplatePartValueChanged));
+            DependencyProperty.Register("UnratedItemStyle", typeof(Style), typeof(SfRatingItem), new PropertyMetadata(null));
 
         /// <summary>
         /// Using a <see cref="T:DependencyProperty"/> as the backing store for ToolTipContent.
         /// </summary>
-        internal static readonly DependencyProperty ToolTipContentProperty = DependencyProperty.Register("ToolTipContent", typeof(string), typeof(SfRatingItem), new PropertyMetadata(null, OnTemplatePartValueChanged));
+        internal static readonly DependencyProperty ToolTipContentProperty = DependencyProperty.Register("ToolTipContent", typeof(string), typeof(SfRatingItem), new PropertyMetadata(null));
 
         #endregion
 
@@ -84,7 +84,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <summary>
         /// Gets or sets the RatedItemStyle property.
         /// </summary>
-        internal Style RatedItemStyle
+        public Style RatedItemStyle
         {
             get { return (Style)GetValue(RatedItemStyleProperty); }
             set { SetValue(RatedItemStyleProperty, value); }
@@ -93,7 +93,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <summary>
         /// Gets or sets the UnratedItemStyle property.
         /// </summary>
-        internal Style UnratedItemStyle
+        public Style UnratedItemStyle
         {
             get { return (Style)GetValue(UnratedItemStyleProperty); }
             set { SetValue(UnratedItemStyleProperty, value); }
@@ -102,7 +102,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <summary>
         /// Gets or sets the ToolTipContent property.
         /// </summary>
-        internal string ToolTipContent
+        public string ToolTipContent
         {
             get { return (string)GetValue(ToolTipContentProperty); }
             set { SetValue(ToolTipContentProperty, value); }
@@ -505,20 +505,6 @@ namespace Syncfusion.UI.Xaml.Editors
         private bool IsHorizontal()
         {
             return Rating.Orientation == Orientation.Horizontal;
-        }
-
-        /// <summary>
-        /// Hands the rated and unrated styles and the tooltip text to the template parts that show them.
-        /// </summary>
-        private static void OnTemplatePartValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
-        {
-            var item = (SfRatingItem)d;
-            if (item.ratedPath != null)
-                item.ratedPath.Style = item.RatedItemStyle;
-            if (item.unratedPath != null)
-                item.unratedPath.Style = item.UnratedItemStyle;
-            if (item.textBlock != null)
-                item.textBlock.Text = item.ToolTipContent ?? string.Empty;
         }
         #endregion
     }
