@@ -1478,15 +1478,17 @@ namespace Syncfusion.UI.Xaml.Editors
                         }
                         this.InvokeDateTimeFieldPrepared(dateSpinnerColumn, i);
                         int noofDays = this.calendar.GetDaysInMonth(updatedDate.Year, updatedDate.Month);
+                        // The calendar's own day: the carrier's is clamped to the Gregorian month.
+                        int calendarDay = this.calendar.GetDayOfMonth(selectedDateTime.Value.DateTime);
                         // This keeps the day within the month. FindSelectedItemIndex then falls
                         // back further if the item is absent.
-                        if (updatedDate.Day > noofDays)
+                        if (calendarDay > noofDays)
                         {
                             selectedIndex = FindSelectedItemIndex(dateSpinnerColumn.ItemsSource, noofDays.ToString(numberFormatInfo), ref canUpdateDateTime, dateSpinnerColumn);
                         }
                         else
                         {
-                            selectedIndex = FindSelectedItemIndex(dateSpinnerColumn.ItemsSource, updatedDate.Day.ToString(numberFormatInfo), ref canUpdateDateTime, dateSpinnerColumn);
+                            selectedIndex = FindSelectedItemIndex(dateSpinnerColumn.ItemsSource, calendarDay.ToString(numberFormatInfo), ref canUpdateDateTime, dateSpinnerColumn);
                         }
                     }
                     else if (dateSpinnerColumn.Field == DateTimeField.DayName)
@@ -1716,8 +1718,10 @@ namespace Syncfusion.UI.Xaml.Editors
             // The offset is computed in the chosen calendar, not the Gregorian one.
             // GetDateTimeBasedOnCalendar repacks calendar year/month/day into a DateTime, and
             // ToDateTime below converts it back.
+            // The day is read from the calendar itself: the carrier's day is clamped to the
+            // Gregorian month length (Persian 1403/2/30 is carried as 1403-02-28).
             datetime = GetDateTimeBasedOnCalendar(this.modifiedDateTimeOnSelection.Value.DateTime);
-            int day = datetime.Day;
+            int day = this.calendar.GetDayOfMonth(this.modifiedDateTimeOnSelection.Value.DateTime);
             int hour = datetime.Hour;
             DateTime minDateTime = this.MinDateTime.DateTime;
             DateTime maxDateTime = this.MaxDateTime.DateTime;
@@ -1746,7 +1750,6 @@ namespace Syncfusion.UI.Xaml.Editors
                     // some years.
                     int multiple = Math.Min(this.calendar.GetMonthsInYear(datetime.Year), selectedIndex);
                     datetime = datetime.AddMonths(multiple - datetime.Month);
-                    day = datetime.Day;
                 }
                 else if (spinnerColumn.Field == DateTimeField.Year)
                 {
