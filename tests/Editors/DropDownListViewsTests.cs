@@ -54,6 +54,24 @@ namespace Syncfusion.WinUI.Tests.Editors
             Assert.Contains("TokenContainer", names);
         }
 
+        [Theory]
+        [InlineData("SfComboBox", "Normal,PointerOver,Pressed,Disabled,TextBoxUnfocused,TextBoxOverlayPointerOver,TextBoxOverlayPressed,TextBoxFocusedOverlayPointerOver,TextBoxFocusedOverlayPressed,Unfocused,NonEditableSingleModeFocused,NonEditableMultipleModeFocused,EditableFocused")]
+        [InlineData("MelbeTia", "Normal,PointerOver,Focused,Disabled")]
+        [InlineData("SfDropDownBase", "DropDown,Split")]
+        public void TemplateHoldsTheStatesTheCodeGoesTo(string control, string states)
+        {
+            var names = Names(StyleOf(Shipped("Themes", "Generic.xaml"), control));
+            Assert.All(states.Split(','), state => Assert.Contains(state, names));
+        }
+
+        [Fact]
+        public void ComboBoxItemHasAHighlightBrushForTheTokenHighlight()
+        {
+            // The property has no default; without this setter the highlighted item gets no border.
+            var style = StyleOf(Shipped("Themes", "Generic.xaml"), "SfComboBoxItem");
+            Assert.Contains(style.Elements(Presentation + "Setter"), s => (string)s.Attribute("Property") == "HighlightBorderBrush" && !string.IsNullOrEmpty((string)s.Attribute("Value")));
+        }
+
         [Fact]
         public void FlyoutPresenterTemplateHoldsTheOkButtonInsideContentPanel()
         {
