@@ -23,7 +23,6 @@ namespace Syncfusion.UI.Xaml.Sliders
             maximum = minValue > maxValue ? minValue : maxValue;
         }
 
-
         /// <summary>
         /// Gets the labels of a range: one at the minimum and one at every interval after it that
         /// does not pass the maximum, or only the minimum and the maximum when the interval is not
