@@ -113,6 +113,8 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             this.DefaultStyleKey = typeof(SfRating);
             this.CreateItems();
+            // A click's old value is the one at the press, also when code set Value since the last event.
+            this.AddHandler(PointerPressedEvent, new PointerEventHandler((s, e) => this.oldValue = this.Value), true);
         }
 
         #endregion
@@ -289,7 +291,7 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Raises <see cref="ValueChanged"/> if the value differs from the one at the last call.
+        /// Raises <see cref="ValueChanged"/> if the value differs from the one at the press (or the last call).
         /// </summary>
         internal void RaiseValueChangedEvent()
         {

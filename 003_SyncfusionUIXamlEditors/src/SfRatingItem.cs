@@ -322,8 +322,8 @@ namespace Syncfusion.UI.Xaml.Editors
                     UpdateContentTemplate();
                 }
 
-                // The event is raised on every click that is not read-only, even when the value
-                // did not change.
+                // Called on every click that is not read-only; the rating raises the event only
+                // when the value changed.
                 Rating.RaiseValueChangedEvent();
             }
         }
@@ -490,6 +490,8 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             var value = Rating.Value == 0 ? Rating.PlaceholderValue : Rating.Value;
             var index = Rating.Items.IndexOf(this);
+            if (ratedPath != null)
+                ratedPath.Opacity = 1.0; // shows again a rated path hidden while an earlier item was hovered
 
             // Uses <= where UpdateRatedValue uses <, so the item whose index equals the value also
             // ends in Rated.
