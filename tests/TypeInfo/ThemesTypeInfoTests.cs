@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Microsoft.UI.Xaml.Markup;
+using Xunit;
+using EditorsProvider = Syncfusion.Editors.WinUI.Syncfusion_Editors_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider;
+using NotificationsProvider = Syncfusion.Notifications.WinUI.Syncfusion_Notifications_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider;
+
+namespace Syncfusion.WinUI.Tests.TypeInfo
+{
+    public class ThemesTypeInfoTests
+    {
+        /// <summary>
+        /// Each library type a theme file names (element, Style target, markup extension) and each member of
+        /// it the file sets is found through the library's provider; members the framework declares are its own.
+        /// </summary>
+        [Theory]
+        [InlineData("003_SyncfusionUIXamlEditors/Themes/Generic.xaml")]
+        [InlineData("003_SyncfusionUIXamlEditors/Themes/combobox.xaml")]
+        [InlineData("003_SyncfusionUIXamlEditors/Themes/autocomplete.xaml")]
+        [InlineData("004_Syncfusion/Themes/Generic.xaml")]
+        public void ProvidersResolveWhatTheThemesName(string file)
+        {
+            IXamlMetadataProvider provider = file.StartsWith("003") ? new EditorsProvider() : new NotificationsProvider();
+            string root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Syncfusion.WinUI.sln")))
+            {
+                root = Path.GetDirectoryName(root);
+            }
+
+            foreach (XElement element in XDocument.Load(Path.Combine(root, file)).Descendants())
+            {
+                string typeName = element.Name.NamespaceName.StartsWith("using:") && !element.Name.LocalName.Contains('.') ? Full(element.Name.NamespaceName, element.Name.LocalName) : null;
+                XAttribute target = element.Name.LocalName == "Style" ? element.Attribute("TargetType") : null;
+                if (target != null && target.Value.Contains(':'))
+                {
+                    typeName = Full(element.GetNamespaceOfPrefix(target.Value.Split(':')[0]).NamespaceName, target.Value.Split(':')[1]);
+                }
+
+                IXamlType xamlType = typeName == null ? null : provider.GetXamlType(typeName);
+                Assert.True(typeName == null || xamlType != null, typeName);
+                var members = target != null
+                    ? element.Elements().Where(item => item.Name.LocalName == "Setter").Select(item => (string)item.Attribute("Property"))
+                    : element.Attributes().Where(item => item.Name.Namespace == XNamespace.None && !item.Name.LocalName.Contains('.')).Select(item => item.Name.LocalName);
+                foreach (string member in members.Where(item => typeName != null && !item.Contains('.') && DeclaredByLibrary(xamlType.UnderlyingType, item)))
+                {
+                    Assert.True(xamlType.GetMember(member) != null, typeName + "." + member);
+                }
+
+                foreach (string extension in element.Attributes().Select(item => item.Value).Where(item => item.StartsWith("{local:")))
+                {
+                    string name = Full(element.GetNamespaceOfPrefix("local").NamespaceName, extension.Substring(7).Split(' ', '}')[0]) + "Extension";
+                    Assert.True(provider.GetXamlType(name) != null, name);
+                }
+            }
+        }
+
+        private static string Full(string xmlns, string name)
+        {
+            return xmlns.Substring("using:".Length) + "." + name;
+        }
+
+        private static bool DeclaredByLibrary(Type type, string member)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                if (type.GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null || type.GetField(member + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly) != null)
+                {
+                    return type.Assembly.GetName().Name.StartsWith("Syncfusion");
+                }
+            }
+
+            return true;
+        }
+    }
+}
