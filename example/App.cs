@@ -5,6 +5,7 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Markup;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.XamlTypeInfo;
+using Syncfusion.Core.WinUI.Syncfusion_Core_WinUI_Net60_XamlTypeInfo;
 using Syncfusion.UI.Xaml.Calendar;
 using Syncfusion.UI.Xaml.Editors;
 using Syncfusion.UI.Xaml.Notifications;
@@ -26,10 +27,17 @@ namespace Syncfusion.WinUI.Example
         /// </summary>
         public App()
         {
+            var core = new Syncfusion.Core.WinUI.Syncfusion_Core_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider();
+            var editors = new Syncfusion.Editors.WinUI.Syncfusion_Editors_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider();
             this.providers.Add(new XamlControlsXamlMetaDataProvider());
-            this.providers.Add(new Syncfusion.Core.WinUI.Syncfusion_Core_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider());
-            this.providers.Add(new Syncfusion.Editors.WinUI.Syncfusion_Editors_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider());
+            this.providers.Add(core);
+            this.providers.Add(editors);
             this.providers.Add(new Syncfusion.Notifications.WinUI.Syncfusion_Notifications_WinUI_Net60_XamlTypeInfo.XamlMetaDataProvider());
+
+            // Calendar and Sliders have no provider of their own: their types are read by reflection,
+            // and their base types (the Editors drop-down and picker bases, Core's) come from the providers above.
+            this.providers.Add(new LibraryProvider(typeof(QuaroNex), editors));
+            this.providers.Add(new LibraryProvider(typeof(SfSlider), core));
         }
 
         /// <summary>
@@ -102,6 +110,30 @@ namespace Syncfusion.WinUI.Example
         public XmlnsDefinition[] GetXmlnsDefinitions()
         {
             return Array.Empty<XmlnsDefinition>();
+        }
+
+        /// <summary>
+        /// Gives XAML the public types of a library without a provider, asking another provider for the rest.
+        /// </summary>
+        private sealed class LibraryProvider : XamlReflectionProvider
+        {
+            private readonly IXamlMetadataProvider next;
+
+            internal LibraryProvider(Type sample, IXamlMetadataProvider next)
+                : base(sample.Assembly)
+            {
+                this.next = next;
+            }
+
+            protected override IXamlType CheckOtherProvidersForType(Type type)
+            {
+                return this.next.GetXamlType(type);
+            }
+
+            protected override IXamlType CheckOtherProvidersForName(string fullName)
+            {
+                return this.next.GetXamlType(fullName);
+            }
         }
     }
 }
