@@ -8,21 +8,6 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <summary>
         /// Office theme colors.
         /// </summary>
-        Office,
-
-        /// <summary>
-        /// Shades of gray.
-        /// </summary>
-        Grayscale,
-
-        /// <summary>
-        /// Reds, oranges and browns.
-        /// </summary>
-        Warm,
-
-        /// <summary>
-        /// Blues, teals and greens.
-        /// </summary>
-        Cool
+        Office
     }
 }

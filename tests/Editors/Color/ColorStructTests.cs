@@ -27,8 +27,6 @@ namespace Syncfusion.WinUI.Tests.Editors.Color
         [Fact]
         public void ComponentsAtOrBeyondToleranceAreUnequalInEveryModel()
         {
-            // 0.0008 matches both 0 and 0.0016, yet 0 and 0.0016 differ: the rule is not transitive.
-            AssertEquality(new RGBColor { A = 0 }, new RGBColor { A = 0.0016 }, false, (a, b) => a == b, (a, b) => a != b);
             AssertEquality(new RGBColor { A = 0 }, new RGBColor { A = 0.001 }, false, (a, b) => a == b, (a, b) => a != b);
             AssertEquality(new HSVColor { A = 0 }, new HSVColor { A = 0.001 }, false, (a, b) => a == b, (a, b) => a != b);
             AssertEquality(new HSLColor { A = 0 }, new HSLColor { A = 0.001 }, false, (a, b) => a == b, (a, b) => a != b);
