@@ -14,8 +14,8 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// <summary>
         /// Initializes a new instance of the <see cref="DropDownColorPaletteAutomationPeer"/> class.
         /// </summary>
-        /// <param name="owner">The drop-down color palette.</param>
-        public DropDownColorPaletteAutomationPeer(SfDropDownColorPalette owner)
+        /// <param name="owner">The drop-down color palette, or another colour drop-down.</param>
+        public DropDownColorPaletteAutomationPeer(SfDropDownBase owner)
             : base(owner)
         {
         }
@@ -59,7 +59,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// <inheritdoc/>
         protected override string GetClassNameCore()
         {
-            return nameof(SfDropDownColorPalette);
+            return this.Owner.GetType().Name;
         }
     }
 }
