@@ -48,7 +48,7 @@ namespace Syncfusion.WinUI.Example
             this.Resources.MergedDictionaries.Add(new XamlControlsResources());
 
             var fruits = new List<string> { "Apple", "Banana", "Cherry", "Grape", "Mango", "Orange" };
-            var picker = new SfPicker();
+            var picker = new SfPicker { Content = "Fruit" };
             picker.Columns.Add(new SpinnerColumn { Header = "Fruit", ItemsSource = fruits });
 
             var panel = new StackPanel { Spacing = 12, Padding = new Thickness(24) };
