@@ -231,6 +231,24 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
+        /// Gets or sets a value indicating the color channels.
+        /// </summary>
+        public ColorChannelOptions ColorChannelOptions
+        {
+            get { return (ColorChannelOptions)GetValue(ColorChannelOptionsProperty); }
+            set { SetValue(ColorChannelOptionsProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating the color editors visibility mode.
+        /// </summary>
+        public ColorEditorsVisibilityMode ColorEditorsVisibilityMode
+        {
+            get { return (ColorEditorsVisibilityMode)GetValue(ColorEditorsVisibilityModeProperty); }
+            set { SetValue(ColorEditorsVisibilityModeProperty, value); }
+        }
+
+        /// <summary>
         /// Gets or sets ColorInfo, that references the LinearGradientInfo.
         /// </summary>
         public LinearGradientInfo ColorInfo
