@@ -367,7 +367,7 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Starts editing a copy of the brush.
+        /// Starts editing a copy of the brush, turned into the first allowed type when its own is not allowed.
         /// </summary>
         private void Edit(Brush brush)
         {
@@ -386,7 +386,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 this.ColorInfo.PropertyChanged += this.OnColorInfoPropertyChanged;
             }
 
-            this.UpdateEditors();
+            this.CheckBrushType();
         }
 
         /// <summary>
@@ -465,6 +465,15 @@ namespace Syncfusion.UI.Xaml.Editors
                 this.linearGradientEditor?.UpdateAxisInputState();
             }
 
+            this.CheckBrushType();
+        }
+
+        /// <summary>
+        /// Turns a brush of a type that <see cref="BrushTypeOptions"/> does not allow into the first allowed
+        /// one, else shows it in its editor.
+        /// </summary>
+        private void CheckBrushType()
+        {
             BrushTypeOptions current = this.workingBrush is LinearGradientBrush ? BrushTypeOptions.LinearGradientBrush : this.workingBrush is RadialGradientBrush ? BrushTypeOptions.RadialGradientBrush : BrushTypeOptions.SolidColorBrush;
             if (this.brushTypes.Count > 0 && !this.brushTypes.Contains(current))
             {
