@@ -173,9 +173,11 @@ namespace Syncfusion.UI.Xaml.Editors
         protected override void OnTapped(TappedRoutedEventArgs e)
         {
             base.OnTapped(e);
-            if (e != null && this.ColorInfo != null && this.ActualWidth > 0 && (e.OriginalSource as DependencyObject)?.FindAscendant(typeof(GradientStopThumb)) == null)
+            // The thumbs are placed over the width less one thumb (CanvasLayout), so a tap maps to an offset the same way.
+            double thumb = (this.itemsRepeater?.TryGetElement(0) as FrameworkElement)?.ActualWidth ?? 0;
+            if (e != null && this.ColorInfo != null && this.ActualWidth > thumb && (e.OriginalSource as DependencyObject)?.FindAscendant(typeof(GradientStopThumb)) == null)
             {
-                this.AddStop(Math.Clamp(e.GetPosition(this).X / this.ActualWidth, 0, 1));
+                this.AddStop(Math.Clamp((e.GetPosition(this).X - (thumb / 2)) / (this.ActualWidth - thumb), 0, 1));
                 e.Handled = true;
             }
         }
