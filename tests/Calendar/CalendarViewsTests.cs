@@ -60,5 +60,12 @@ namespace Syncfusion.WinUI.Tests.Calendar
             Assert.NotNull(Named(host, "OkButton"));
             Assert.NotNull(Named(host, "CancelButton"));
         }
+
+        [Fact]
+        public void CellStyleLeavesCellsFocusable()
+        {
+            // The calendar moves keyboard focus to a cell with Focus, which a cell that is no tab stop refuses.
+            Assert.DoesNotContain(StyleOf("CalendarItem").Elements(Presentation + "Setter"), s => (string)s.Attribute("Property") == "IsTabStop");
+        }
     }
 }
