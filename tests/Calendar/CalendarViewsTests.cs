@@ -67,5 +67,17 @@ namespace Syncfusion.WinUI.Tests.Calendar
             // The calendar moves keyboard focus to a cell with Focus, which a cell that is no tab stop refuses.
             Assert.DoesNotContain(StyleOf("CalendarItem").Elements(Presentation + "Setter"), s => (string)s.Attribute("Property") == "IsTabStop");
         }
+
+        [Fact]
+        public void WeekDayNamesTakeTheColumnsOfTheDays()
+        {
+            // The layout adds a full-width week-number column before the seven days only while ShowWeekNumbers is on.
+            var style = StyleOf("QuaroNex");
+            var columns = Named(style, "WeekDayNames").Descendants(Presentation + "ColumnDefinition").Select(c => (string)c.Attribute("Width")).ToList();
+            Assert.Equal(Enumerable.Repeat("*", 7), columns.Skip(1));
+            Assert.Contains("ShowWeekNumbers", columns[0]);
+            var converter = style.Document.Root.Elements().Single(e => columns[0].Contains("{StaticResource " + (string)e.Attribute(X + "Key") + "}"));
+            Assert.Equal(new[] { "*", "0" }, converter.Descendants(Presentation + "GridLength").Select(g => g.Value));
+        }
     }
 }
