@@ -602,13 +602,10 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>
         internal void HandleSelection()
         {
-            // The caret is placed on a field only while Ctrl and Tab are both down, and only when
+            // The field under the caret becomes the current field, but only when
             // the text has not been edited since it was last built.
-            if ((DateTimeHandler.GetVirtualKeyStates(VirtualKey.Control)).HasFlag(CoreVirtualKeyStates.Down) && (DateTimeHandler.GetVirtualKeyStates(VirtualKey.Tab)).HasFlag(CoreVirtualKeyStates.Down))
+            if (this.DisplayText == this.MaskText)
             {
-                if (this.DisplayText != this.MaskText)
-                    return;
-
                 int? length = null;
                 if (this.DateTimeProperties != null && this.SelectedText?.Length == this.DisplayText?.Length)
                 {

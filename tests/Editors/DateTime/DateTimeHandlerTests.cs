@@ -181,6 +181,20 @@ namespace Syncfusion.WinUI.Tests.Editors.DateTime
         }
 
         [Fact]
+        public void ClickInAFieldMakesItTheCurrentField()
+        {
+            var handler = Handler("hh:mm tt", DateTimeOffset.Now, "09", "05", "AM");
+            var selections = new List<(int?, int?)>();
+            handler.PropertyChanged += (s, e) => selections.Add((e.SelectionStart, e.SelectionEnd));
+            handler.SelectedText = string.Empty;
+            handler.SelectionStart = 4;
+
+            handler.HandleSelection();
+
+            Assert.Equal(new (int?, int?)[] { (3, 2) }, selections);
+        }
+
+        [Fact]
         public void LeftRightMoveBetweenFieldsSkippingLiterals()
         {
             var handler = Handler("dd/MM/yyyy", DateTimeOffset.Now, "15", "04", "2024");
