@@ -49,11 +49,17 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <summary>
         /// Parses typed text: through the formatter when it is a number parser, else with the culture,
         /// taking its currency and percent symbols and group separators. An empty text gives null.
-        /// Returns false for text that is not a number.
+        /// Returns false for text that is not a number, and for the text still shown for the value, so
+        /// the value stays as it is.
         /// </summary>
-        internal static bool TryParse(string text, INumberFormatter formatter, CultureInfo culture, out double? value)
+        internal static bool TryParse(string text, INumberFormatter formatter, CultureInfo culture, out double? value, string shown = null)
         {
             value = null;
+            if (text == shown)
+            {
+                return false;
+            }
+
             if (string.IsNullOrWhiteSpace(text))
             {
                 return true;

@@ -123,6 +123,11 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>
         private bool isPointerOver;
 
+        /// <summary>
+        /// The text last shown for the value; while the box still shows it, Commit leaves the value as it is.
+        /// </summary>
+        private string shownText;
+
         #endregion
 
         #region Constructor
@@ -422,7 +427,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             if (this.textBox != null)
             {
-                this.textBox.Text = NumberBoxHelper.Format(this.Value, this.NumberFormatter, this.CustomFormat, this.Culture);
+                this.textBox.Text = this.shownText = NumberBoxHelper.Format(this.Value, this.NumberFormatter, this.CustomFormat, this.Culture);
                 this.textBox.IsReadOnly = !this.IsEditable;
             }
 
@@ -448,11 +453,12 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Takes the typed text as the value; text that is not a number puts back the last value.
+        /// Takes the typed text as the value; the text still shown leaves the value as it is, and text
+        /// that is not a number puts back the last value.
         /// </summary>
         private void Commit()
         {
-            if (this.textBox != null && this.IsEditable && NumberBoxHelper.TryParse(this.textBox.Text, this.NumberFormatter, this.Culture, out double? value))
+            if (this.textBox != null && this.IsEditable && NumberBoxHelper.TryParse(this.textBox.Text, this.NumberFormatter, this.Culture, out double? value, this.shownText))
             {
                 this.Value = NumberBoxHelper.Coerce(value, this.Value, this.Minimum, this.Maximum, this.AllowNull);
             }

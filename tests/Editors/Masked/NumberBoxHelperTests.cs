@@ -38,6 +38,14 @@ namespace Syncfusion.WinUI.Tests.Editors.Masked
         }
 
         [Fact]
+        public void ShownTextIsNotParsedBack()
+        {
+            string shown = NumberBoxHelper.Format(1234.5, null, "N0", CultureInfo.InvariantCulture);
+
+            Assert.False(NumberBoxHelper.TryParse(shown, null, CultureInfo.InvariantCulture, out _, shown));
+        }
+
+        [Fact]
         public void ValueIsFormattedWithTheCustomFormatAndCulture()
         {
             Assert.Equal("1.234,50", NumberBoxHelper.Format(1234.5, null, "N2", new CultureInfo("de-DE")));
