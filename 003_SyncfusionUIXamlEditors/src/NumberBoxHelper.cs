@@ -25,11 +25,22 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Gets the value moved by the change (from 0 when there is none), kept within minimum and maximum.
+        /// Gets the value moved by the change (from 0 when there is none), rounded to the larger number of
+        /// decimals of the two so that it carries no binary noise, kept within minimum and maximum.
         /// </summary>
         internal static double Step(double? value, double change, double minimum, double maximum)
         {
-            return Math.Min(Math.Max((value ?? 0) + change, minimum), maximum);
+            int decimals = Math.Max(NumberBoxHelper.Decimals(value ?? 0), NumberBoxHelper.Decimals(change));
+            return Math.Min(Math.Max(Math.Round((value ?? 0) + change, decimals), minimum), maximum);
+        }
+
+        /// <summary>
+        /// Gets the number of decimals the number shows with its 15 significant digits.
+        /// </summary>
+        private static int Decimals(double number)
+        {
+            string text = number.ToString("0.###############", CultureInfo.InvariantCulture);
+            return text.Contains('.') ? text.Length - text.IndexOf('.') - 1 : 0;
         }
 
         /// <summary>

@@ -24,6 +24,12 @@ namespace Syncfusion.WinUI.Tests.Editors.Masked
         }
 
         [Fact]
+        public void StepAddsNoBinaryNoise()
+        {
+            Assert.Equal(0.3, NumberBoxHelper.Step(0.1, 0.2, 0, 10));
+        }
+
+        [Fact]
         public void TextIsParsedWithTheCulture()
         {
             var german = new CultureInfo("de-DE");
