@@ -426,19 +426,22 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Empties the last input position before the caret; returns the new caret.
+        /// Empties the last input position before the caret (removes the last typed character with a
+        /// regular-expression mask); literals of the mask stay. Returns the new caret.
         /// </summary>
         internal int Back(int caret)
         {
+            int[] owner = new int[this.text.Length];
+            this.IsPrefix(this.Text, 0, 0, owner, true);
             for (int i = caret - 1; i >= 0; i--)
             {
-                if (this.maskType == MaskedTextBoxMaskType.RegEx)
+                if (this.maskType == MaskedTextBoxMaskType.RegEx && !this.maskProperties[owner[i]].IsLiteral)
                 {
                     this.text.Remove(i, 1);
                     return i;
                 }
 
-                if (!this.maskProperties[i].IsLiteral)
+                if (this.maskType == MaskedTextBoxMaskType.Simple && !this.maskProperties[i].IsLiteral)
                 {
                     this.text[i] = this.promptChar;
                     return i;
@@ -449,19 +452,22 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Empties the first input position from the caret on; the caret stays.
+        /// Empties the first input position from the caret on (removes the first typed character with a
+        /// regular-expression mask); literals of the mask stay, and so does the caret.
         /// </summary>
         internal int Delete(int caret)
         {
+            int[] owner = new int[this.text.Length];
+            this.IsPrefix(this.Text, 0, 0, owner, true);
             for (int i = caret; i < this.text.Length; i++)
             {
-                if (this.maskType == MaskedTextBoxMaskType.RegEx)
+                if (this.maskType == MaskedTextBoxMaskType.RegEx && !this.maskProperties[owner[i]].IsLiteral)
                 {
                     this.text.Remove(i, 1);
                     break;
                 }
 
-                if (!this.maskProperties[i].IsLiteral)
+                if (this.maskType == MaskedTextBoxMaskType.Simple && !this.maskProperties[i].IsLiteral)
                 {
                     this.text[i] = this.promptChar;
                     break;
@@ -565,9 +571,10 @@ namespace Syncfusion.UI.Xaml.Editors
 
         /// <summary>
         /// Gets whether the text from index on can be the beginning of a match of the elements from
-        /// element on; owner receives the element each character matched.
+        /// element on; owner receives the element each character matched. With gaps (typed characters
+        /// removed), an element may also end short of its minimum where it cannot take the next character.
         /// </summary>
-        private bool IsPrefix(string value, int element, int index, int[] owner)
+        private bool IsPrefix(string value, int element, int index, int[] owner, bool withGaps = false)
         {
             if (index == value.Length)
             {
@@ -582,7 +589,7 @@ namespace Syncfusion.UI.Xaml.Editors
             MaskProperties properties = this.maskProperties[element];
             for (int count = 0; ; count++)
             {
-                if (count >= properties.MinimumRepetition && this.IsPrefix(value, element + 1, index + count, owner))
+                if ((count >= properties.MinimumRepetition || (withGaps && !IsAccepted(properties, value[index + count]))) && this.IsPrefix(value, element + 1, index + count, owner, withGaps))
                 {
                     return true;
                 }

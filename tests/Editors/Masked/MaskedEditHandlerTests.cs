@@ -140,6 +140,17 @@ namespace Syncfusion.WinUI.Tests.Editors.Masked
         }
 
         [Fact]
+        public void RegExBackAndDeleteKeepTheMaskLiterals()
+        {
+            var handler = Typed(new MaskedEditHandler(@"\d{2}-[A-Z]+", MaskedTextBoxMaskType.RegEx, '_', CultureInfo.InvariantCulture), "12AB");
+
+            Assert.Equal(1, handler.Back(3));
+            Assert.Equal("1-AB", handler.Text);
+            Assert.Equal(1, handler.Delete(1));
+            Assert.Equal("1-B", handler.Text);
+        }
+
+        [Fact]
         public void KeysTurnIntoCharactersThroughTheTables()
         {
             var lists = new NumbersAndSpecialCharactersList();
