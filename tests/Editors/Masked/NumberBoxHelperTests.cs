@@ -24,6 +24,12 @@ namespace Syncfusion.WinUI.Tests.Editors.Masked
         }
 
         [Fact]
+        public void StepAddsNoBinaryNoise()
+        {
+            Assert.Equal(0.3, NumberBoxHelper.Step(0.1, 0.2, 0, 10));
+        }
+
+        [Fact]
         public void TextIsParsedWithTheCulture()
         {
             var german = new CultureInfo("de-DE");
@@ -35,6 +41,14 @@ namespace Syncfusion.WinUI.Tests.Editors.Masked
             Assert.True(NumberBoxHelper.TryParse(" ", null, german, out value));
             Assert.Null(value);
             Assert.False(NumberBoxHelper.TryParse("12a", null, german, out _));
+        }
+
+        [Fact]
+        public void ShownTextIsNotParsedBack()
+        {
+            string shown = NumberBoxHelper.Format(1234.5, null, "N0", CultureInfo.InvariantCulture);
+
+            Assert.False(NumberBoxHelper.TryParse(shown, null, CultureInfo.InvariantCulture, out _, shown));
         }
 
         [Fact]
