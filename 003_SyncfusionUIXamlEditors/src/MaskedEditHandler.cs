@@ -431,19 +431,12 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>
         internal int Back(int caret)
         {
-            int[] owner = new int[this.text.Length];
-            this.IsPrefix(this.Text, 0, 0, owner, true);
+            int[] owner = this.Owners(true);
             for (int i = caret - 1; i >= 0; i--)
             {
-                if (this.maskType == MaskedTextBoxMaskType.RegEx && !this.maskProperties[owner[i]].IsLiteral)
+                if (!this.maskProperties[owner[i]].IsLiteral)
                 {
-                    this.text.Remove(i, 1);
-                    return i;
-                }
-
-                if (this.maskType == MaskedTextBoxMaskType.Simple && !this.maskProperties[i].IsLiteral)
-                {
-                    this.text[i] = this.promptChar;
+                    this.Empty(i);
                     return i;
                 }
             }
@@ -457,19 +450,12 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>
         internal int Delete(int caret)
         {
-            int[] owner = new int[this.text.Length];
-            this.IsPrefix(this.Text, 0, 0, owner, true);
+            int[] owner = this.Owners(true);
             for (int i = caret; i < this.text.Length; i++)
             {
-                if (this.maskType == MaskedTextBoxMaskType.RegEx && !this.maskProperties[owner[i]].IsLiteral)
+                if (!this.maskProperties[owner[i]].IsLiteral)
                 {
-                    this.text.Remove(i, 1);
-                    break;
-                }
-
-                if (this.maskType == MaskedTextBoxMaskType.Simple && !this.maskProperties[i].IsLiteral)
-                {
-                    this.text[i] = this.promptChar;
+                    this.Empty(i);
                     break;
                 }
             }
@@ -516,19 +502,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             bool literals = format == MaskedTextBoxMaskFormat.IncludeLiterals || format == MaskedTextBoxMaskFormat.IncludePromptAndLiterals;
             bool prompts = format == MaskedTextBoxMaskFormat.IncludePrompt || format == MaskedTextBoxMaskFormat.IncludePromptAndLiterals;
-            int[] owner = new int[this.text.Length];
-            if (this.maskType == MaskedTextBoxMaskType.RegEx)
-            {
-                this.IsPrefix(this.Text, 0, 0, owner);
-            }
-            else
-            {
-                for (int i = 0; i < owner.Length; i++)
-                {
-                    owner[i] = i;
-                }
-            }
-
+            int[] owner = this.Owners(false);
             StringBuilder value = new StringBuilder();
             for (int i = 0; i < this.text.Length; i++)
             {
@@ -567,6 +541,44 @@ namespace Syncfusion.UI.Xaml.Editors
             }
 
             return -1;
+        }
+
+        /// <summary>
+        /// Gets the mask element each character of the text matched: its own position with a simple
+        /// mask, else the element found by <see cref="IsPrefix"/>, with gaps or without.
+        /// </summary>
+        private int[] Owners(bool withGaps)
+        {
+            int[] owner = new int[this.text.Length];
+            if (this.maskType == MaskedTextBoxMaskType.RegEx)
+            {
+                this.IsPrefix(this.Text, 0, 0, owner, withGaps);
+            }
+            else
+            {
+                for (int i = 0; i < owner.Length; i++)
+                {
+                    owner[i] = i;
+                }
+            }
+
+            return owner;
+        }
+
+        /// <summary>
+        /// Empties the input position at index: removes the character with a regular-expression mask,
+        /// else puts the prompt character in its place.
+        /// </summary>
+        private void Empty(int index)
+        {
+            if (this.maskType == MaskedTextBoxMaskType.RegEx)
+            {
+                this.text.Remove(index, 1);
+            }
+            else
+            {
+                this.text[index] = this.promptChar;
+            }
         }
 
         /// <summary>
