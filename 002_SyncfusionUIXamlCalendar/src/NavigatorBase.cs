@@ -640,13 +640,17 @@ namespace Syncfusion.UI.Xaml.Calendar
                 DateTimeOffset offset;
                 int failed;
                 offset = this.AddCell(this.NavigatorState.Origin, cellDelta, out failed);
-                // If AddCell is clamped at a limit, the offset stops changing. The loop then only
-                // ends once inputDate is before that limit.
+                // If AddCell is clamped at a limit, the offset stops changing. The loop then
+                // ends once the offset no longer moves.
                 while (inputDate.IsGreaterThanOrEqualTo(offset))
                 {
                     DateTimeOffset currentvalue = offset;
                     this.NavigatorState.Origin = this.NavigatorState.FocusedOrigin = currentvalue;
                     offset = this.AddCell(this.NavigatorState.Origin, cellDelta, out failed);
+                    if (offset == currentvalue)
+                    {
+                        break;
+                    }
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading.Tasks;
 using Syncfusion.UI.Xaml.Calendar;
 using Windows.System;
 using Xunit;
@@ -79,6 +80,17 @@ namespace Syncfusion.WinUI.Tests.Calendar
             Assert.Equal(new DateTime(2024, 5, 20), Go(state.MonthNavigator, Day(2024, 5, 20), VirtualKey.Left));
             Assert.Equal(new DateTime(2024, 5, 20), Go(state.YearNavigator, Day(2024, 6, 10), VirtualKey.PageUp));
             Assert.Equal(new DateTime(2024, 6, 15), Go(state.DecadeNavigator, Day(2024, 6, 10), VirtualKey.Right));
+        }
+
+        [Fact]
+        public void UpdateOriginStopsAtTheLastSupportedDate()
+        {
+            var state = State(Day(2024, 1, 1), Day(2077, 11, 16));
+            state.SysCalendar = new UmAlQuraCalendar();
+            state.Origin = Day(2077, 11, 1);
+            var moving = Task.Run(() => state.MonthNavigator.UpdateOrigin(Day(2077, 11, 16), 7));
+            Assert.True(moving.Wait(5000));
+            Assert.Equal(new DateTime(2077, 11, 16), state.Origin.Date);
         }
 
         [Fact]
