@@ -216,6 +216,7 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 case nameof(Model.Colors):
                     this.OnColorsChanged();
+                    this.OnVisibilityChanged();
                     break;
                 case nameof(Model.ShowColors):
                     this.OnVisibilityChanged();
@@ -244,8 +245,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 // model's own collection, not from a copy.
                 if (themeColors.Count > 10)
                 {
-                    var total = themeColors.Count;
-                    for (int i = 10; i < total; i++)
+                    while (themeColors.Count > 10)
                     {
                         themeColors.RemoveAt(themeColors.Count - 1);
                     }
