@@ -427,8 +427,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <param name="e">The event data for the event.</param>
         protected override void OnPointerExited(PointerRoutedEventArgs e)
         {
-            // This calls OnPointerEntered, not OnPointerExited, on the base class.
-            base.OnPointerEntered(e);
+            base.OnPointerExited(e);
             if (FlyoutPresenter != null && FlyoutPresenter.IsLoaded)
             {
             }
