@@ -1212,7 +1212,9 @@ namespace Syncfusion.UI.Xaml.Editors
                     oldValue.Add(item);
                 }
 
+                this.IsSelectionUpdatedInternally = true;
                 this.SelectedItems.Clear();
+                this.IsSelectionUpdatedInternally = false;
             }
             else if (args?.OldValue != null)
             {
