@@ -354,6 +354,12 @@ namespace Syncfusion.UI.Xaml.Editors
                 // ComboBox named BrushTypeSelector.
                 ComboBox context = this.FindName("BrushTypeSelector") as ComboBox;
 
+                // Before the template is applied there is no selector; OnApplyTemplate runs this again.
+                if (context == null)
+                {
+                    return;
+                }
+
                 // A collapsed selector maps to "AdvanceView" and a visible one maps to
                 // "AdvanceViewHidden". These names must match the template's states.
                 if (context.Visibility == Visibility.Collapsed)
