@@ -1036,9 +1036,10 @@ namespace Syncfusion.UI.Xaml.Editors
         internal override void ItemsSourceChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
             base.ItemsSourceChanged(sender, args);
-            if (args.OldValue != null && args.OldValue as INotifyCollectionChanged != null)
+            object oldItems = args.OldValue is CollectionViewSource ? (args.OldValue as CollectionViewSource).View : args.OldValue;
+            if (oldItems != null && oldItems as INotifyCollectionChanged != null)
             {
-                var collectionChanged = args.OldValue as INotifyCollectionChanged;
+                var collectionChanged = oldItems as INotifyCollectionChanged;
                 collectionChanged.CollectionChanged -= OnItemsSourceCollectionChanged;
             }
 
@@ -1359,7 +1360,7 @@ namespace Syncfusion.UI.Xaml.Editors
                             // This only runs while Backspace or Delete is physically held down. In
                             // that case the tail is rebuilt from the highlighted item's own text
                             // rather than from the old suggestion.
-                            if (((DropDownListHost?.Items != null) && ((DateTimeHandler.GetVirtualKeyStates(VirtualKey.Back).HasFlag(CoreVirtualKeyStates.Down) ||
+                            if (((DropDownListHost?.Items != null) && highlightIndex >= 0 && ((DateTimeHandler.GetVirtualKeyStates(VirtualKey.Back).HasFlag(CoreVirtualKeyStates.Down) ||
                                 DateTimeHandler.GetVirtualKeyStates(VirtualKey.Delete).HasFlag(CoreVirtualKeyStates.Down))))) // 358595
                             {
                                 object selectedItem = DropDownListHost.Items[highlightIndex];
