@@ -210,7 +210,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// Identifies the <see cref="AutoAppendType"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty AutoAppendTypeProperty =
-            DependencyProperty.Register("AutoAppendType", typeof(ComboBoxAutoAppendType), typeof(MelbeTia),
+            DependencyProperty.Register("AutoAppendType", typeof(ComboBoxAutoAppendType), typeof(SfComboBox),
             new PropertyMetadata(ComboBoxAutoAppendType.TextWithSelection));
 
         /// <summary>
