@@ -34,7 +34,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
         /// <summary>
         /// Internal copy of the items exposed through IListWrapper.Items. While ItemsSource is null
-        /// it is the observable collection created in the constructor, and changes to it are
+        /// it is an observable collection, and changes to it are
         /// mirrored into Items. Once ItemsSource is set it becomes a plain list snapshot of that
         /// source.
         /// </summary>
@@ -527,6 +527,13 @@ namespace Syncfusion.UI.Xaml.Editors
                     items = source1.Cast<object>().ToList();
 
                 }
+            }
+
+            if (this.ItemsSource == null && items != null && !(items is INotifyCollectionChanged))
+            {
+                var itemsCollection = new ObservableCollection<object>(items);
+                items = itemsCollection;
+                source = itemsCollection;
             }
 
             if (source != null)
