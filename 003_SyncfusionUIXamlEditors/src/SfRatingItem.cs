@@ -236,6 +236,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 for (var i = 0; i < Rating.Items.Count; i++)
                 {
                     SfRatingItem parent = Rating.Items[i];
+                    parent.ratedPath?.ClearValue(UIElement.OpacityProperty);
                     // Items before this one go to Rated and the rest go to Normal; the stored
                     // rating value is not consulted here.
                     if (i < index)
@@ -493,9 +494,9 @@ namespace Syncfusion.UI.Xaml.Editors
             if (ratedPath != null)
                 ratedPath.Opacity = 1.0; // shows again a rated path hidden while an earlier item was hovered
 
-            // Uses <= where UpdateRatedValue uses <, so the item whose index equals the value also
-            // ends in Rated.
-            if (index <= value)
+            // Uses < like UpdateRatedValue, so the item whose index equals the value ends in
+            // Normal.
+            if (index < value)
                 VisualStateManager.GoToState(this, "Rated", true);
             else
                 VisualStateManager.GoToState(this, "Normal", true);
