@@ -387,6 +387,7 @@ namespace Syncfusion.UI.Xaml.Editors
                             if (sfSegmentedItem != null && sfSegmentedItem.IsEnabled)
                             {
                                 FocusManager.TryMoveFocus(FocusNavigationDirection.Next, findnextelementoptions);
+                                break;
                             }
                         }
                     }
@@ -956,7 +957,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
         private void ValidateSelection()
         {
-            if (Items != null && SelectedIndex != -1)
+            if (Items != null && SelectedIndex >= 0 && SelectedIndex < Items.Count)
             {
                 SfSegmentedItem sfSegmentedItem = GetSegmentedItem(SelectedIndex);
                 // Assigning SelectedItem re-enters OnSelectedItemChanged, which sets SelectedIndex
