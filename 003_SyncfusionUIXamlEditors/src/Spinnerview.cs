@@ -756,11 +756,12 @@ namespace Syncfusion.UI.Xaml.Editors
 
 			if (e.Action == NotifyCollectionChangedAction.Reset)
 			{
-				foreach (var column in this.Columns)
+				foreach (var columnView in columnsGrid.Children.OfType<SpinnerColumnView>())
 				{
-					column.PropertyChanged -= this.OnDataSourcePropertyChanged;
+					columnView.Column.PropertyChanged -= this.OnDataSourcePropertyChanged;
 				}
 				columnsGrid.Children.Clear();
+				columnsGrid.ColumnDefinitions.Clear();
 			}
 		}
 
