@@ -76,8 +76,8 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Template parts are looked up here, so any ErrorType set before this runs has no visible
-        /// effect until the next change.
+        /// Template parts are looked up here, and any ErrorType set before this runs is then
+        /// applied to them.
         /// </summary>
         protected override void OnApplyTemplate()
         {
@@ -88,6 +88,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 image = new Image();
             if (errorBorder is not null)
                 defaultBorderBrush = errorBorder.BorderBrush;
+            OnErrorTypeChanged();
         }
 
         /// <summary>
