@@ -714,7 +714,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		/// <inheritdoc cref="UIElement.OnPointerExited"/>
 		protected override void OnPointerExited(PointerRoutedEventArgs e)
 		{
-			base.OnPointerEntered(e);
+			base.OnPointerExited(e);
 			this.GoToNormalState();
 		}
 
