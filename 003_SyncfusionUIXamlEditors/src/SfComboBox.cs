@@ -1418,9 +1418,10 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             base.ItemsSourceChanged(sender, args);
             // Detaches from the previous source before attaching to the new one.
-            if (args.OldValue != null && args.OldValue as INotifyCollectionChanged != null)
+            object? oldItems = (args.OldValue as CollectionViewSource) != null ? (args.OldValue as CollectionViewSource).View : args.OldValue;
+            if (oldItems != null && oldItems as INotifyCollectionChanged != null)
             {
-                (args.OldValue as INotifyCollectionChanged).CollectionChanged -= OnItemsSourceCollectionChanged;
+                (oldItems as INotifyCollectionChanged).CollectionChanged -= OnItemsSourceCollectionChanged;
             }
 
             if (ItemsSource != null)
