@@ -56,7 +56,7 @@ namespace Syncfusion.WinUI.Example
             panel.Children.Add(new QuaroNexDatePicker { SelectedDate = DateTimeOffset.Now });
             panel.Children.Add(new QuaroNexDateRangePicker());
             panel.Children.Add(new SfComboBox { ItemsSource = fruits, PlaceholderText = "Pick a fruit" });
-            panel.Children.Add(new MelbeTia { ItemsSource = fruits, PlaceholderText = "Type a fruit" });
+            panel.Children.Add(new SfAutoComplete { ItemsSource = fruits, PlaceholderText = "Type a fruit" });
             panel.Children.Add(new SfColorPalette());
             panel.Children.Add(new SfDropDownColorPalette());
             panel.Children.Add(new SfColorPicker { SelectedBrush = new SolidColorBrush(Microsoft.UI.Colors.SteelBlue) });

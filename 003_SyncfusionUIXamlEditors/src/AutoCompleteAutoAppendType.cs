@@ -1,7 +1,7 @@
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Specifies how a <see cref="MelbeTia"/> completes the typed text with the first suggestion.
+    /// Specifies how a <see cref="SfAutoComplete"/> completes the typed text with the first suggestion.
     /// </summary>
     public enum AutoCompleteAutoAppendType
     {

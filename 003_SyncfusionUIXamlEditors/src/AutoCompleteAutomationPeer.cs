@@ -6,7 +6,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
     using Syncfusion.UI.Xaml.Editors;
 
     /// <summary>
-    /// Exposes a <see cref="MelbeTia"/> to UI automation: its text and its suggestions.
+    /// Exposes a <see cref="SfAutoComplete"/> to UI automation: its text and its suggestions.
     /// </summary>
     public class AutoCompleteAutomationPeer : FrameworkElementAutomationPeer, IExpandCollapseProvider, IValueProvider
     {
@@ -14,7 +14,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// Initializes a new instance of the <see cref="AutoCompleteAutomationPeer"/> class.
         /// </summary>
         /// <param name="owner">The auto-complete control.</param>
-        public AutoCompleteAutomationPeer(MelbeTia owner)
+        public AutoCompleteAutomationPeer(SfAutoComplete owner)
             : base(owner)
         {
         }
@@ -46,9 +46,9 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// <summary>
         /// Gets the owning control.
         /// </summary>
-        private MelbeTia AutoComplete
+        private SfAutoComplete AutoComplete
         {
-            get { return (MelbeTia)this.Owner; }
+            get { return (SfAutoComplete)this.Owner; }
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// <inheritdoc/>
         protected override string GetClassNameCore()
         {
-            return nameof(MelbeTia);
+            return nameof(SfAutoComplete);
         }
     }
 }

@@ -26,10 +26,10 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <summary>
         /// Filter the suggested items.
         /// </summary>
-        /// <param name="source">The melbetia that suggested items to be filtered.</param>
+        /// <param name="source">The auto-complete box that suggested items to be filtered.</param>
         /// <param name="filterInfo">The filtering information.</param>
         /// <returns>Returns the suggested item collection.</returns>
-        public virtual async Task<object> GetMatchingItemsAsync(MelbeTia source, AutoCompleteFilterInfo filterInfo)
+        public virtual async Task<object> GetMatchingItemsAsync(SfAutoComplete source, AutoCompleteFilterInfo filterInfo)
         {
             if (source == null)
             {
@@ -85,7 +85,7 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         private static IList<object> FilterSuggestion(
-            MelbeTia autoComplete,
+            SfAutoComplete autoComplete,
             string searchText,
             IList<object> selectedItems,
             AutoCompleteSelectionMode selectionMode,

@@ -3,12 +3,12 @@ using System.Linq;
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Represents the filtering information of suggested items in MelbeTia.
+    /// Represents the filtering information of suggested items in SfAutoComplete.
     /// </summary>
     public class AutoCompleteFilterInfo
     {
         /// <summary>
-        /// Gets the text which is currently available in MelbeTia control.
+        /// Gets the text which is currently available in SfAutoComplete control.
         /// </summary>
         public string Text { get; internal set; }
     }
@@ -24,7 +24,7 @@ namespace Syncfusion.UI.Xaml.Editors
         public string Text { get; internal set; }
 
         /// <summary>
-        /// Gets the suggestion collection from MelbeTia.
+        /// Gets the suggestion collection from SfAutoComplete.
         /// </summary>
         public System.Collections.ObjectModel.ReadOnlyCollection<object> FilteredItems { get; internal set; }
     }

@@ -3,7 +3,7 @@ using System;
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Represents the arguments that contains the event data for <see cref="MelbeTia.InputSubmitted"/> event.
+    /// Represents the arguments that contains the event data for <see cref="SfAutoComplete.InputSubmitted"/> event.
     /// </summary>
     public class AutoCompleteInputSubmittedEventArgs : EventArgs
     {

@@ -4,7 +4,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
     using Syncfusion.UI.Xaml.Editors;
 
     /// <summary>
-    /// Exposes a suggestion of a <see cref="MelbeTia"/> to UI automation.
+    /// Exposes a suggestion of a <see cref="SfAutoComplete"/> to UI automation.
     /// </summary>
     public class AutoCompleteItemAutomationPeer : ListViewItemAutomationPeer
     {
@@ -12,7 +12,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// Initializes a new instance of the <see cref="AutoCompleteItemAutomationPeer"/> class.
         /// </summary>
         /// <param name="owner">The item.</param>
-        public AutoCompleteItemAutomationPeer(MelbeTiaItem owner)
+        public AutoCompleteItemAutomationPeer(SfAutoCompleteItem owner)
             : base(owner)
         {
         }
@@ -23,7 +23,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
             var name = base.GetNameCore();
             if (string.IsNullOrEmpty(name))
             {
-                name = ((MelbeTiaItem)this.Owner).Content?.ToString() ?? string.Empty;
+                name = ((SfAutoCompleteItem)this.Owner).Content?.ToString() ?? string.Empty;
             }
 
             return name;
@@ -32,7 +32,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// <inheritdoc/>
         protected override string GetClassNameCore()
         {
-            return nameof(MelbeTiaItem);
+            return nameof(SfAutoCompleteItem);
         }
     }
 }

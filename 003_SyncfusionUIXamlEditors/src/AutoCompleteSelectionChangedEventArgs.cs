@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Represents the arguments that contains the event data for <see cref="MelbeTia.SelectionChanged"/> event.
+    /// Represents the arguments that contains the event data for <see cref="SfAutoComplete.SelectionChanged"/> event.
     /// </summary>
     public class AutoCompleteSelectionChangedEventArgs : EventArgs
     {

@@ -1,7 +1,7 @@
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Specifies whether a <see cref="MelbeTia"/> selects one item or several.
+    /// Specifies whether a <see cref="SfAutoComplete"/> selects one item or several.
     /// </summary>
     public enum AutoCompleteSelectionMode
     {

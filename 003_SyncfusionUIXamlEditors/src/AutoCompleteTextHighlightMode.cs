@@ -1,7 +1,7 @@
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Specifies which part of the suggestions' text a <see cref="MelbeTia"/> highlights in its drop-down.
+    /// Specifies which part of the suggestions' text a <see cref="SfAutoComplete"/> highlights in its drop-down.
     /// </summary>
     public enum AutoCompleteTextHighlightMode
     {

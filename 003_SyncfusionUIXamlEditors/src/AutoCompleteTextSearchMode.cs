@@ -1,7 +1,7 @@
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Specifies how a <see cref="MelbeTia"/> matches the typed text.
+    /// Specifies how a <see cref="SfAutoComplete"/> matches the typed text.
     /// </summary>
     public enum AutoCompleteTextSearchMode
     {

@@ -3,7 +3,7 @@ namespace Syncfusion.UI.Xaml.Editors
     using System.Threading.Tasks;
 
     /// <summary>
-    /// Defines how a <see cref="MelbeTia"/> finds the suggestions for the typed text.
+    /// Defines how a <see cref="SfAutoComplete"/> finds the suggestions for the typed text.
     /// </summary>
     public interface IAutoCompleteFilterBehavior
     {
@@ -13,6 +13,6 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <param name="source">The auto-complete control.</param>
         /// <param name="filterInfo">The typed text.</param>
         /// <returns>The matching items.</returns>
-        Task<object> GetMatchingItemsAsync(MelbeTia source, AutoCompleteFilterInfo filterInfo);
+        Task<object> GetMatchingItemsAsync(SfAutoComplete source, AutoCompleteFilterInfo filterInfo);
     }
 }

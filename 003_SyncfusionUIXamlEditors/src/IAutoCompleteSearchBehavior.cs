@@ -1,7 +1,7 @@
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// Defines which suggestion a <see cref="MelbeTia"/> highlights for the typed text.
+    /// Defines which suggestion a <see cref="SfAutoComplete"/> highlights for the typed text.
     /// </summary>
     public interface IAutoCompleteSearchBehavior
     {
@@ -11,6 +11,6 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <param name="source">The auto-complete control.</param>
         /// <param name="searchInfo">The typed text and the suggestions.</param>
         /// <returns>The index of the suggestion to highlight.</returns>
-        int GetHighlightIndex(MelbeTia source, AutoCompleteSearchInfo searchInfo);
+        int GetHighlightIndex(SfAutoComplete source, AutoCompleteSearchInfo searchInfo);
     }
 }

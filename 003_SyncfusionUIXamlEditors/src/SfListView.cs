@@ -88,9 +88,9 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>
         protected override DependencyObject GetContainerForItemOverride()
         {
-            // Any owner other than MelbeTia, including a null Owner, gets SfComboBoxItem
+            // Any owner other than SfAutoComplete, including a null Owner, gets SfComboBoxItem
             // containers.
-            return !(Owner is MelbeTia) ? new SfComboBoxItem() : new MelbeTiaItem() as DependencyObject;
+            return !(Owner is SfAutoComplete) ? new SfComboBoxItem() : new SfAutoCompleteItem() as DependencyObject;
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Syncfusion.UI.Xaml.Editors
             base.OnKeyDown(e);
             // Arrow keys are read from the live key state rather than from e.Key. In single
             // selection, the focused combo box item is selected so that keyboard focus and
-            // selection move together. Focused MelbeTiaItem containers are not matched by
+            // selection move together. Focused SfAutoCompleteItem containers are not matched by
             // the cast.
             if (SelectionMode == ListViewSelectionMode.Single && (DateTimeHandler.GetVirtualKeyStates(VirtualKey.Up).HasFlag(CoreVirtualKeyStates.Down) || DateTimeHandler.GetVirtualKeyStates(VirtualKey.Down).HasFlag(CoreVirtualKeyStates.Down)))
             {
@@ -199,7 +199,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {           
             // Highlight handlers are attached only when the owner's TextHighlightMode is not None.
             // With no highlighting, item text keeps its plain form.
-            if (((this.Owner as MelbeTia) != null && ((this.Owner as MelbeTia).TextHighlightMode != AutoCompleteTextHighlightMode.None)) ||
+            if (((this.Owner as SfAutoComplete) != null && ((this.Owner as SfAutoComplete).TextHighlightMode != AutoCompleteTextHighlightMode.None)) ||
                 ((this.Owner as SfComboBox) != null && ((this.Owner as SfComboBox).TextHighlightMode != ComboBoxTextHighlightMode.None)))
             {
                 TextBlock textBlock = VisualTree.FindDescendant((sender as ListViewItem), typeof(TextBlock)) as TextBlock;
@@ -238,7 +238,7 @@ namespace Syncfusion.UI.Xaml.Editors
         }
 
         /// <summary>
-        /// Only MelbeTia and editable SfComboBox owners are highlighted. For a combo box,
+        /// Only SfAutoComplete and editable SfComboBox owners are highlighted. For a combo box,
         /// this also requires single selection or Token display mode. Any other search mode leaves
         /// the TextBlock unchanged.
         /// </summary>
@@ -246,16 +246,16 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             bool isMatched;
 
-            if (Owner is MelbeTia)
+            if (Owner is SfAutoComplete)
             {
                 // Matched puts the highlight style on the typed text. Otherwise the style goes on
                 // the text that was not typed.
-                isMatched = (Owner as MelbeTia).TextHighlightMode == AutoCompleteTextHighlightMode.Matched;
-                if ((Owner as MelbeTia).TextSearchMode == AutoCompleteTextSearchMode.StartsWith)
+                isMatched = (Owner as SfAutoComplete).TextHighlightMode == AutoCompleteTextHighlightMode.Matched;
+                if ((Owner as SfAutoComplete).TextSearchMode == AutoCompleteTextSearchMode.StartsWith)
                 {
                     HighlightStartingCharacters(textBlock, isMatched);
                 }
-                else if ((Owner as MelbeTia).TextSearchMode == AutoCompleteTextSearchMode.Contains)
+                else if ((Owner as SfAutoComplete).TextSearchMode == AutoCompleteTextSearchMode.Contains)
                 {
                     HighlightContainsCharacters(textBlock, isMatched);
                 }

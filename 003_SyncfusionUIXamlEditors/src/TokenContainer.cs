@@ -43,7 +43,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             // Container type follows the owning control, so Owner must be set before items are
             // realized.
-            if(this.Owner is MelbeTia) 
+            if(this.Owner is SfAutoComplete) 
                 return new AutoCompleteTokenItem();
             else
                 return new ComboBoxTokenItem();
@@ -60,7 +60,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 // text field rather than a token.
                 if (tokenContainer.ShowEditableTextBox)
                 {
-                    var eResource = new ResourceDictionary() { Source = new Uri(this.Owner != null && this.Owner is MelbeTia ? "ms-appx:///Syncfusion.Editors.WinUI/Themes/autocomplete.xaml" : "ms-appx:///Syncfusion.Editors.WinUI/Themes/combobox.xaml", UriKind.RelativeOrAbsolute) };
+                    var eResource = new ResourceDictionary() { Source = new Uri(this.Owner != null && this.Owner is SfAutoComplete ? "ms-appx:///Syncfusion.Editors.WinUI/Themes/autocomplete.xaml" : "ms-appx:///Syncfusion.Editors.WinUI/Themes/combobox.xaml", UriKind.RelativeOrAbsolute) };
                     tokenContainer.Template = eResource["NewTokenItemTemplate"] as ControlTemplate;
                     tokenContainer.IsTabStop = false;
                     tokenContainer.UseSystemFocusVisuals = false;

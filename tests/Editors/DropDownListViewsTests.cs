@@ -45,7 +45,7 @@ namespace Syncfusion.WinUI.Tests.Editors
 
         [Theory]
         [InlineData("SfComboBox")]
-        [InlineData("MelbeTia")]
+        [InlineData("SfAutoComplete")]
         public void DropDownTemplateHoldsThePartsUsedWithoutCheck(string control)
         {
             var names = Names(StyleOf(Shipped("Themes", "Generic.xaml"), control));
@@ -56,7 +56,7 @@ namespace Syncfusion.WinUI.Tests.Editors
 
         [Theory]
         [InlineData("SfComboBox", "Normal,PointerOver,Pressed,Disabled,TextBoxUnfocused,TextBoxOverlayPointerOver,TextBoxOverlayPressed,TextBoxFocusedOverlayPointerOver,TextBoxFocusedOverlayPressed,Unfocused,NonEditableSingleModeFocused,NonEditableMultipleModeFocused,EditableFocused")]
-        [InlineData("MelbeTia", "Normal,PointerOver,Focused,Disabled")]
+        [InlineData("SfAutoComplete", "Normal,PointerOver,Focused,Disabled")]
         [InlineData("SfDropDownBase", "DropDown,Split")]
         public void TemplateHoldsTheStatesTheCodeGoesTo(string control, string states)
         {

@@ -182,87 +182,87 @@ namespace Syncfusion.Editors.WinUI.Syncfusion_Editors_WinUI_Net60_XamlTypeInfo
             that.TextBoxStyle = (global::Microsoft.UI.Xaml.Style)Value;
         }
 
-        private object get_11_MelbeTia_TextSearchMode(object instance)
+        private object get_11_SfAutoComplete_TextSearchMode(object instance)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             return that.TextSearchMode;
         }
 
-        private void set_11_MelbeTia_TextSearchMode(object instance, object Value)
+        private void set_11_SfAutoComplete_TextSearchMode(object instance, object Value)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             that.TextSearchMode = (global::Syncfusion.UI.Xaml.Editors.AutoCompleteTextSearchMode)Value;
         }
 
-        private object get_12_MelbeTia_SelectionMode(object instance)
+        private object get_12_SfAutoComplete_SelectionMode(object instance)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             return that.SelectionMode;
         }
 
-        private void set_12_MelbeTia_SelectionMode(object instance, object Value)
+        private void set_12_SfAutoComplete_SelectionMode(object instance, object Value)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             that.SelectionMode = (global::Syncfusion.UI.Xaml.Editors.AutoCompleteSelectionMode)Value;
         }
 
-        private object get_13_MelbeTia_FilterBehavior(object instance)
+        private object get_13_SfAutoComplete_FilterBehavior(object instance)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             return that.FilterBehavior;
         }
 
-        private void set_13_MelbeTia_FilterBehavior(object instance, object Value)
+        private void set_13_SfAutoComplete_FilterBehavior(object instance, object Value)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             that.FilterBehavior = (global::Syncfusion.UI.Xaml.Editors.IAutoCompleteFilterBehavior)Value;
         }
 
-        private object get_14_MelbeTia_SearchBehavior(object instance)
+        private object get_14_SfAutoComplete_SearchBehavior(object instance)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             return that.SearchBehavior;
         }
 
-        private void set_14_MelbeTia_SearchBehavior(object instance, object Value)
+        private void set_14_SfAutoComplete_SearchBehavior(object instance, object Value)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             that.SearchBehavior = (global::Syncfusion.UI.Xaml.Editors.IAutoCompleteSearchBehavior)Value;
         }
 
-        private object get_15_MelbeTia_ShowClearButton(object instance)
+        private object get_15_SfAutoComplete_ShowClearButton(object instance)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             return that.ShowClearButton;
         }
 
-        private void set_15_MelbeTia_ShowClearButton(object instance, object Value)
+        private void set_15_SfAutoComplete_ShowClearButton(object instance, object Value)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             that.ShowClearButton = (bool)Value;
         }
 
-        private object get_16_MelbeTia_TextHighlightMode(object instance)
+        private object get_16_SfAutoComplete_TextHighlightMode(object instance)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             return that.TextHighlightMode;
         }
 
-        private void set_16_MelbeTia_TextHighlightMode(object instance, object Value)
+        private void set_16_SfAutoComplete_TextHighlightMode(object instance, object Value)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             that.TextHighlightMode = (global::Syncfusion.UI.Xaml.Editors.AutoCompleteTextHighlightMode)Value;
         }
 
-        private object get_17_MelbeTia_AppendType(object instance)
+        private object get_17_SfAutoComplete_AppendType(object instance)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             return that.AppendType;
         }
 
-        private void set_17_MelbeTia_AppendType(object instance, object Value)
+        private void set_17_SfAutoComplete_AppendType(object instance, object Value)
         {
-            global::Syncfusion.UI.Xaml.Editors.MelbeTia that = (global::Syncfusion.UI.Xaml.Editors.MelbeTia)instance;
+            global::Syncfusion.UI.Xaml.Editors.SfAutoComplete that = (global::Syncfusion.UI.Xaml.Editors.SfAutoComplete)instance;
             that.AppendType = (global::Syncfusion.UI.Xaml.Editors.AutoCompleteAutoAppendType)Value;
         }
 

@@ -47,7 +47,7 @@ namespace Syncfusion.UI.Xaml.Editors
     [TemplatePart(Name = "PART_DownButton", Type = typeof(Button))]
     [TemplatePart(Name = ClearButton, Type = typeof(Button))]
 
-    public class MelbeTia : DropDownListBase
+    public class SfAutoComplete : DropDownListBase
     {
         private const string ClearButton = "ClearButton";
         private const string HighlightIconPresenter = "HighlightIconPresenter";
@@ -77,11 +77,11 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-10)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia TextSearchMode="Contains"/> 
+        /// <syncfusion:SfAutoComplete TextSearchMode="Contains"/> 
         /// ]]></code>
         /// </example>
         public static readonly DependencyProperty TextSearchModeProperty =
-          DependencyProperty.Register("TextSearchMode", typeof(AutoCompleteTextSearchMode), typeof(MelbeTia), new PropertyMetadata(AutoCompleteTextSearchMode.StartsWith));
+          DependencyProperty.Register("TextSearchMode", typeof(AutoCompleteTextSearchMode), typeof(SfAutoComplete), new PropertyMetadata(AutoCompleteTextSearchMode.StartsWith));
 
         /// <summary>
         /// Gets or sets a value that indicates the text search mode that determines whether the query should begin with the character in the specified searching string or whether it simply contains the searching string. 
@@ -99,7 +99,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-1)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia TextSearchMode="Contains"/>
+        /// <syncfusion:SfAutoComplete TextSearchMode="Contains"/>
         /// ]]></code>
         /// 
         /// # [C#](#tab/tabid-2)
@@ -129,11 +129,11 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-11)
         /// <code><![CDATA[
-        ///<syncfusion:MelbeTia SelectionMode="Multiple"/>         
+        ///<syncfusion:SfAutoComplete SelectionMode="Multiple"/>         
         /// ]]></code>
         /// </example>
         public static readonly DependencyProperty SelectionModeProperty =
-         DependencyProperty.Register("SelectionMode", typeof(AutoCompleteSelectionMode), typeof(MelbeTia), new PropertyMetadata(AutoCompleteSelectionMode.Single, new PropertyChangedCallback(OnSelectionModeChanged)));
+         DependencyProperty.Register("SelectionMode", typeof(AutoCompleteSelectionMode), typeof(SfAutoComplete), new PropertyMetadata(AutoCompleteSelectionMode.Single, new PropertyChangedCallback(OnSelectionModeChanged)));
 
         /// <summary>
         /// Gets or sets a value that indicates whether the autocomplete should support the text suggestion in different selection approach types.
@@ -152,7 +152,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-4)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia SelectionMode="Multiple"/>
+        /// <syncfusion:SfAutoComplete SelectionMode="Multiple"/>
         /// ]]></code>
         /// 
         /// # [C#](#tab/tabid-5)
@@ -182,11 +182,11 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-12)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia FilterBehavior="{Binding}"/>  
+        /// <syncfusion:SfAutoComplete FilterBehavior="{Binding}"/>  
         /// ]]></code>
         /// </example>
         public static readonly DependencyProperty FilterBehaviorProperty =
-           DependencyProperty.Register("FilterBehavior", typeof(IAutoCompleteFilterBehavior), typeof(MelbeTia), new PropertyMetadata(default(IAutoCompleteFilterBehavior)));
+           DependencyProperty.Register("FilterBehavior", typeof(IAutoCompleteFilterBehavior), typeof(SfAutoComplete), new PropertyMetadata(default(IAutoCompleteFilterBehavior)));
 
         /// <summary>
         /// Gets or sets a behavior that allows you to filter and return the matching items to the autocomplete.
@@ -242,7 +242,7 @@ namespace Syncfusion.UI.Xaml.Editors
         ///             {
         ///                 this.itemSource = itemSuorce;
         ///             }
-        ///             public async Task<object> GetMatchingItemsAsync(MelbeTia sender, AutoCompleteFilterInfo filterInfo)
+        ///             public async Task<object> GetMatchingItemsAsync(SfAutoComplete sender, AutoCompleteFilterInfo filterInfo)
         ///             {
         ///                 return await Task.FromResult(
         ///                      itemSource.Where(
@@ -268,7 +268,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// 
         /// # [Xaml](#tab/tabid-7)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia ItemsSource="{Binding}"
+        /// <syncfusion:SfAutoComplete ItemsSource="{Binding}"
         ///                            DisplayMemberPath="Name"
         ///                            FilterBehavior="{Binding FilterBehavior}"/>
         /// ]]></code>
@@ -307,11 +307,11 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-13)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia SearchBehavior="{Binding}"/>   
+        /// <syncfusion:SfAutoComplete SearchBehavior="{Binding}"/>   
         /// ]]></code>
         /// </example>
         public static readonly DependencyProperty SearchBehaviorProperty =
-        DependencyProperty.Register("SearchBehavior", typeof(IAutoCompleteSearchBehavior), typeof(MelbeTia), new PropertyMetadata(default(IAutoCompleteSearchBehavior)));
+        DependencyProperty.Register("SearchBehavior", typeof(IAutoCompleteSearchBehavior), typeof(SfAutoComplete), new PropertyMetadata(default(IAutoCompleteSearchBehavior)));
 
         /// <summary>
         /// Gets or sets a behavior that specifies the highlight index in the autocomplete.
@@ -356,7 +356,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// 
         ///         public class CustomSearchBehavior : IAutoCompleteSearchBehavior
         ///         {
-        ///             public int GetHighlightIndex(MelbeTia sender, AutoCompleteSearchInfo searchInfo)
+        ///             public int GetHighlightIndex(SfAutoComplete sender, AutoCompleteSearchInfo searchInfo)
         ///             {
         ///                 var highlightIndex = 0;
         ///                 if (sender.IsKeyboardFocusWithInControl())
@@ -402,7 +402,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// 
         /// # [Xaml](#tab/tabid-10)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia ItemsSource="{Binding}"
+        /// <syncfusion:SfAutoComplete ItemsSource="{Binding}"
         ///                            DisplayMemberPath="Name"
         ///                            SearchBehavior="{Binding SearchBehavior}"/>  
         /// ]]></code>
@@ -441,11 +441,11 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-14)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia ShowClearButton="True"/>
+        /// <syncfusion:SfAutoComplete ShowClearButton="True"/>
         /// ]]></code>
         /// </example>
         public static readonly DependencyProperty ShowClearButtonProperty =
-         DependencyProperty.Register("ShowClearButton", typeof(bool), typeof(MelbeTia), new PropertyMetadata(true, new PropertyChangedCallback(OnShowClearButtonChanged)));
+         DependencyProperty.Register("ShowClearButton", typeof(bool), typeof(SfAutoComplete), new PropertyMetadata(true, new PropertyChangedCallback(OnShowClearButtonChanged)));
 
         /// <summary>
         /// Gets or sets a value indicating whether the clear button is to be displayed. Clears the editor when clicked.
@@ -458,7 +458,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-7)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia ShowClearButton="True"/>
+        /// <syncfusion:SfAutoComplete ShowClearButton="True"/>
         /// ]]></code>
         /// 
         /// # [C#](#tab/tabid-8)
@@ -490,11 +490,11 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         ///  # [Xaml](#tab/tabid-16)
         ///  <code><![CDATA[
-        /// <syncfusion:MelbeTia TextHighlightMode="Custom"/>   
+        /// <syncfusion:SfAutoComplete TextHighlightMode="Custom"/>   
         /// ]]></code>
         /// </example>
         public static readonly DependencyProperty TextHighlightModeProperty =
-            DependencyProperty.Register("TextHighlightMode", typeof(AutoCompleteTextHighlightMode), typeof(MelbeTia), new PropertyMetadata(AutoCompleteTextHighlightMode.None));
+            DependencyProperty.Register("TextHighlightMode", typeof(AutoCompleteTextHighlightMode), typeof(SfAutoComplete), new PropertyMetadata(AutoCompleteTextHighlightMode.None));
 
         /// <summary>
         /// Gets or sets a value that indicates whether the search string should be highlighted in the dropdown, when the user enters text in autocomplete.
@@ -513,7 +513,7 @@ namespace Syncfusion.UI.Xaml.Editors
         ///  <example>
         ///  # [Xaml](#tab/tabid-2)
         ///  <code><![CDATA[
-        /// <syncfusion:MelbeTia TextHighlightMode="Custom"/> 
+        /// <syncfusion:SfAutoComplete TextHighlightMode="Custom"/> 
         /// ]]></code>
         /// 
         ///  # [C#](#tab/tabid-3)
@@ -543,11 +543,11 @@ namespace Syncfusion.UI.Xaml.Editors
         ///  <example>
         ///  # [Xaml](#tab/tabid-17)
         ///  <code><![CDATA[
-        /// <syncfusion:MelbeTia SelectionMode="Single" AppendType="TextOnly"/>  
+        /// <syncfusion:SfAutoComplete SelectionMode="Single" AppendType="TextOnly"/>  
         /// ]]></code>
         /// </example>
         public static readonly DependencyProperty AppendTypeProperty =
-          DependencyProperty.Register("AppendType", typeof(AutoCompleteAutoAppendType), typeof(MelbeTia), new PropertyMetadata(AutoCompleteAutoAppendType.TextWithSelection));
+          DependencyProperty.Register("AppendType", typeof(AutoCompleteAutoAppendType), typeof(SfAutoComplete), new PropertyMetadata(AutoCompleteAutoAppendType.TextWithSelection));
 
         /// <summary>
         /// Gets or sets a value that indicates whether the autocomplete should support text suggestion in different appended types.
@@ -566,7 +566,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <example>
         /// # [Xaml](#tab/tabid-18)
         /// <code><![CDATA[
-        /// <syncfusion:MelbeTia SelectionMode="Single" AppendType="TextOnly"/>
+        /// <syncfusion:SfAutoComplete SelectionMode="Single" AppendType="TextOnly"/>
         /// ]]></code> 
         /// ***
         /// >![AutoComplete](../Editors-images/Editors_AutoComplete_Intro_7.png)
@@ -595,11 +595,11 @@ namespace Syncfusion.UI.Xaml.Editors
         public event EventHandler<AutoCompleteSelectionChangedEventArgs> SelectionChanged;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="MelbeTia"/> class.
+        /// Initializes a new instance of the <see cref="SfAutoComplete"/> class.
         /// </summary>
-        public MelbeTia()
+        public SfAutoComplete()
         {
-            this.DefaultStyleKey = typeof(MelbeTia);
+            this.DefaultStyleKey = typeof(SfAutoComplete);
             // Events are hooked and values initialized on Loaded, once the template parts exist.
             this.Loaded += OnLoaded;
         }
@@ -961,7 +961,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
         private static void OnSelectionModeChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            MelbeTia autoComplete = sender as MelbeTia;
+            SfAutoComplete autoComplete = sender as SfAutoComplete;
             if (autoComplete != null)
             {
                 // Before the template is applied there is no list host, and SelectedItem is left
@@ -987,7 +987,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
         private static void OnShowClearButtonChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            ((MelbeTia)sender).UpdateClearButtonVisibility();
+            ((SfAutoComplete)sender).UpdateClearButtonVisibility();
         }
 
         private void OnTextChanged(DependencyObject sender, DependencyProperty dp)
@@ -1498,9 +1498,9 @@ namespace Syncfusion.UI.Xaml.Editors
             //806741 - maintenance - do not handle it if e.OrignalSource is null.
             if (e != null && e.OriginalSource != null && e.OriginalSource is DependencyObject)
             {
-                // The click source is walked up to the MelbeTiaItem that contains it. Clicks
+                // The click source is walked up to the SfAutoCompleteItem that contains it. Clicks
                 // outside an item find nothing and are ignored.
-                var item = (VisualTree.FindAscendant(e.OriginalSource as DependencyObject, typeof(MelbeTiaItem))) as MelbeTiaItem;
+                var item = (VisualTree.FindAscendant(e.OriginalSource as DependencyObject, typeof(SfAutoCompleteItem))) as SfAutoCompleteItem;
 
                 //843273 - When the drop-down item is clicked, the RingItem is obtained the FocusState property as unfocused
                 if (item != null && item.FocusState != FocusState.Unfocused)

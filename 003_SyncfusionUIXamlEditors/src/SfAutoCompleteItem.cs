@@ -5,21 +5,21 @@ using Microsoft.UI.Xaml.Controls;
 namespace Syncfusion.UI.Xaml.Editors
 {
     /// <summary>
-    /// MelbeTiaItem represent an item for MelbeTia.
+    /// SfAutoCompleteItem represent an item for SfAutoComplete.
     /// </summary>
     /// <exclude/>
     [System.ComponentModel.Browsable(false)]
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-    public class MelbeTiaItem : ListViewItem
+    public class SfAutoCompleteItem : ListViewItem
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="UI.Xaml.Editors.MelbeTiaItem"/> class.
+        /// Initializes a new instance of the <see cref="UI.Xaml.Editors.SfAutoCompleteItem"/> class.
         /// </summary>
-        public MelbeTiaItem()
+        public SfAutoCompleteItem()
         {
             // Setting the style key to this type makes the item use its own default style instead
             // of the one for ListViewItem.
-            DefaultStyleKey = typeof(MelbeTiaItem);
+            DefaultStyleKey = typeof(SfAutoCompleteItem);
         }        
 
         /// <summary>
