@@ -36,7 +36,7 @@ namespace Syncfusion.WinUI.Example
 
             // Calendar and Sliders have no provider of their own: their types are read by reflection,
             // and their base types (the Editors drop-down and picker bases, Core's) come from the providers above.
-            this.providers.Add(new LibraryProvider(typeof(QuaroNex), editors));
+            this.providers.Add(new LibraryProvider(typeof(SfCalendar), editors));
             this.providers.Add(new LibraryProvider(typeof(SfSlider), core));
         }
 
@@ -52,9 +52,9 @@ namespace Syncfusion.WinUI.Example
             picker.Columns.Add(new SpinnerColumn { Header = "Fruit", ItemsSource = fruits });
 
             var panel = new StackPanel { Spacing = 12, Padding = new Thickness(24) };
-            panel.Children.Add(new QuaroNex());
-            panel.Children.Add(new QuaroNexDatePicker { SelectedDate = DateTimeOffset.Now });
-            panel.Children.Add(new QuaroNexDateRangePicker());
+            panel.Children.Add(new SfCalendar());
+            panel.Children.Add(new SfCalendarDatePicker { SelectedDate = DateTimeOffset.Now });
+            panel.Children.Add(new SfCalendarDateRangePicker());
             panel.Children.Add(new SfComboBox { ItemsSource = fruits, PlaceholderText = "Pick a fruit" });
             panel.Children.Add(new SfAutoComplete { ItemsSource = fruits, PlaceholderText = "Type a fruit" });
             panel.Children.Add(new SfColorPalette());

@@ -9,7 +9,7 @@ using Syncfusion.UI.Xaml.Calendar;
 namespace Syncfusion.UI.Xaml.Automation.Peers
 {
     /// <summary>
-    /// Exposes <see cref="QuaroNex"/> to automation clients as a calendar, and tells them of selection changes.
+    /// Exposes <see cref="SfCalendar"/> to automation clients as a calendar, and tells them of selection changes.
     /// </summary>
     public class CalendarAutomationPeer : FrameworkElementAutomationPeer
     {

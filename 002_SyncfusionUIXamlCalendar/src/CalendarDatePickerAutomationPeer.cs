@@ -4,7 +4,7 @@ using Syncfusion.UI.Xaml.Calendar;
 namespace Syncfusion.UI.Xaml.Automation.Peers
 {
     /// <summary>
-    /// Exposes <see cref="QuaroNexDatePicker"/> to automation clients. It is a <see cref="CalendarAutomationPeer"/>,
+    /// Exposes <see cref="SfCalendarDatePicker"/> to automation clients. It is a <see cref="CalendarAutomationPeer"/>,
     /// so the picker reports selected-date changes through it.
     /// </summary>
     public class CalendarDatePickerAutomationPeer : CalendarAutomationPeer
@@ -13,7 +13,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// Initializes a new instance of the <see cref="CalendarDatePickerAutomationPeer"/> class.
         /// </summary>
         /// <param name="owner">The date picker.</param>
-        public CalendarDatePickerAutomationPeer(QuaroNexDatePicker owner)
+        public CalendarDatePickerAutomationPeer(SfCalendarDatePicker owner)
             : base(owner)
         {
         }

@@ -5,7 +5,7 @@ using Syncfusion.UI.Xaml.Calendar;
 namespace Syncfusion.UI.Xaml.Automation.Peers
 {
     /// <summary>
-    /// Exposes <see cref="QuaroNexDateRangePicker"/> to automation clients, and tells them of range changes.
+    /// Exposes <see cref="SfCalendarDateRangePicker"/> to automation clients, and tells them of range changes.
     /// </summary>
     public class CalendarDateRangePickerAutomationPeer : FrameworkElementAutomationPeer
     {
@@ -24,7 +24,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// Initializes a new instance of the <see cref="CalendarDateRangePickerAutomationPeer"/> class.
         /// </summary>
         /// <param name="owner">The date-range picker.</param>
-        public CalendarDateRangePickerAutomationPeer(QuaroNexDateRangePicker owner)
+        public CalendarDateRangePickerAutomationPeer(SfCalendarDateRangePicker owner)
             : base(owner)
         {
         }
@@ -53,7 +53,7 @@ namespace Syncfusion.UI.Xaml.Automation.Peers
         /// <inheritdoc/>
         protected override string GetClassNameCore()
         {
-            return nameof(QuaroNexDateRangePicker);
+            return nameof(SfCalendarDateRangePicker);
         }
 
         #endregion

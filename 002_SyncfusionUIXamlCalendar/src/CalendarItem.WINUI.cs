@@ -20,9 +20,9 @@ namespace Syncfusion.UI.Xaml.Calendar
     public class CalendarItem : ContentControl
     {
         /// <summary>
-        /// Reference to the parent <see cref="QuaroNex"/> control.
+        /// Reference to the parent <see cref="SfCalendar"/> control.
         /// </summary>
-        private QuaroNex? calendar;
+        private SfCalendar? calendar;
 
         /// <summary>
         /// Stores the contextual information related to this calendar item.
@@ -648,7 +648,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         {
             // Unhooking first keeps repeated Loaded or template calls from adding handlers twice.
             this.UnHookEvents();
-            this.calendar = this.FindAscendant<QuaroNex>();
+            this.calendar = this.FindAscendant<SfCalendar>();
             this.selectedPath = this.GetTemplateChild("SelectionPath") as Path;
             this.innerPath = this.GetTemplateChild("InnerBorder") as Path;
             this.rangePath = this.GetTemplateChild("RangeStart") as Path;

@@ -3,7 +3,7 @@ using Syncfusion.UI.Xaml.Editors;
 namespace Syncfusion.UI.Xaml.Calendar
 {
     /// <summary>
-    /// Represents the DateRangeFlyout control which has a underlying <see cref="QuaroNex" /> control.
+    /// Represents the DateRangeFlyout control which has a underlying <see cref="SfCalendar" /> control.
     /// </summary>
     public class DateRangeFlyout : DropDownFlyout
     {

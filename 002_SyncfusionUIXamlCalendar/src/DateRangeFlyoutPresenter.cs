@@ -113,7 +113,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         }
 
         /// <summary>
-        /// Gets or sets the minimum number of dates that must be selected in the <see cref="QuaroNex.RangeStart"/> and the <see cref="QuaroNex.RangeEnd"/>.
+        /// Gets or sets the minimum number of dates that must be selected in the <see cref="SfCalendar.RangeStart"/> and the <see cref="SfCalendar.RangeEnd"/>.
         /// </summary>
         public ulong MinDatesCountInRange
         {
@@ -122,7 +122,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         }
 
         /// <summary>
-        /// Gets or sets the maximum number of dates that can be selected in the <see cref="QuaroNex.RangeStart"/> and the <see cref="QuaroNex.RangeEnd"/>.
+        /// Gets or sets the maximum number of dates that can be selected in the <see cref="SfCalendar.RangeStart"/> and the <see cref="SfCalendar.RangeEnd"/>.
         /// </summary>
         public ulong? MaxDatesCountInRange
         {
@@ -131,7 +131,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         }
 
         /// <summary>
-        /// Gets or sets the MinDate of the  <see cref="QuaroNex" />
+        /// Gets or sets the MinDate of the  <see cref="SfCalendar" />
         /// </summary>
         public DateTimeOffset MinDate
         {
@@ -140,7 +140,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         }
 
         /// <summary>
-        /// Gets or sets the MaxDate of the  <see cref="QuaroNex" />
+        /// Gets or sets the MaxDate of the  <see cref="SfCalendar" />
         /// </summary>
         public DateTimeOffset MaxDate
         {
@@ -160,7 +160,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         internal ContentPresenter PresetsContentPresenter { get; set; }
 
-        internal QuaroNex LeftCalendar { get; set; }
+        internal SfCalendar LeftCalendar { get; set; }
         #endregion
 
         #region Public Events
@@ -189,7 +189,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         #region Protected Methods
         protected override void OnApplyTemplate()
         {
-            LeftCalendar = GetTemplateChild("Calendar") as QuaroNex;
+            LeftCalendar = GetTemplateChild("Calendar") as SfCalendar;
             PresetsContentPresenter = GetTemplateChild("PresetView") as ContentPresenter;
             // Only an unequal range is pushed, so a calendar already holding the same days is not
             // reset.
@@ -396,7 +396,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             }
         }
 
-        private void ValidateDayCount(QuaroNex calendar)
+        private void ValidateDayCount(SfCalendar calendar)
         {
             // Only realized CalendarItem elements are visited. Days that are not shown get their
             // state from ItemPrepared.

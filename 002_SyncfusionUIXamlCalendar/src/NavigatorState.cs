@@ -78,7 +78,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         public double WeekNamesRowHeight { get; set; }
 
-        internal QuaroNex Calendar { get; set; }
+        internal SfCalendar Calendar { get; set; }
 
         internal bool PreviousScrollButtonEnabled { get; set; }
 
@@ -142,7 +142,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         #region Ctor
 
-        public NavigatorState(QuaroNex calendar)
+        public NavigatorState(SfCalendar calendar)
         {
             this.SysCalendar = CultureInfo.CurrentUICulture.Calendar;
             this.Calendar = calendar;

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 namespace Syncfusion.UI.Xaml.Calendar
 {
     /// <summary>
-    /// Provides information about the <see cref="QuaroNex.SelectedDateRangeChanged"/> event
+    /// Provides information about the <see cref="SfCalendar.SelectedDateRangeChanged"/> event
     /// </summary>
     public class SelectedDateRangeChangedEventArgs : EventArgs
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Syncfusion.UI.Xaml.Calendar
 {
     /// <summary>
-    /// Event arguments for the <see cref="QuaroNex.SelectedDatesChanged" /> event
+    /// Event arguments for the <see cref="SfCalendar.SelectedDatesChanged" /> event
     /// </summary>
     public class SelectedDatesChangedEventArgs : EventArgs
     {

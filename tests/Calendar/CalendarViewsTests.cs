@@ -31,7 +31,7 @@ namespace Syncfusion.WinUI.Tests.Calendar
         {
             // The views are found by name and shown by the state named after CalendarDisplayMode;
             // scrolling snapshots "<Mode>Grid" into the image beside it.
-            var style = StyleOf("QuaroNex");
+            var style = StyleOf("SfCalendar");
             foreach (var mode in Enum.GetNames(typeof(Syncfusion.UI.Xaml.Calendar.CalendarDisplayMode)))
             {
                 Assert.Equal("ItemsRepeater", Named(style, mode + "View").Name.LocalName);
@@ -42,8 +42,8 @@ namespace Syncfusion.WinUI.Tests.Calendar
         }
 
         [Theory]
-        [InlineData("QuaroNexDatePicker")]
-        [InlineData("QuaroNexDateRangePicker")]
+        [InlineData("SfCalendarDatePicker")]
+        [InlineData("SfCalendarDateRangePicker")]
         public void PickerTakesTheFieldAsItsFirstContentPresenter(string picker)
         {
             // The pickers find the text box through the first ContentPresenter of their tree.
@@ -72,7 +72,7 @@ namespace Syncfusion.WinUI.Tests.Calendar
         public void WeekDayNamesTakeTheColumnsOfTheDays()
         {
             // The layout adds a full-width week-number column before the seven days only while ShowWeekNumbers is on.
-            var style = StyleOf("QuaroNex");
+            var style = StyleOf("SfCalendar");
             var columns = Named(style, "WeekDayNames").Descendants(Presentation + "ColumnDefinition").Select(c => (string)c.Attribute("Width")).ToList();
             Assert.Equal(Enumerable.Repeat("*", 7), columns.Skip(1));
             Assert.Contains("ShowWeekNumbers", columns[0]);

@@ -34,7 +34,7 @@ namespace Syncfusion.WinUI.Tests.TypeInfo
         {
             IXamlMetadataProvider provider = file.Substring(0, 3) switch
             {
-                "002" => new LibraryProvider(typeof(QuaroNex), new EditorsProvider()),
+                "002" => new LibraryProvider(typeof(SfCalendar), new EditorsProvider()),
                 "003" => new EditorsProvider(),
                 "004" => new NotificationsProvider(),
                 _ => new LibraryProvider(typeof(SfSlider), new CoreProvider()),

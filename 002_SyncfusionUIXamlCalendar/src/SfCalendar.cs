@@ -21,12 +21,12 @@ using Syncfusion.Core.WinUI;
 namespace Syncfusion.UI.Xaml.Calendar
 {
     /// <summary>
-    /// Represents the <see cref="QuaroNex"/> class, which allows user to select single or multiple, range of dates from a month view calendar.
-    /// The QuaroNex supports navigation between month, year, decade and century view of the calendar, with following restrictions,
+    /// Represents the <see cref="SfCalendar"/> class, which allows user to select single or multiple, range of dates from a month view calendar.
+    /// The SfCalendar supports navigation between month, year, decade and century view of the calendar, with following restrictions,
     /// min dates and max dates restrictions, blackout dates, etc.
     /// </summary>
     /// <example>
-    /// This example shows how to represents the <see cref="QuaroNex"/> class in XAML.
+    /// This example shows how to represents the <see cref="SfCalendar"/> class in XAML.
     /// <code lang="XAML">
     ///     <![CDATA[
     ///         <Window x:Class="GettingStarted.MainWindow"
@@ -34,18 +34,18 @@ namespace Syncfusion.UI.Xaml.Calendar
     ///         xmlns:x="http://schemas.microsoft.com/winfx/2006/xaml"
     ///         xmlns:syncfusion="using:Syncfusion.UI.Xaml.Calendar">
     ///         <Grid> 
-    ///         <syncfusion:QuaroNex/>
+    ///         <syncfusion:SfCalendar/>
     ///         </Grid> 
     ///         </Window>
     ///     ]]>
     /// </code>
     /// <code lang="C#">
     ///     <![CDATA[
-    ///         QuaroNex calendar = new QuaroNex();    
+    ///         SfCalendar calendar = new SfCalendar();    
     ///     ]]>
     /// </code>
     /// </example>
-    public class QuaroNex : Control, IDisposable
+    public class SfCalendar : Control, IDisposable
     {
         #region Fields
 
@@ -80,175 +80,175 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// Identifies the <see cref="MinDate"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty MinDateProperty = DependencyProperty.Register(
-            "MinDate", typeof(DateTimeOffset), typeof(QuaroNex),
+            "MinDate", typeof(DateTimeOffset), typeof(SfCalendar),
             new PropertyMetadata(new DateTimeOffset(1920, 1, 1, 0, 0, 0, new TimeSpan(0L)), OnMinDateChanged));
 
         /// <summary>
         /// Identifies the <see cref="MaxDate"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty MaxDateProperty = DependencyProperty.Register(
-            "MaxDate", typeof(DateTimeOffset), typeof(QuaroNex),
+            "MaxDate", typeof(DateTimeOffset), typeof(SfCalendar),
             new PropertyMetadata(new DateTimeOffset(2120, 12, 31, 23, 59, 59, new TimeSpan(0L)), OnMaxDateChanged));
 
         /// <summary>
         /// Identifies the <see cref="CalendarIdentifier"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty CalendarIdentifierProperty = DependencyProperty.Register(
-            "CalendarIdentifier", typeof(string), typeof(QuaroNex),
+            "CalendarIdentifier", typeof(string), typeof(SfCalendar),
             new PropertyMetadata("GregorianCalendar", OnCalendarIdentifierChanged));
 
         /// <summary>
         /// Identifies the <see cref="DisplayMode"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty DisplayModeProperty = DependencyProperty.Register(
-            "DisplayMode", typeof(CalendarDisplayMode), typeof(QuaroNex),
+            "DisplayMode", typeof(CalendarDisplayMode), typeof(SfCalendar),
             new PropertyMetadata(CalendarDisplayMode.Month, OnDisplayModeChanged));
 
         /// <summary>
         /// Identifies the <see cref="MaxDisplayMode"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty MaxDisplayModeProperty = DependencyProperty.Register(
-            "MaxDisplayMode", typeof(CalendarDisplayMode), typeof(QuaroNex),
+            "MaxDisplayMode", typeof(CalendarDisplayMode), typeof(SfCalendar),
             new PropertyMetadata(CalendarDisplayMode.Century, OnMinMaxDisplayModeChanged));
 
         /// <summary>
         /// Identifies the <see cref="MinDisplayMode"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty MinDisplayModeProperty = DependencyProperty.Register(
-            "MinDisplayMode", typeof(CalendarDisplayMode), typeof(QuaroNex),
+            "MinDisplayMode", typeof(CalendarDisplayMode), typeof(SfCalendar),
             new PropertyMetadata(CalendarDisplayMode.Month, OnMinMaxDisplayModeChanged));
 
         /// <summary>
         /// Identifies the <see cref="FirstDayOfWeek"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty FirstDayOfWeekProperty = DependencyProperty.Register(
-            "FirstDayOfWeek", typeof(FirstDayOfWeek), typeof(QuaroNex),
+            "FirstDayOfWeek", typeof(FirstDayOfWeek), typeof(SfCalendar),
             new PropertyMetadata(FirstDayOfWeek.Auto, OnFirstDayOfWeekChanged));
 
         /// <summary>
         /// Identifies the <see cref="NumberOfWeeksInView"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty NumberOfWeeksInViewProperty = DependencyProperty.Register(
-            "NumberOfWeeksInView", typeof(int), typeof(QuaroNex),
+            "NumberOfWeeksInView", typeof(int), typeof(SfCalendar),
             new PropertyMetadata(6, OnNumberOfWeeksInViewChanged));
 
         /// <summary>
         /// Identifies the <see cref="MonthHeaderFormat"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty MonthHeaderFormatProperty = DependencyProperty.Register(
-            "MonthHeaderFormat", typeof(string), typeof(QuaroNex),
+            "MonthHeaderFormat", typeof(string), typeof(SfCalendar),
             new PropertyMetadata("month year", OnMonthHeaderFormatChanged));
 
         /// <summary>
         /// Identifies the <see cref="DayOfWeekFormat"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty DayOfWeekFormatProperty = DependencyProperty.Register(
-            "DayOfWeekFormat", typeof(string), typeof(QuaroNex),
+            "DayOfWeekFormat", typeof(string), typeof(SfCalendar),
             new PropertyMetadata("{dayofweek.abbreviated(2)}", OnDayOfWeekFormatChanged));
 
         /// <summary>
         /// Identifies the <see cref="MonthFormat"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty MonthFormatProperty = DependencyProperty.Register(
-            "MonthFormat", typeof(string), typeof(QuaroNex),
+            "MonthFormat", typeof(string), typeof(SfCalendar),
             new PropertyMetadata("{month.abbreviated}", OnMonthFormatChanged));
 
         /// <summary>
         /// Identifies the <see cref="DayFormat"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty DayFormatProperty = DependencyProperty.Register(
-            "DayFormat", typeof(string), typeof(QuaroNex),
+            "DayFormat", typeof(string), typeof(SfCalendar),
             new PropertyMetadata("{day.integer}", OnDateFormatChanged));
 
         /// <summary>
         /// Identifies the <see cref="SelectedDate"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty SelectedDateProperty = DependencyProperty.Register(
-            "SelectedDate", typeof(object), typeof(QuaroNex),
+            "SelectedDate", typeof(object), typeof(SfCalendar),
             new PropertyMetadata(null, OnSelectedDateChanged));
 
         /// <summary>
         /// Identifies the <see cref="SelectedRange"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty SelectedRangeProperty = DependencyProperty.Register(
-            "SelectedRange", typeof(DateTimeOffsetRange), typeof(QuaroNex),
+            "SelectedRange", typeof(DateTimeOffsetRange), typeof(SfCalendar),
             new PropertyMetadata(null, OnSelectedRangeChanged));
 
         /// <summary>
         /// Identifies the <see cref="SelectedDates"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty SelectedDatesProperty = DependencyProperty.Register(
-            "SelectedDates", typeof(DateTimeOffsetCollection), typeof(QuaroNex),
+            "SelectedDates", typeof(DateTimeOffsetCollection), typeof(SfCalendar),
             new PropertyMetadata(null, OnSelectedDatesChanged));
 
         /// <summary>
         /// Identifies the <see cref="SelectionMode"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty SelectionModeProperty = DependencyProperty.Register(
-            "SelectionMode", typeof(CalendarSelectionMode), typeof(QuaroNex),
+            "SelectionMode", typeof(CalendarSelectionMode), typeof(SfCalendar),
             new PropertyMetadata(CalendarSelectionMode.Single, OnSelectionModeChanged));
 
         /// <summary>
         /// Identifies the <see cref="HeaderInfo"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty HeaderInfoProperty = DependencyProperty.Register(
-            "HeaderInfo", typeof(CalendarHeaderInfo), typeof(QuaroNex),
+            "HeaderInfo", typeof(CalendarHeaderInfo), typeof(SfCalendar),
             new PropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="OutOfScopeVisibility"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty OutOfScopeVisibilityProperty = DependencyProperty.Register(
-            "OutOfScopeVisibility", typeof(OutOfScopeVisibility), typeof(QuaroNex),
+            "OutOfScopeVisibility", typeof(OutOfScopeVisibility), typeof(SfCalendar),
             new PropertyMetadata(OutOfScopeVisibility.Enabled, OnOutOfScopeVisibilityChanged));
 
         /// <summary>
         /// Identifies the <see cref="SelectionHighlightMode"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty SelectionHighlightModeProperty = DependencyProperty.Register(
-            "SelectionHighlightMode", typeof(SelectionHighlightMode), typeof(QuaroNex),
+            "SelectionHighlightMode", typeof(SelectionHighlightMode), typeof(SfCalendar),
             new PropertyMetadata(SelectionHighlightMode.Outline, OnSelectionHighlightModeChanged));
 
         /// <summary>
         /// Identifies the <see cref="SelectionShape"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty SelectionShapeProperty = DependencyProperty.Register(
-            "SelectionShape", typeof(SelectionShape), typeof(QuaroNex),
+            "SelectionShape", typeof(SelectionShape), typeof(SfCalendar),
             new PropertyMetadata(SelectionShape.Circle, OnSelectionShapeChanged));
 
         /// <summary>
         /// Identifies the <see cref="BlackoutDates"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty BlackoutDatesProperty = DependencyProperty.Register(
-            "BlackoutDates", typeof(DateTimeOffsetCollection), typeof(QuaroNex),
+            "BlackoutDates", typeof(DateTimeOffsetCollection), typeof(SfCalendar),
             new PropertyMetadata(null, OnBlackoutDatesChanged));
 
         /// <summary>
         /// Identifies the <see cref="NavigationDirection"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty NavigationDirectionProperty = DependencyProperty.Register(
-            "NavigationDirection", typeof(Orientation), typeof(QuaroNex),
+            "NavigationDirection", typeof(Orientation), typeof(SfCalendar),
             new PropertyMetadata(Orientation.Vertical, OnNavigationDirectionChanged));
 
         /// <summary>
         /// Identifies the <see cref="ShowWeekNumbers"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty ShowWeekNumbersProperty = DependencyProperty.Register(
-            "ShowWeekNumbers", typeof(bool), typeof(QuaroNex),
+            "ShowWeekNumbers", typeof(bool), typeof(SfCalendar),
             new PropertyMetadata(false, OnShowWeekNumbersChanged));
 
         /// <summary>
         /// Identifies the <see cref="WeekNumberRule"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty WeekNumberRuleProperty = DependencyProperty.Register(
-            "WeekNumberRule", typeof(CalendarWeekRule), typeof(QuaroNex),
+            "WeekNumberRule", typeof(CalendarWeekRule), typeof(SfCalendar),
             new PropertyMetadata(CalendarWeekRule.FirstDay, OnWeekNumberPropertyChanged));
 
         /// <summary>
         /// Identifies the <see cref="WeekNumberFormat"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty WeekNumberFormatProperty = DependencyProperty.Register(
-            "WeekNumberFormat", typeof(string), typeof(QuaroNex),
+            "WeekNumberFormat", typeof(string), typeof(SfCalendar),
             new PropertyMetadata("#", OnWeekNumberPropertyChanged));
 
         #endregion
@@ -256,17 +256,17 @@ namespace Syncfusion.UI.Xaml.Calendar
         #region Events
 
         /// <summary>
-        /// Occurs when the <see cref="QuaroNex.SelectedDate"/> property value changed.
+        /// Occurs when the <see cref="SfCalendar.SelectedDate"/> property value changed.
         /// </summary>
         public event EventHandler<SelectedDateChangedEventArgs> SelectedDateChanged;
 
         /// <summary>
-        /// Occurs when the <see cref="QuaroNex.SelectedDates"/> property value changed.
+        /// Occurs when the <see cref="SfCalendar.SelectedDates"/> property value changed.
         /// </summary>
         public event EventHandler<SelectedDatesChangedEventArgs> SelectedDatesChanged;
 
         /// <summary>
-        /// Occurs when the <see cref="QuaroNex.SelectedRange"/> property value changed.
+        /// Occurs when the <see cref="SfCalendar.SelectedRange"/> property value changed.
         /// </summary>
         public event EventHandler<SelectedDateRangeChangedEventArgs> SelectedDateRangeChanged;
 
@@ -533,14 +533,14 @@ namespace Syncfusion.UI.Xaml.Calendar
         ///           xmlns:x="http://schemas.microsoft.com/winfx/2006/xaml"
         ///           xmlns:syncfusion="using:Syncfusion.UI.Xaml.Calendar">
         ///          <Grid> 
-        ///           <syncfusion:QuaroNex x:Name="calendar1"/>
+        ///           <syncfusion:SfCalendar x:Name="calendar1"/>
         ///          </Grid> 
         ///          </Window>
         ///     ]]>
         /// </code>
         /// <code lang="C#">
         /// <![CDATA[
-        ///         QuaroNex calendar = new QuaroNex();
+        ///         SfCalendar calendar = new SfCalendar();
         ///         calendar.SetDisplayDate(new DateTimeOffset(2012, 12, 24,0,0,0,new TimeSpan(0)));
         /// ]]>
         /// </code>
@@ -1065,7 +1065,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnBlackoutDatesChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            var calendar = sender as QuaroNex;
+            var calendar = sender as SfCalendar;
             DateTimeOffsetCollection old = args.OldValue as DateTimeOffsetCollection;
             DateTimeOffsetCollection blackoutDates = args.NewValue as DateTimeOffsetCollection;
             if (calendar == null) return;
@@ -1074,33 +1074,33 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnNavigationDirectionChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            var calendar = sender as QuaroNex;
+            var calendar = sender as SfCalendar;
             calendar?.OnNavigationDirectionChanged();
         }
 
         private static void OnCalendarIdentifierChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             calendar?.OnCalendarIdentifierChanged();
         }
 
         private static void OnSelectionHighlightModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             if (calendar == null) return;
             calendar.navigatorState?.OnSelectionHighlightModeChanged(calendar.SelectionHighlightMode);
         }
 
         private static void OnSelectionShapeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             if (calendar == null) return;
             calendar.navigatorState?.OnSelectionShapeChanged(calendar.SelectionShape);
         }
 
         private static void OnDisplayModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             if (calendar == null) { return; }
 
             // Clamping and the visual state come first, so the navigator switches to the final,
@@ -1115,7 +1115,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnNumberOfWeeksInViewChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null)
             {
                 return;
@@ -1134,13 +1134,13 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnMinMaxDisplayModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             calendar?.ValidateDisplayMode();
         }
 
         private static void OnSelectedRangeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null)
             {
                 return;
@@ -1170,7 +1170,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnSelectedDateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             DateTimeOffset? oldDate = e.OldValue as DateTimeOffset?;
             DateTimeOffset? newDate = e.NewValue as DateTimeOffset?;
             if (calendar == null) { return; }
@@ -1187,7 +1187,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnSelectedDatesChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             if (calendar == null)
             {
                 return;
@@ -1209,7 +1209,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnSelectionModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             // Each mode clears the selection properties it does not use. Single keeps
             // SelectedDate, Multiple keeps SelectedDates, Range keeps SelectedRange, and None
             // clears all three. A null calendar matches no case.
@@ -1239,7 +1239,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnOutOfScopeVisibilityChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             if (calendar == null)
             {
                 return;
@@ -1250,19 +1250,19 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnMinDateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             calendar?.OnMinMaxDateChanged();
         }
 
         private static void OnMaxDateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var calendar = d as QuaroNex;
+            var calendar = d as SfCalendar;
             calendar?.OnMinMaxDateChanged();
         }
 
         private static void OnFirstDayOfWeekChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null)
             {
                 return;
@@ -1284,7 +1284,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnMonthHeaderFormatChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null) { } else calendar.navigatorState?.ResetFormatter(default(CalendarItemType?), false);
             // The header text is rebuilt immediately rather than waiting for the next measure.
             if (calendar == null) { } else calendar.navigatorState?.UpdateHeaderText(calendar.HeaderInfo);
@@ -1293,7 +1293,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnDayOfWeekFormatChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null) { } else calendar.navigatorState?.ResetFormatter(CalendarItemType.Week, false);
             // Weekday names are rebuilt only once the template has supplied their grid.
             if (calendar?.weekDayNamesGrid != null)
@@ -1307,7 +1307,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnMonthFormatChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null) { } else calendar.navigatorState?.ResetFormatter(CalendarItemType.Month, false);
             // Month items appear only in the year view, so only the year navigator is refreshed.
             if (calendar == null) { } else calendar.navigatorState?.YearNavigator?.UpdateItemDisplayText();
@@ -1317,7 +1317,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnDateFormatChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null) { } else calendar.navigatorState?.ResetFormatter(CalendarItemType.Day, false);
             calendar?.GetActiveNavigator()?.UpdateItemDisplayText();
             calendar?.GetActiveNavigator()?.UpdateInfo();
@@ -1326,7 +1326,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnShowWeekNumbersChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             // Showing or hiding week numbers changes the week-number collection and the weekday
             // row, which gains or loses its week-number cell.
             if (calendar == null) { } else calendar.navigatorState?.UpdateWeekNumbersCollection();
@@ -1338,7 +1338,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private static void OnWeekNumberPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            QuaroNex calendar = d as QuaroNex;
+            SfCalendar calendar = d as SfCalendar;
             if (calendar == null)
             {
                 return;
@@ -1350,15 +1350,15 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         #region Constructor
         /// <summary>
-        /// Initializes a new instance of the <see cref="QuaroNex"/> class.
+        /// Initializes a new instance of the <see cref="SfCalendar"/> class.
         /// </summary>
-        public QuaroNex()
+        public SfCalendar()
         {
             // The navigator state must exist before OnCalendarIdentifierChanged, which assigns its
             // SysCalendar and clamps the date bounds against it.
             this.InitializeNavigators();
             this.OnCalendarIdentifierChanged();
-            this.DefaultStyleKey = typeof(QuaroNex);
+            this.DefaultStyleKey = typeof(SfCalendar);
             // Assigning the collection runs OnSelectedDatesChanged, which subscribes to its
             // CollectionChanged.
             this.SelectedDates = new DateTimeOffsetCollection();

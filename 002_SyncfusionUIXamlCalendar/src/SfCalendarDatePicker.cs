@@ -20,9 +20,9 @@ namespace Syncfusion.UI.Xaml.Calendar
     using Windows.UI.Core;
 
     /// <summary>
-    /// QuaroNexDatePicker control that allow users to select and edit a date value
+    /// SfCalendarDatePicker control that allow users to select and edit a date value
     /// </summary>
-    public class QuaroNexDatePicker : DateTimePickerBase
+    public class SfCalendarDatePicker : DateTimePickerBase
     {
         #region Dependency Properties
 
@@ -33,7 +33,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
             nameof(DropDownWidth),
             typeof(double),
-            typeof(QuaroNexDatePicker),
+            typeof(SfCalendarDatePicker),
             new PropertyMetadata(double.NaN));
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(SelectedDate),
                 typeof(object),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(default(object), OnSelectedDateChanged));
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(MinDate),
                 typeof(DateTimeOffset),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(new DateTimeOffset(year: 1921, month: 1, day: 1, hour: DateTimeOffset.Now.Hour, minute: DateTimeOffset.Now.Minute, second: DateTimeOffset.Now.Second, DateTimeOffset.Now.Offset), OnMinMaxDateChanged));
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(MaxDate),
                 typeof(DateTimeOffset),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(
                     new DateTimeOffset(year: 2121, month: 12, day: 31, hour: DateTimeOffset.Now.Hour, minute: DateTimeOffset.Now.Minute, second: DateTimeOffset.Now.Second, DateTimeOffset.Now.Offset), OnMinMaxDateChanged));
 
@@ -74,7 +74,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(DisplayDateFormat),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("d", OnFormatStringChanged));
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(PlaceholderText),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("Select a date", OnPlaceHolderTextChanged));
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(DisplayMode),
                 typeof(CalendarDisplayMode),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: CalendarDisplayMode.Month));
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(CalendarIdentifier),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("GregorianCalendar", OnCalendarIdentifierChanged));
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 "FirstDayOfWeek",
                 typeof(FirstDayOfWeek),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(FirstDayOfWeek.Auto));
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(MaxDisplayMode),
                 typeof(CalendarDisplayMode),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: CalendarDisplayMode.Century, OnMinMaxDisplayModeChanged));
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(MinDisplayMode),
                 typeof(CalendarDisplayMode),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: CalendarDisplayMode.Month, OnMinMaxDisplayModeChanged));
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(NumberOfWeeksInView),
                 typeof(int),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(6));
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(MonthHeaderFormat),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("month year"));
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(MonthFormat),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("{month.abbreviated}"));
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(DayFormat),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("{day.integer}"));
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(OutOfScopeVisibility),
                 typeof(OutOfScopeVisibility),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: OutOfScopeVisibility.Enabled));
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(SelectionHighlightMode),
                 typeof(SelectionHighlightMode),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: SelectionHighlightMode.Outline));
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(SelectionShape),
                 typeof(SelectionShape),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: SelectionShape.Circle));
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(DayOfWeekFormat),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("{dayofweek.abbreviated(2)}"));
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(BlackoutDates),
                 typeof(DateTimeOffsetCollection),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(default(object), OnBlackoutDatesChanged));
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(ShowWeekNumbers),
                 typeof(bool),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: false));
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(WeekNumberRule),
                 typeof(System.Globalization.CalendarWeekRule),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata(defaultValue: CalendarWeekRule.FirstDay));
 
         /// <summary>
@@ -254,7 +254,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             DependencyProperty.Register(
                 nameof(WeekNumberFormat),
                 typeof(string),
-                typeof(QuaroNexDatePicker),
+                typeof(SfCalendarDatePicker),
                 new PropertyMetadata("#"));
 
         #endregion
@@ -263,7 +263,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         private Syncfusion.UI.Xaml.Editors.DropDownFlyout? flyout;
 
-        private QuaroNex? quaroNex;
+        private SfCalendar? calendar;
 
         private DateTimeOffset? previousValue;
 
@@ -282,11 +282,11 @@ namespace Syncfusion.UI.Xaml.Calendar
         #region Constructor
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="QuaroNexDatePicker"/> class.
+        /// Initializes a new instance of the <see cref="SfCalendarDatePicker"/> class.
         /// </summary>
-        public QuaroNexDatePicker()
+        public SfCalendarDatePicker()
         {
-            this.DefaultStyleKey = typeof(QuaroNexDatePicker);
+            this.DefaultStyleKey = typeof(SfCalendarDatePicker);
 
             // The flyout is created here, before the template applies, so OnApplyTemplate can read
             // it back as the attached flyout.
@@ -425,7 +425,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// Gets or sets the value of the placeholder text
         /// </summary>
         /// <value>
-        /// The text that appears when the <see cref="QuaroNexDatePicker"/> doesn't have any selected date.Default value is 'Select a date'
+        /// The text that appears when the <see cref="SfCalendarDatePicker"/> doesn't have any selected date.Default value is 'Select a date'
         /// </value>
         public string PlaceholderText
         {
@@ -784,9 +784,9 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// </summary>
         protected override void OnAcceptButtonClicked()
         {
-            if (this.quaroNex != null)
+            if (this.calendar != null)
             {
-                this.SetSelectedDate(this.SelectedDate, this.quaroNex.SelectedDate);
+                this.SetSelectedDate(this.SelectedDate, this.calendar.SelectedDate);
             }
 
             // None places the caret without a selection, Normal focuses the box, and Mask
@@ -842,7 +842,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         protected override void AttachFlyout()
         {
             var flyout = new DropDownFlyout();
-            flyout.Content = new QuaroNex
+            flyout.Content = new SfCalendar
             {
                 BorderThickness = new Thickness(0)
             };
@@ -863,16 +863,16 @@ namespace Syncfusion.UI.Xaml.Calendar
                 this.UnHookEvents();
                 // The calendar is disposed either through the cached reference or, if the
                 // drop-down never opened, through the flyout content.
-                if (this.quaroNex != null)
+                if (this.calendar != null)
                 {
-                    this.quaroNex.Dispose();
-                    this.quaroNex = null;
+                    this.calendar.Dispose();
+                    this.calendar = null;
                 }
                 else
                 {
-                    if (this.flyout is not null && this.flyout.Content is QuaroNex)
+                    if (this.flyout is not null && this.flyout.Content is SfCalendar)
                     {
-                        QuaroNex? calendar = this.flyout.Content as QuaroNex;
+                        SfCalendar? calendar = this.flyout.Content as SfCalendar;
                         calendar?.Dispose();
                     }
                 }
@@ -913,7 +913,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="args">The event args.</param>
         private static void OnCalendarIdentifierChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            QuaroNexDatePicker? datePicker = sender as QuaroNexDatePicker;
+            SfCalendarDatePicker? datePicker = sender as SfCalendarDatePicker;
             datePicker?.OnCalendarIdentiferChanged();
         }
 
@@ -924,7 +924,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="args">The event args.</param>
         private static void OnSelectedDateChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            var datepicker = sender as QuaroNexDatePicker;
+            var datepicker = sender as SfCalendarDatePicker;
             if (datepicker != null)
             {
                 // The old and new values are read from args, not from the property, because the
@@ -959,9 +959,9 @@ namespace Syncfusion.UI.Xaml.Calendar
                 // Accessibility listeners are notified even for null and clamped values, unlike
                 // SelectedDateChanged.
                 datepicker.RaiseSelectedDateChangedEvent(newValue);
-                if (datepicker.quaroNex != null)
+                if (datepicker.calendar != null)
                 {
-                    datepicker.quaroNex.SelectedDate = newValue;
+                    datepicker.calendar.SelectedDate = newValue;
                 }
             }
         }
@@ -973,7 +973,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="args">The event args.</param>
         private static void OnMinMaxDateChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-                var datepicker = sender as QuaroNexDatePicker;
+                var datepicker = sender as SfCalendarDatePicker;
             if (datepicker != null)
             {
                 // The new min or max is checked against the blackout list and throws if it is one
@@ -1005,7 +1005,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="args">Contains information about the global enabled state  component.</param>
         private static void OnFormatStringChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
-            var datepicker = obj as QuaroNexDatePicker;
+            var datepicker = obj as SfCalendarDatePicker;
             if (datepicker != null)
             {
                 datepicker.FormatValue(datepicker.SelectedDate);
@@ -1021,7 +1021,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="args">Contains information about the NullText  component.</param>
         private static void OnPlaceHolderTextChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
-            var datepicker = obj as QuaroNexDatePicker;
+            var datepicker = obj as SfCalendarDatePicker;
             if (datepicker != null && datepicker.MaskTextBox != null)
             {
                 datepicker.MaskTextBox.PlaceholderText = datepicker.PlaceholderText;
@@ -1035,7 +1035,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="args">Contains information about the DateTimeOffsetCollection  component.</param>
         private static void OnBlackoutDatesChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            var picker = sender as QuaroNexDatePicker;
+            var picker = sender as SfCalendarDatePicker;
             var oldValues = args.OldValue as DateTimeOffsetCollection;
             var newValues = args.NewValue as DateTimeOffsetCollection;
 
@@ -1048,9 +1048,9 @@ namespace Syncfusion.UI.Xaml.Calendar
                     oldValues.CollectionChanged -= picker.OnBlackOutItemCollectionChanged;
                 }
 
-                if (picker.quaroNex != null)
+                if (picker.calendar != null)
                 {
-                    picker.quaroNex.BlackoutDates = newValues;
+                    picker.calendar.BlackoutDates = newValues;
                 }
 
                 if (newValues != null)
@@ -1073,7 +1073,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="e">Contains information about the Allownull  component.</param>
         private static void OnMinMaxDisplayModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var picker = d as QuaroNexDatePicker;
+            var picker = d as SfCalendarDatePicker;
             picker?.ValidateDisplayMode();
         }
 
@@ -1183,7 +1183,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="e">Contains information about the Allownull  component.</param>
         private void OnAllowNullValueChanged(object d, DependencyProperty e)
         {
-                var dateTimePicker = d as QuaroNexDatePicker;
+                var dateTimePicker = d as SfCalendarDatePicker;
             if (dateTimePicker != null)
             {
                 // Turning AllowNull off while the value is null restores the previous value, or
@@ -1204,7 +1204,7 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="e">Contains information about the Allownull  component.</param>
         private void OnEditModeChanged(object d, DependencyProperty e)
         {
-            var dateTimePicker = d as QuaroNexDatePicker;
+            var dateTimePicker = d as SfCalendarDatePicker;
             if (dateTimePicker != null && dateTimePicker.MaskTextBox != null)
             {
                 // EditMode None makes the box read-only.
@@ -1297,15 +1297,15 @@ namespace Syncfusion.UI.Xaml.Calendar
             // Text still being edited is committed before the calendar reads SelectedDate. Without
             // this step, the calendar would open on the old date.
             this.UpdateDateOnLostFocus();
-            this.quaroNex = this.flyout.Content as QuaroNex;
+            this.calendar = this.flyout.Content as SfCalendar;
             // Templated content may wrap the calendar, so the visual tree is searched when Content
-            // is not itself an QuaroNex.
-            if (this.quaroNex == null && this.flyout.Content is DependencyObject)
+            // is not itself an SfCalendar.
+            if (this.calendar == null && this.flyout.Content is DependencyObject)
             {
-                this.quaroNex = VisualTree.FindDescendant<QuaroNex>(this.flyout.Content as DependencyObject);
+                this.calendar = VisualTree.FindDescendant<SfCalendar>(this.flyout.Content as DependencyObject);
             }
 
-            if (this.quaroNex != null)
+            if (this.calendar != null)
             {
                 this.FlyoutPresenter = this.flyout.GetChild();
                 if (this.FlyoutPresenter != null)
@@ -1323,23 +1323,23 @@ namespace Syncfusion.UI.Xaml.Calendar
                 // the direction it inherits or derives itself.
                 if (this.ReadLocalValue(FlowDirectionProperty) != DependencyProperty.UnsetValue)
                 {
-                    this.quaroNex.FlowDirection = this.FlowDirection;
+                    this.calendar.FlowDirection = this.FlowDirection;
                 }
 
                 if (this.CalendarItemPrepared != null)
                 {
                     // Removing before adding keeps each opening from stacking another subscription
                     // of the same delegate.
-                    this.quaroNex.ItemPrepared -= this.CalendarItemPrepared;
-                    this.quaroNex.ItemPrepared += this.CalendarItemPrepared;
+                    this.calendar.ItemPrepared -= this.CalendarItemPrepared;
+                    this.calendar.ItemPrepared += this.CalendarItemPrepared;
                 }
 
                 this.UpdateCalendarProperties();
-                this.quaroNex.SelectedDateChanged -= this.OnCalendarSelectedDateChanged;
-                this.quaroNex.SelectedDateChanged += this.OnCalendarSelectedDateChanged;
+                this.calendar.SelectedDateChanged -= this.OnCalendarSelectedDateChanged;
+                this.calendar.SelectedDateChanged += this.OnCalendarSelectedDateChanged;
                 // ViewScrolled is added without a prior removal. OnDropDownClosed is the only
                 // place that removes it, so it has to run for each opening.
-                this.quaroNex.ViewScrolled += this.OnCalendarViewChanged;
+                this.calendar.ViewScrolled += this.OnCalendarViewChanged;
             }
         }
 
@@ -1348,56 +1348,56 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// </summary>
         private void UpdateCalendarProperties()
         {
-            if (this.quaroNex != null)
+            if (this.calendar != null)
             {
-                this.quaroNex.Language = this.Language;
-                this.quaroNex.CalendarIdentifier = this.CalendarIdentifier;
+                this.calendar.Language = this.Language;
+                this.calendar.CalendarIdentifier = this.CalendarIdentifier;
                 // A new range lying after the calendar's current MaxDate takes MaxDate first, so
                 // MinDate is never set above MaxDate.
-                if (this.MinDate.IsGreaterThan(this.quaroNex.MaxDate))
+                if (this.MinDate.IsGreaterThan(this.calendar.MaxDate))
                 {
-                    this.quaroNex.MaxDate = this.MaxDate;
+                    this.calendar.MaxDate = this.MaxDate;
                 }
 
-                this.quaroNex.MinDate = this.MinDate;
-                this.quaroNex.MaxDate = this.MaxDate;
-                this.quaroNex.DisplayMode = this.DisplayMode;
-                this.quaroNex.FirstDayOfWeek = this.FirstDayOfWeek;
-                this.quaroNex.DayOfWeekFormat = this.DayOfWeekFormat;
+                this.calendar.MinDate = this.MinDate;
+                this.calendar.MaxDate = this.MaxDate;
+                this.calendar.DisplayMode = this.DisplayMode;
+                this.calendar.FirstDayOfWeek = this.FirstDayOfWeek;
+                this.calendar.DayOfWeekFormat = this.DayOfWeekFormat;
 
                 // The order of the two assignments matters, because the calendar may reject a Min
                 // above its current Max while each value is being set. When the calendar's current
                 // Min is already above the new Max, Min is lowered first; otherwise Max is raised
                 // first.
-                if (this.quaroNex.MinDisplayMode > this.MaxDisplayMode)
+                if (this.calendar.MinDisplayMode > this.MaxDisplayMode)
                 {
-                    this.quaroNex.MinDisplayMode = this.MinDisplayMode;
-                    this.quaroNex.MaxDisplayMode = this.MaxDisplayMode;
+                    this.calendar.MinDisplayMode = this.MinDisplayMode;
+                    this.calendar.MaxDisplayMode = this.MaxDisplayMode;
                 }
                 else
                 {
-                    this.quaroNex.MaxDisplayMode = this.MaxDisplayMode;
-                    this.quaroNex.MinDisplayMode = this.MinDisplayMode;
+                    this.calendar.MaxDisplayMode = this.MaxDisplayMode;
+                    this.calendar.MinDisplayMode = this.MinDisplayMode;
                 }
 
-                this.quaroNex.NumberOfWeeksInView = this.NumberOfWeeksInView;
-                this.quaroNex.DayFormat = this.DayFormat;
-                this.quaroNex.MonthHeaderFormat = this.MonthHeaderFormat;
-                this.quaroNex.MonthFormat = this.MonthFormat;
-                this.quaroNex.OutOfScopeVisibility = this.OutOfScopeVisibility;
-                this.quaroNex.SelectionShape = this.SelectionShape;
-                this.quaroNex.SelectionHighlightMode = this.SelectionHighlightMode;
-                this.quaroNex.BlackoutDates = this.BlackoutDates;
-                this.quaroNex.ShowWeekNumbers = this.ShowWeekNumbers;
-                this.quaroNex.WeekNumberFormat = this.WeekNumberFormat;
-                this.quaroNex.WeekNumberRule = this.WeekNumberRule;
+                this.calendar.NumberOfWeeksInView = this.NumberOfWeeksInView;
+                this.calendar.DayFormat = this.DayFormat;
+                this.calendar.MonthHeaderFormat = this.MonthHeaderFormat;
+                this.calendar.MonthFormat = this.MonthFormat;
+                this.calendar.OutOfScopeVisibility = this.OutOfScopeVisibility;
+                this.calendar.SelectionShape = this.SelectionShape;
+                this.calendar.SelectionHighlightMode = this.SelectionHighlightMode;
+                this.calendar.BlackoutDates = this.BlackoutDates;
+                this.calendar.ShowWeekNumbers = this.ShowWeekNumbers;
+                this.calendar.WeekNumberFormat = this.WeekNumberFormat;
+                this.calendar.WeekNumberRule = this.WeekNumberRule;
 
                 // A null SelectedDate is not pushed, so the calendar keeps whatever display date
                 // it had.
                 if (this.SelectedDate.HasValue)
                 {
-                    this.quaroNex.SelectedDate = this.SelectedDate;
-                    this.quaroNex.SetDisplayDate((DateTimeOffset)this.quaroNex.SelectedDate);
+                    this.calendar.SelectedDate = this.SelectedDate;
+                    this.calendar.SetDisplayDate((DateTimeOffset)this.calendar.SelectedDate);
                 }
             }
         }
@@ -1438,19 +1438,19 @@ namespace Syncfusion.UI.Xaml.Calendar
                 grid.FlowDirection = this.rootBorder.FlowDirection;
             }
 
-            if (this.quaroNex != null)
+            if (this.calendar != null)
             {
                 // NaN means no explicit DropDownWidth, so the calendar keeps its own width and the
                 // presenter is matched to it.
-                var width = double.IsNaN(this.DropDownWidth) ? this.quaroNex.Width : this.DropDownWidth;
+                var width = double.IsNaN(this.DropDownWidth) ? this.calendar.Width : this.DropDownWidth;
 
-                this.FlyoutPresenter.Width = this.quaroNex.Width = width;
+                this.FlyoutPresenter.Width = this.calendar.Width = width;
                 if (!double.IsNaN(this.DropDownHeight))
                 {
                     // 41 is taken off for the drop-down button row, so that the calendar plus that
                     // row fill DropDownHeight.
                     double height = this.ShowDropDownButton ?  this.DropDownHeight - 41 : this.DropDownHeight;
-                    this.quaroNex.Height = height;
+                    this.calendar.Height = height;
                 }
             }
 
@@ -1465,13 +1465,13 @@ namespace Syncfusion.UI.Xaml.Calendar
         /// <param name="e">Provides information about the event.</param>
         private void OnDropDownClosed(object sender, EventArgs e)
         {
-            if (this.quaroNex != null)
+            if (this.calendar != null)
             {
-                this.quaroNex.SelectedDateChanged -= this.OnCalendarSelectedDateChanged;
-                this.quaroNex.ViewScrolled -= this.OnCalendarViewChanged;
+                this.calendar.SelectedDateChanged -= this.OnCalendarSelectedDateChanged;
+                this.calendar.ViewScrolled -= this.OnCalendarViewChanged;
                 if (this.CalendarItemPrepared != null)
                 {
-                    this.quaroNex.ItemPrepared -= this.CalendarItemPrepared;
+                    this.calendar.ItemPrepared -= this.CalendarItemPrepared;
                 }
             }
 
@@ -1770,18 +1770,18 @@ namespace Syncfusion.UI.Xaml.Calendar
             this.DateTimeHandlerValue.UpdateDisplayText();
             // The drop-down calendar is pushed the committed value and range, so that opening it
             // right after typing shows the same date.
-            if (this.quaroNex != null)
+            if (this.calendar != null)
             {
-                this.quaroNex.SelectedDate = this.SelectedDate;
+                this.calendar.SelectedDate = this.SelectedDate;
                 // A new range lying after the calendar's current MaxDate takes MaxDate first, so
                 // MinDate is never set above MaxDate.
-                if (this.MinDate.IsGreaterThan(this.quaroNex.MaxDate))
+                if (this.MinDate.IsGreaterThan(this.calendar.MaxDate))
                 {
-                    this.quaroNex.MaxDate = this.MaxDate;
+                    this.calendar.MaxDate = this.MaxDate;
                 }
 
-                this.quaroNex.MinDate = this.MinDate;
-                this.quaroNex.MaxDate = this.MaxDate;
+                this.calendar.MinDate = this.MinDate;
+                this.calendar.MaxDate = this.MaxDate;
             }
         }
 
@@ -1969,9 +1969,9 @@ namespace Syncfusion.UI.Xaml.Calendar
         {
             // Without submit buttons, a pick in the calendar commits at once and closes the
             // drop-down. With them, the accept button or Enter commits.
-            if (this.quaroNex != null && !this.ShowSubmitButtons)
+            if (this.calendar != null && !this.ShowSubmitButtons)
             {
-                this.SetSelectedDate(this.SelectedDate, this.quaroNex.SelectedDate);
+                this.SetSelectedDate(this.SelectedDate, this.calendar.SelectedDate);
                 this.CloseDropDown();
             }
         }
@@ -1985,9 +1985,9 @@ namespace Syncfusion.UI.Xaml.Calendar
         {
             // The picker's DisplayMode follows navigation inside the calendar, so that it reopens
             // at the same level.
-            if (this.quaroNex != null && (this.DisplayMode != this.quaroNex.DisplayMode))
+            if (this.calendar != null && (this.DisplayMode != this.calendar.DisplayMode))
             {
-                this.DisplayMode = this.quaroNex.DisplayMode;
+                this.DisplayMode = this.calendar.DisplayMode;
             }
         }
 
@@ -2000,9 +2000,9 @@ namespace Syncfusion.UI.Xaml.Calendar
         {
             // Enter inside the drop-down commits like the accept button does, but only when submit
             // buttons are shown.
-            if (this.quaroNex != null && e.Key == VirtualKey.Enter && this.ShowSubmitButtons)
+            if (this.calendar != null && e.Key == VirtualKey.Enter && this.ShowSubmitButtons)
             {
-                this.SetSelectedDate(this.SelectedDate, this.quaroNex.SelectedDate);
+                this.SetSelectedDate(this.SelectedDate, this.calendar.SelectedDate);
             }
         }
 

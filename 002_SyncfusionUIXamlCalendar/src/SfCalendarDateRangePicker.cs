@@ -19,32 +19,32 @@ namespace Syncfusion.UI.Xaml.Calendar
 	/// Represents a control that allows user to select a single day, a contiguous date range, or non-contiguous date ranges.
 	/// </summary>
 	/// <remarks>
-	/// QuaroNexDateRangePicker control includes a text box that displays the selected date or range of dates, 
+	/// SfCalendarDateRangePicker control includes a text box that displays the selected date or range of dates, 
 	/// and allows you to enter or edit a specific date or range. 
 	/// When you click the calendar icon, a calendar opens, enabling you to select a specific date or a range from the calendar.
 	/// </remarks>
 	/// <example>
-	/// The following sample shows how to create an QuaroNexDateRangePicker.
+	/// The following sample shows how to create an SfCalendarDateRangePicker.
 	/// <code lang="XAML">
-	///	<syncfusion:QuaroNexDateRangePicker  x:Name="DateRangePicker"/> 
+	///	<syncfusion:SfCalendarDateRangePicker  x:Name="DateRangePicker"/> 
 	/// </code>
 	/// <code lang="C#">
-	///		<![CDATA[QuaroNexDateRangePicker dateRangePicker = new QuaroNexDateRangePicker();
+	///		<![CDATA[SfCalendarDateRangePicker dateRangePicker = new SfCalendarDateRangePicker();
 	///		this.Content = dateRangePicker;]]>
 	/// </code>
 	/// </example>
-	public class QuaroNexDateRangePicker : SfDropDownBase
+	public class SfCalendarDateRangePicker : SfDropDownBase
 	{
 		#region DependencyProperty
 
 		/// <summary>
-		/// This <see cref="DependencyProperty"/> property represents the currently selected date range from the <see cref="QuaroNexDateRangePicker"/>.
+		/// This <see cref="DependencyProperty"/> property represents the currently selected date range from the <see cref="SfCalendarDateRangePicker"/>.
 		/// </summary>
 		public static readonly DependencyProperty SelectedRangeProperty =
 			DependencyProperty.Register(
 				nameof(SelectedRange),
 				typeof(DateTimeOffsetRange),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null, new PropertyChangedCallback(OnSelectedRangeChanged)));
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MinDatesCountInRange),
 				typeof(ulong),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(0ul, new PropertyChangedCallback(OnMinDateCountChanged)));
 
 		/// <summary>
@@ -64,17 +64,17 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MaxDatesCountInRange),
 				typeof(object),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null, new PropertyChangedCallback(OnMaxDateCountChanged)));
 
 		/// <summary>
-		/// Gets or sets a value indicating whether the QuaroNexDateRangePicker should show a calendar.
+		/// Gets or sets a value indicating whether the SfCalendarDateRangePicker should show a calendar.
 		/// </summary>
 		public static readonly DependencyProperty ShowCalendarProperty =
 			DependencyProperty.Register(
 				nameof(ShowCalendar),
 				typeof(bool),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(true, new PropertyChangedCallback(OnShowCalendarChanged)));
 
 		/// <summary>
@@ -84,7 +84,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(Preset),
 				typeof(object),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null, new PropertyChangedCallback(OnPresetChanged)));
 
 		/// <summary>
@@ -94,17 +94,17 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(PresetTemplate),
 				typeof(DataTemplate),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null));
 
 		/// <summary>
-		/// Identifies the <see cref="PresetPosition"/> dependency property, which controls the position of the presets in the <see cref="QuaroNexDateRangePicker"/> flyout.
+		/// Identifies the <see cref="PresetPosition"/> dependency property, which controls the position of the presets in the <see cref="SfCalendarDateRangePicker"/> flyout.
 		/// </summary>
 		public static readonly DependencyProperty PresetPositionProperty =
 			DependencyProperty.Register(
 				nameof(PresetPosition),
 				typeof(PresetPosition),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(PresetPosition.End, new PropertyChangedCallback(OnPresetPositionChanged)));
 
 		/// <summary>
@@ -114,7 +114,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MinDate),
 				typeof(DateTimeOffset),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(new DateTimeOffset(1920, 1, 1, 0, 0, 0, TimeSpan.Zero)));
 
 		/// <summary>
@@ -124,7 +124,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MaxDate),
 				typeof(DateTimeOffset),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(new DateTimeOffset(2120, 12, 31, 23, 59, 59, TimeSpan.Zero)));
 
 		/// <summary>
@@ -134,7 +134,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(CalendarIdentifier),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(CalendarIdentifiers.Gregorian));
 
 		/// <summary>
@@ -144,7 +144,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MaxDisplayMode),
 				typeof(CalendarDisplayMode),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(CalendarDisplayMode.Century));
 
 		/// <summary>
@@ -154,7 +154,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MinDisplayMode),
 				typeof(CalendarDisplayMode),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(CalendarDisplayMode.Month));
 
 		/// <summary>
@@ -164,7 +164,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(FirstDayOfWeek),
 				typeof(FirstDayOfWeek),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(FirstDayOfWeek.Auto));
 
 		/// <summary>
@@ -174,7 +174,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MonthHeaderFormat),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata("month year"));
 
 		/// <summary>
@@ -184,7 +184,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(DayOfWeekFormat),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata("{dayofweek.abbreviated(2)}"));
 
 		/// <summary>
@@ -194,7 +194,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(MonthFormat),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata("{month.abbreviated}"));
 
 		/// <summary>
@@ -204,7 +204,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(DayFormat),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata("{day.integer}"));
 
 		/// <summary>
@@ -214,7 +214,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(BlackoutDates),
 				typeof(DateTimeOffsetCollection),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null));
 
 
@@ -225,7 +225,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(DisplayDateFormat),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata("{0:d} - {1:d}", new PropertyChangedCallback(OnFormatStringChanged)));
 
 		/// <summary>
@@ -235,7 +235,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(PlaceholderText),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata("Select a date range", new PropertyChangedCallback(OnPlaceHolderTextChanged)));
 
 		/// <summary>
@@ -245,7 +245,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(ShowWeekNumbers),
 				typeof(bool),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(false));
 
 		/// <summary>
@@ -255,7 +255,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(WeekNumberRule),
 				typeof(CalendarWeekRule),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(CalendarWeekRule.FirstDay));
 
 		/// <summary>
@@ -265,7 +265,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(WeekNumberFormat),
 				typeof(string),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata("#"));
 
 		/// <summary>
@@ -275,7 +275,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(Header),
 				typeof(object),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null, new PropertyChangedCallback(OnHeaderChanged)));
 
 		/// <summary>
@@ -285,7 +285,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(HeaderTemplate),
 				typeof(DataTemplate),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null));
 
 		/// <summary>
@@ -295,7 +295,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 			DependencyProperty.Register(
 				nameof(Description),
 				typeof(object),
-				typeof(QuaroNexDateRangePicker),
+				typeof(SfCalendarDateRangePicker),
 				new PropertyMetadata(null));
 		#endregion
 
@@ -335,7 +335,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		#region Public property
 
 		/// <summary>
-		/// Gets or sets the selected date range from <see cref="QuaroNexDateRangePicker"/>.
+		/// Gets or sets the selected date range from <see cref="SfCalendarDateRangePicker"/>.
 		/// </summary>
 		public DateTimeOffsetRange? SelectedRange
 		{
@@ -370,7 +370,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		}
 
 		/// <summary>
-		/// Gets or sets the presets to be applied to the <see cref="QuaroNexDateRangePicker"/> flyout.
+		/// Gets or sets the presets to be applied to the <see cref="SfCalendarDateRangePicker"/> flyout.
 		/// </summary>
 		/// <remarks>
 		/// When setting the presets, you can use either an object with a <see cref="PresetTemplate"/> property 
@@ -379,7 +379,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		/// with appropriately calculated <see cref="DateTimeOffsetRange"/> based on the given presets. 
 		/// Each <see cref="Syncfusion.UI.Xaml.Editors.DateRangePreset"/> object is created using predefined <see cref="Syncfusion.UI.Xaml.Editors.RangeType"/> and the corresponding preset header.
 		/// </remarks>
-		/// <value>The <see cref="object"/> that represents the preset in <see cref="QuaroNexDateRangePicker"/>.</value>
+		/// <value>The <see cref="object"/> that represents the preset in <see cref="SfCalendarDateRangePicker"/>.</value>
 		public object? Preset
 		{
 			get { return GetValue(PresetProperty); }
@@ -419,7 +419,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		}
 
 		/// <summary>
-		/// Gets or sets the value indicates the minimum view that user can navigate with QuaroNex.
+		/// Gets or sets the value indicates the minimum view that user can navigate with SfCalendar.
 		/// </summary>
 		public CalendarDisplayMode MinDisplayMode
 		{
@@ -428,7 +428,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		}
 
 		/// <summary>
-		/// Gets or sets the value indicates the maximum view that user can navigate with QuaroNex.
+		/// Gets or sets the value indicates the maximum view that user can navigate with SfCalendar.
 		/// </summary>
 		public CalendarDisplayMode MaxDisplayMode
 		{
@@ -520,7 +520,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		/// <summary>
 		/// Gets or sets a string that is shown inside the selector control input field
-		/// when <see cref="QuaroNexDateRangePicker.SelectedRange"/> is null.
+		/// when <see cref="SfCalendarDateRangePicker.SelectedRange"/> is null.
 		/// </summary>
 		public string PlaceholderText
 		{
@@ -551,7 +551,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		/// <summary>
 		/// Gets or sets the week number format.
 		/// </summary>
-		/// <value>The format is applied to the week number if the <see cref="QuaroNex.ShowWeekNumbers"/> is set to true, the format will be applied to week number text.</value>
+		/// <value>The format is applied to the week number if the <see cref="SfCalendar.ShowWeekNumbers"/> is set to true, the format will be applied to week number text.</value>
 		public string WeekNumberFormat
 		{
 			get { return (string)GetValue(WeekNumberFormatProperty); }
@@ -559,7 +559,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		}
 
 		/// <summary>
-		/// Gets or Sets the Header text for <see cref="QuaroNexDateRangePicker"/>.
+		/// Gets or Sets the Header text for <see cref="SfCalendarDateRangePicker"/>.
 		/// </summary>
 		public object Header
 		{
@@ -577,7 +577,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		}
 
 		/// <summary>
-		/// Gets or Sets the Description for the <see cref="QuaroNexDateRangePicker"/>.
+		/// Gets or Sets the Description for the <see cref="SfCalendarDateRangePicker"/>.
 		/// </summary>
 		public object Description
 		{
@@ -588,11 +588,11 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		#region Constructor
 		/// <summary>
-		/// Creates a new instance of the <see cref="QuaroNexDateRangePicker"/> class.
+		/// Creates a new instance of the <see cref="SfCalendarDateRangePicker"/> class.
 		/// </summary>
-		public QuaroNexDateRangePicker()
+		public SfCalendarDateRangePicker()
 		{
-			this.DefaultStyleKey = typeof(QuaroNexDateRangePicker);
+			this.DefaultStyleKey = typeof(SfCalendarDateRangePicker);
 			this.dateTimeHandlerValue = new DateTimeHandler();
 			AttachFlyout();
 			this.Loaded += OnLoaded;
@@ -728,7 +728,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		/// </summary>
 		private static void OnPresetChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var rangePicker = d as QuaroNexDateRangePicker;
+			var rangePicker = d as SfCalendarDateRangePicker;
 
 			if (rangePicker != null)
 			{
@@ -745,7 +745,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		private static void OnPresetPositionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var rangePicker = d as QuaroNexDateRangePicker;
+			var rangePicker = d as SfCalendarDateRangePicker;
 			var flyout = rangePicker?.flyoutPresenter;
 			if (flyout != null)
 			{
@@ -755,7 +755,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		private static void OnMinDateCountChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var dateRangePicker = d as QuaroNexDateRangePicker;
+			var dateRangePicker = d as SfCalendarDateRangePicker;
 			if (dateRangePicker != null)
 			{
 				// A null MaxDatesCountInRange makes this comparison false, so no maximum is
@@ -785,7 +785,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		private static void OnShowCalendarChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var dateRange = d as QuaroNexDateRangePicker;
+			var dateRange = d as SfCalendarDateRangePicker;
 			if (dateRange?.flyoutPresenter != null)
 			{
 				VisualStateManager.GoToState(dateRange.flyoutPresenter, dateRange.ShowCalendar ? "ShowCalendar" : "HideCalendar", false);
@@ -797,7 +797,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		private static void OnMaxDateCountChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var dateRangePicker = d as QuaroNexDateRangePicker;
+			var dateRangePicker = d as SfCalendarDateRangePicker;
 			if (dateRangePicker != null)
 			{
 				// A null maximum makes this comparison false, so the cast below never sees null.
@@ -823,7 +823,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 		}
 		private static void OnSelectedRangeChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
 		{
-			var rangePicker = sender as QuaroNexDateRangePicker;
+			var rangePicker = sender as SfCalendarDateRangePicker;
 			if (rangePicker != null)
 			{
 				var oldValue = args.OldValue as DateTimeOffsetRange;
@@ -883,7 +883,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		private static void OnFormatStringChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 		{
-			var dateRangePicker = obj as QuaroNexDateRangePicker;
+			var dateRangePicker = obj as SfCalendarDateRangePicker;
 			// With no selection there is nothing to reformat. The next complete range picks up the
 			// new format.
 			if (dateRangePicker != null && dateRangePicker.SelectedRange != null)
@@ -896,7 +896,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		private static void OnPlaceHolderTextChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 		{
-			var dateRangePicker = obj as QuaroNexDateRangePicker;
+			var dateRangePicker = obj as SfCalendarDateRangePicker;
 			if (dateRangePicker != null)
 			{
 				if (dateRangePicker.maskTextBox != null)
@@ -908,7 +908,7 @@ namespace Syncfusion.UI.Xaml.Calendar
 
 		private static void OnHeaderChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 		{
-			var control = obj as QuaroNexDateRangePicker;
+			var control = obj as SfCalendarDateRangePicker;
 			if (control == null)
 				return;
 
@@ -1082,37 +1082,37 @@ namespace Syncfusion.UI.Xaml.Calendar
 		/// presenter loads. Outside-scope dates, selection shape and highlight mode are always
 		/// fixed.
 		/// </summary>
-		private void UpdateCalendarProperties(QuaroNex quaroNex)
+		private void UpdateCalendarProperties(SfCalendar calendar)
 		{
-			quaroNex.Language = this.Language;
-			quaroNex.CalendarIdentifier = this.CalendarIdentifier;
-			quaroNex.FirstDayOfWeek = this.FirstDayOfWeek;
-			quaroNex.BlackoutDates = this.BlackoutDates;
+			calendar.Language = this.Language;
+			calendar.CalendarIdentifier = this.CalendarIdentifier;
+			calendar.FirstDayOfWeek = this.FirstDayOfWeek;
+			calendar.BlackoutDates = this.BlackoutDates;
 			// A new range lying after the calendar's current MaxDate takes MaxDate first, so
 			// MinDate is never set above MaxDate.
-			if (this.MinDate.IsGreaterThan(quaroNex.MaxDate))
+			if (this.MinDate.IsGreaterThan(calendar.MaxDate))
 			{
-				quaroNex.MaxDate = this.MaxDate;
+				calendar.MaxDate = this.MaxDate;
 			}
 
-			quaroNex.MinDate = this.MinDate;
-			quaroNex.MaxDate = this.MaxDate;
-			quaroNex.DayFormat = this.DayFormat;
-			quaroNex.MonthFormat = this.MonthFormat;
-			quaroNex.DayOfWeekFormat = this.DayOfWeekFormat;
-			quaroNex.MonthHeaderFormat = this.MonthHeaderFormat;
-			quaroNex.MinDisplayMode = this.MinDisplayMode;
-			quaroNex.MaxDisplayMode = this.MaxDisplayMode;
-			quaroNex.OutOfScopeVisibility = OutOfScopeVisibility.Hidden;
-			quaroNex.SelectionShape = SelectionShape.Circle;
-			quaroNex.SelectionHighlightMode = SelectionHighlightMode.Outline;
-			quaroNex.ShowWeekNumbers = this.ShowWeekNumbers;
-			quaroNex.WeekNumberFormat = this.WeekNumberFormat;
-			quaroNex.WeekNumberRule = this.WeekNumberRule;
+			calendar.MinDate = this.MinDate;
+			calendar.MaxDate = this.MaxDate;
+			calendar.DayFormat = this.DayFormat;
+			calendar.MonthFormat = this.MonthFormat;
+			calendar.DayOfWeekFormat = this.DayOfWeekFormat;
+			calendar.MonthHeaderFormat = this.MonthHeaderFormat;
+			calendar.MinDisplayMode = this.MinDisplayMode;
+			calendar.MaxDisplayMode = this.MaxDisplayMode;
+			calendar.OutOfScopeVisibility = OutOfScopeVisibility.Hidden;
+			calendar.SelectionShape = SelectionShape.Circle;
+			calendar.SelectionHighlightMode = SelectionHighlightMode.Outline;
+			calendar.ShowWeekNumbers = this.ShowWeekNumbers;
+			calendar.WeekNumberFormat = this.WeekNumberFormat;
+			calendar.WeekNumberRule = this.WeekNumberRule;
 			// Moves the calendar so it shows the month that holds the selected start date.
-			if (quaroNex.SelectedRange != null)
+			if (calendar.SelectedRange != null)
 			{
-				quaroNex.SetDisplayDate((quaroNex?.SelectedRange?.StartDate).GetValueOrDefault());
+				calendar.SetDisplayDate((calendar?.SelectedRange?.StartDate).GetValueOrDefault());
 			}
 		}
 
