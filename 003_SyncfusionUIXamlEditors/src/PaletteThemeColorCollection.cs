@@ -36,7 +36,7 @@ namespace Syncfusion.UI.Xaml.Editors
             for (int i = 0; i < codes.Length; i++)
             {
                 Windows.UI.Color color = ColorHelper.ToSystemColor(ColorHelper.FromHex(codes[i]));
-                colors.Add(new ColorModel(color, ColorHelper.SuchColor(color), Variants[i]));
+                colors.Add(new ColorModel(color, ColorHelper.GetColorName(color), Variants[i]));
             }
 
             return colors;

@@ -613,7 +613,7 @@ namespace Syncfusion.UI.Xaml.Editors
                     if (newSelectionMode == null)
                     {
                         // No match found hence create a new color model and add in the recent colors list.
-                        ColorModel recentColor = new ColorModel(color, ColorHelper.SuchColor(color), VariantType.Accent);
+                        ColorModel recentColor = new ColorModel(color, ColorHelper.GetColorName(color), VariantType.Accent);
                         this.RecentColors.Insert(0, recentColor);
 
                         // Only first variant must be highlighted

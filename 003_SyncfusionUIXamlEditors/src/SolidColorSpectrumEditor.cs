@@ -476,7 +476,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 // Alpha is forced to opaque (255) so the color text in the slider tooltip ignores
                 // opacity, which has its own tooltip.
                 rgb.A = 255;
-                var WebColor = ColorHelper.SuchColor(ColorHelper.ToSystemColor(rgb));
+                var WebColor = ColorHelper.GetColorName(ColorHelper.ToSystemColor(rgb));
                 var name = sliderComponent.ToString();
                 var value = (int)spectrumSlider.Value;
                 if (sliderTooltip != null)

@@ -16,7 +16,7 @@ namespace Syncfusion.UI.Xaml.Editors
             foreach (string code in new[] { "C00000", "FF0000", "FFC000", "FFFF00", "92D050", "00B050", "00B0F0", "0070C0", "002060", "7030A0" })
             {
                 Windows.UI.Color color = ColorHelper.ToSystemColor(ColorHelper.FromHex(code));
-                colors.Add(new ColorModel(color, ColorHelper.SuchColor(color), VariantType.Accent));
+                colors.Add(new ColorModel(color, ColorHelper.GetColorName(color), VariantType.Accent));
             }
 
             this.Colors = colors;
