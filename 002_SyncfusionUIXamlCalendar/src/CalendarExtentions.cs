@@ -66,9 +66,9 @@ namespace Syncfusion.UI.Xaml.Calendar
 
         public static bool IsKeyPressed(this VirtualKey key)
         {
-            var keyps = DateTimeHandler.GetVirtualKeyStates(key);
+            var keyStates = DateTimeHandler.GetVirtualKeyStates(key);
             // Only the lowest bit of the returned state is tested.
-            var isPressed = ((int)keyps & 1) == 1;
+            var isPressed = ((int)keyStates & 1) == 1;
             return isPressed;
         }
 

@@ -246,17 +246,17 @@ namespace Syncfusion.UI.Xaml.Calendar
         {
             if (centuryView != null && NavigatorState != null)
             {
-                int downseed = down ? 1 : -1;
+                int direction = down ? 1 : -1;
                 // A grid of at least ten cells shows a whole century, so scrolling jumps the
                 // focused origin by 100 years. A smaller grid scrolls the origin by RowCount *
                 // ColumnCount years.
                 if (centuryView.RowCount * centuryView.ColumnCount >= 10)
                 {
-                    this.ScrollToView(AddYears(NavigatorState.FocusedOrigin, 100 * downseed, out int diff));
+                    this.ScrollToView(AddYears(NavigatorState.FocusedOrigin, 100 * direction, out int diff));
                 }
                 else
                 {
-                    this.ScrollToRow(AddYears(NavigatorState.Origin, centuryView.RowCount * centuryView.ColumnCount * downseed, out int diff));
+                    this.ScrollToRow(AddYears(NavigatorState.Origin, centuryView.RowCount * centuryView.ColumnCount * direction, out int diff));
                 }
             }
         }

@@ -416,8 +416,8 @@ namespace Syncfusion.UI.Xaml.Calendar
                     {
                         // Once both ends are set, or with no start, every non-blackout day is
                         // re-enabled.
-                        var cna = SelectedRange is { StartDate: not null } && SelectedRange.EndDate == null ? CanSelect(date) : false;
-                        if (cna)
+                        var canSelect = SelectedRange is { StartDate: not null } && SelectedRange.EndDate == null ? CanSelect(date) : false;
+                        if (canSelect)
                         {
                             itemInfo.Add(CalendarDateInfo.Disabled);
                             item.IsEnabled = false;

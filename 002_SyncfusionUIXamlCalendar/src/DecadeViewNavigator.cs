@@ -229,16 +229,16 @@ namespace Syncfusion.UI.Xaml.Calendar
         {
             if (decadeView != null && NavigatorState != null)
             {
-                int downseed = down ? 1 : -1;
+                int direction = down ? 1 : -1;
                 // A grid of at least ten cells shows a whole decade, so scrolling jumps by 10
                 // years. A smaller grid scrolls the origin by one grid of cells.
                 if (decadeView.RowCount * decadeView.ColumnCount >= 10)
                 {
-                    this.ScrollToView(AddYears(NavigatorState.FocusedOrigin, 10 * downseed, out int diff));
+                    this.ScrollToView(AddYears(NavigatorState.FocusedOrigin, 10 * direction, out int diff));
                 }
                 else
                 {
-                    this.ScrollToRow(AddYears(NavigatorState.Origin, decadeView.RowCount * decadeView.ColumnCount * downseed, out int diff));
+                    this.ScrollToRow(AddYears(NavigatorState.Origin, decadeView.RowCount * decadeView.ColumnCount * direction, out int diff));
                 }
             }
         }

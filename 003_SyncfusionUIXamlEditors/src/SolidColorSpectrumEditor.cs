@@ -230,14 +230,14 @@ namespace Syncfusion.UI.Xaml.Editors
 
         static private void OnColorSpectrumComponentsChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            SolidColorSpectrumEditor ths = sender as SolidColorSpectrumEditor;
-            ths.OnChannelChanged();
+            SolidColorSpectrumEditor editor = sender as SolidColorSpectrumEditor;
+            editor.OnChannelChanged();
         }
 
         static private void OnAlphaInputOptionsChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            SolidColorSpectrumEditor ths = sender as SolidColorSpectrumEditor;
-            ths.UpdateAlphaSlider();
+            SolidColorSpectrumEditor editor = sender as SolidColorSpectrumEditor;
+            editor.UpdateAlphaSlider();
         }
 
         /// <summary>
@@ -246,17 +246,17 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>
         static private void OnColorInfoChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            SolidColorSpectrumEditor ths = d as SolidColorSpectrumEditor;
+            SolidColorSpectrumEditor editor = d as SolidColorSpectrumEditor;
             ColorInfo old = e.OldValue as ColorInfo;
             if (old != null)
             {
-                old.PropertyChanged -= ths.OnColorInfoPropertyChanged;
+                old.PropertyChanged -= editor.OnColorInfoPropertyChanged;
             }
-            if (ths.ColorInfo != null)
+            if (editor.ColorInfo != null)
             {
-                ths.tempColor = FromHSV(ColorHelper.ToHsv(ths.ColorInfo.Color));
-                ths.ColorInfo.PropertyChanged += ths.OnColorInfoPropertyChanged;
-                ths.Invalidate();
+                editor.tempColor = FromHSV(ColorHelper.ToHsv(editor.ColorInfo.Color));
+                editor.ColorInfo.PropertyChanged += editor.OnColorInfoPropertyChanged;
+                editor.Invalidate();
             }
         }
 
