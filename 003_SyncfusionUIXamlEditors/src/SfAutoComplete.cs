@@ -782,7 +782,7 @@ namespace Syncfusion.UI.Xaml.Editors
         internal override void InitializeValues()
         {
             base.InitializeValues();
-            //826043: While assigning the addedItems to TokenContainer,the addedItems will be added as Selected Item ,not as Token Item, so need to convert to Token Item.
+            // While assigning the addedItems to TokenContainer,the addedItems will be added as Selected Item ,not as Token Item, so need to convert to Token Item.
             if (SelectionMode == AutoCompleteSelectionMode.Multiple && 
                 SelectedItems != null && SelectedItems.Any() && TokenContainer != null && !TokenContainer.Items.Any())
             {
@@ -925,7 +925,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
         internal override void UpdateSelectionOnItemPointerClick(ListViewItem item)
         {
-            //317851-To raise the invoke event once item is selected and it is not updated in the selectedItems.
+            // To raise the invoke event once item is selected and it is not updated in the selectedItems.
             if (SelectedItems != null && SelectionMode == AutoCompleteSelectionMode.Multiple && !SelectedItems.Contains(item.Content))
             {
                 // In Multiple mode a clicked item is added only when it is not already in
@@ -970,7 +970,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 {
                     autoComplete.SelectedItem = null;
 
-                    //807154 When we change the SelectionMode to single, we need to update the Value of the editable textbox
+                    // When we change the SelectionMode to single, we need to update the Value of the editable textbox
                     //For this, we are raising the ValueChanged event
                     bool IsSelectedItemsNotEmpty = autoComplete.SelectedItems != null && autoComplete.SelectedItems.Any() && autoComplete.SelectionMode == AutoCompleteSelectionMode.Single;
                     // This is true only when switching to Single while several items are still
@@ -1002,7 +1002,7 @@ namespace Syncfusion.UI.Xaml.Editors
             if (ItemsSourceList == null)
                 return;
 
-            // 841514 - Need to update the item sources list when the item sources are changed dynamically
+            // Need to update the item sources list when the item sources are changed dynamically
             // while the filterBehavior method is executing.
             if (e.Action == NotifyCollectionChangedAction.Add)
             {
@@ -1174,7 +1174,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
                 if (DropDownListHost?.Items != null)
                 {
-                    //930061 IsFiltering Flag is added to avoid invoking the TextChanged while the DropDownListHost ItemsSource set in UpdateHighlightedItem method,
+                    // IsFiltering Flag is added to avoid invoking the TextChanged while the DropDownListHost ItemsSource set in UpdateHighlightedItem method,
                     //so that the selectedText and selectedItem of the DropDownListHost will be reset while UpdateHighlightedItem because of the following reasons:
                     //Reason: 1) In inter levels of autocomplete, on setting the DropDownListHost.ItemsSource property while performing the search, the 
                     //IsInternalFocusMovement property is set to true and on hitting tab key to move the focus to next control does not work properly so need to
@@ -1189,7 +1189,7 @@ namespace Syncfusion.UI.Xaml.Editors
                     // Replacing ItemsSource drops the list's previous selection. The highlight is
                     // restored afterwards by UpdateAppendText.
                     DropDownListHost.ItemsSource = filterItems;
-                    //780915 - maintenance - When search text is entered, which having no matching items, need to hidden the drop - down 
+                    // When search text is entered, which having no matching items, need to hidden the drop - down
                     if (dropDownPresenter != null && noResultPresenter != null)
                     {
                         // An empty search text never opens the list. With no matches, the
@@ -1240,7 +1240,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
             if (AppendType == AutoCompleteAutoAppendType.TextWithSelection && IsDropDownOpen && DropDownListHost != null)
             {
-                //926929 - when we delete the text by backspace or delete key,the first item shouldn't be highlighted.Only while typing text,the first item should be highlighted.
+                // when we delete the text by backspace or delete key,the first item shouldn't be highlighted.Only while typing text,the first item should be highlighted.
                 if (DateTimeHandler.GetVirtualKeyStates(VirtualKey.Back).HasFlag(CoreVirtualKeyStates.Down) ||
                     DateTimeHandler.GetVirtualKeyStates(VirtualKey.Delete).HasFlag(CoreVirtualKeyStates.Down))
                 {
@@ -1279,7 +1279,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 if (DropDownListHost != null && highlightIndex >= 0 && highlightIndex < list.Count)
                 {
                     object filterItem = list[highlightIndex];
-                    //885902 Get the match from the DropDownListHost.Items if the list item add or remove happens to align the suggestion text with entered text.
+                    // Get the match from the DropDownListHost.Items if the list item add or remove happens to align the suggestion text with entered text.
                     var matchingItemPath = string.IsNullOrEmpty(TextMemberPath) ? DisplayMemberPath : TextMemberPath;
                     // The match text comes from TextMemberPath if set, otherwise from
                     // DisplayMemberPath. A null item gives an empty string, which only starts with
@@ -1294,7 +1294,7 @@ namespace Syncfusion.UI.Xaml.Editors
                         // prefix of it is masked later by the transparent Run.
                         if (TextSearchMode == AutoCompleteTextSearchMode.StartsWith && (uIElement != null))
                         {
-                            //884293 while suggesting the suggestion text provided for start with mode.
+                            // while suggesting the suggestion text provided for start with mode.
                             //so while suggesting the suggestion text, need to append the text without providing the hyphen as started with mode does.
                             (uIElement as TextBlock).Text = GetMemberValue(filterText);
                         }
@@ -1309,7 +1309,7 @@ namespace Syncfusion.UI.Xaml.Editors
                         // mid-string match.
                         DropDownListHost.SelectedItem = matchingItem;
                         DropDownListHost.ScrollIntoView(matchingItem);
-                        //378885 - text string value is assigned to TextBox.Text,before string comparison we need to check the string value with empty value for avoiding the crash.
+                        // text string value is assigned to TextBox.Text,before string comparison we need to check the string value with empty value for avoiding the crash.
                         if (uIElement != null)
                         {
                             (uIElement as TextBlock).Text = string.Empty;
@@ -1361,7 +1361,7 @@ namespace Syncfusion.UI.Xaml.Editors
                             // that case the tail is rebuilt from the highlighted item's own text
                             // rather than from the old suggestion.
                             if (((DropDownListHost?.Items != null) && highlightIndex >= 0 && ((DateTimeHandler.GetVirtualKeyStates(VirtualKey.Back).HasFlag(CoreVirtualKeyStates.Down) ||
-                                DateTimeHandler.GetVirtualKeyStates(VirtualKey.Delete).HasFlag(CoreVirtualKeyStates.Down))))) // 358595
+                                DateTimeHandler.GetVirtualKeyStates(VirtualKey.Delete).HasFlag(CoreVirtualKeyStates.Down)))))
                             {
                                 object selectedItem = DropDownListHost.Items[highlightIndex];
                                 var selectedItemPath = string.IsNullOrEmpty(TextMemberPath) ? DisplayMemberPath : TextMemberPath;
@@ -1373,12 +1373,12 @@ namespace Syncfusion.UI.Xaml.Editors
                                 // instead.
                                 if (selectedText.Contains(searchText, StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    //358595 - if enteredText length is less than selected text length then remove the  selected level element from selected text based on search text found index.
+                                    // if enteredText length is less than selected text length then remove the  selected level element from selected text based on search text found index.
                                     if (enteredText.Length < selectedText.Length)
                                     {
                                         suggestionText = suggestionText.Replace(suggestionText.Substring(enteredText.Length), selectedText.Remove(0, enteredText.Length));
                                     }
-                                    else if (enteredText.Length == selectedText.Length)//928076 
+                                    else if (enteredText.Length == selectedText.Length)
                                     {
                                         (uIElement as TextBlock).Visibility = Visibility.Collapsed;
                                     }
@@ -1495,14 +1495,14 @@ namespace Syncfusion.UI.Xaml.Editors
 
         private void OnPopupGridPointerReleased(object sender, PointerRoutedEventArgs e)
         {
-            //806741 - maintenance - do not handle it if e.OrignalSource is null.
+            // do not handle it if e.OrignalSource is null.
             if (e != null && e.OriginalSource != null && e.OriginalSource is DependencyObject)
             {
                 // The click source is walked up to the SfAutoCompleteItem that contains it. Clicks
                 // outside an item find nothing and are ignored.
                 var item = (VisualTree.FindAscendant(e.OriginalSource as DependencyObject, typeof(SfAutoCompleteItem))) as SfAutoCompleteItem;
 
-                //843273 - When the drop-down item is clicked, the RingItem is obtained the FocusState property as unfocused
+                // When the drop-down item is clicked, the RingItem is obtained the FocusState property as unfocused
                 if (item != null && item.FocusState != FocusState.Unfocused)
                     UpdateSelectionOnItemPointerClick(item);
             }
@@ -1510,7 +1510,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
         private void OnPopupClosed(object sender, object e)
         {
-            //839956 - While closing the dropdown due to the scenario, the VisualState will be changed to normal only when the keyboard is
+            // While closing the dropdown due to the scenario, the VisualState will be changed to normal only when the keyboard is
             //not in focus.
             if(!IsKeyboardFocusWithInControl())
                 VisualStateManager.GoToState(this, NormalState, true);
@@ -1550,7 +1550,7 @@ namespace Syncfusion.UI.Xaml.Editors
             if (clearButton == null)
                 return;
 
-            ///819308 - The clear button in EditableComboBox wasn't cleared completely if it loses focus when the text isn't equal to any item in ComboBox.
+            /// The clear button in EditableComboBox wasn't cleared completely if it loses focus when the text isn't equal to any item in ComboBox.
             ///This bug in EditableComboBox leads to breaking change in autocomplete when clear button is clicked -
             ///the text exists in the edit textbox after clearing the edit textbox.
             bool visibility = ShowClearButton && IsKeyboardFocusWithInControl() &&

@@ -448,7 +448,7 @@ namespace Syncfusion.UI.Xaml.Editors
                     // UpdateValues alone reloads the handler's CurrentDate. UpdateDisplayText is
                     // needed as well, or the rejected text stays visible in the box.
                     this.UpdateValues();
-                    // MCS983857-To update the old value while cancelling the selected date changing
+                    // To update the old value while cancelling the selected date changing
                     this.DateTimeHandlerValue.UpdateDisplayText();
 
                     return;
@@ -495,7 +495,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
             if (this.EditMode == DateTimeEditMode.None)
             {
-                // MCS985428-To remove the text selection on dropDown opening and closing
+                // To remove the text selection on dropDown opening and closing
                 this.MaskTextBox.SelectionLength = 0;
             }
             else if (this.EditMode == DateTimeEditMode.Normal)
@@ -746,7 +746,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {            
             var timePicker = obj as SfDatePicker;
             var dateTimeSpinner = timePicker?.GetDateTimeSpinner();
-            // MCS981409 - UpdateLayout() method was not invoked to bring back original rendering of the control when VisibleItemsCount property was changed.  
+            // UpdateLayout() method was not invoked to bring back original rendering of the control when VisibleItemsCount property was changed.
             if (timePicker != null && double.IsNaN(timePicker.DropDownHeight) && dateTimeSpinner != null)
             {
                 dateTimeSpinner.Height = double.NaN;
@@ -769,7 +769,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>
         private static void OnBlackoutDatesChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
-            // MCS984818 - SfDatePicker :: Need to handle BlackoutDates changed event 
+            // SfDatePicker :: Need to handle BlackoutDates changed event
             /* This is to check whether selectedItem has been chosen in blackout items, invoked when BlackoutDates are changed after SelectedDate had been updated*/
             var datePicker = sender as SfDatePicker;
             DateTimeOffsetCollection oldValue = args.OldValue as DateTimeOffsetCollection;
@@ -784,7 +784,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 if (newValue != null)
                 {
                     newValue.CollectionChanged += datePicker.OnBlackOutItemCollectionChanged;
-                    // MCS985461-Selected date not greyed out if it is updated with one of the BlackoutDates
+                    // Selected date not greyed out if it is updated with one of the BlackoutDates
                     if (newValue.Any())
                     {
                         datePicker.IsBlackOutDate(datePicker.SelectedDate, true);
@@ -1320,8 +1320,8 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 this.SetValue(SelectedDateProperty, null);
             }
-            // MCS981590 - UWP -SfDatePicker : Need to maintain selection changed if user changed the selected date and cleared it without focusing out 
-            // MCS985531 - Unable to press spaces in datepicker when the EditMode property is Normal      
+            // UWP -SfDatePicker : Need to maintain selection changed if user changed the selected date and cleared it without focusing out
+            // Unable to press spaces in datepicker when the EditMode property is Normal
             if (this.EditMode == DateTimeEditMode.Normal)
             {
                 this.MaskTextBox!.Text = string.Empty;
@@ -1580,7 +1580,7 @@ namespace Syncfusion.UI.Xaml.Editors
                     }
                     else
                     {
-                        // MCS985331 - SfDatePicker :: Need to check selectedDate.Date instead of selectedDateTime 
+                        // SfDatePicker :: Need to check selectedDate.Date instead of selectedDateTime
                         foreach (DateTimeOffset blackoutItem in this.BlackoutDates)
                         {
                             if (blackoutItem.Date == selectedDateTime.Value.Date)
@@ -1618,7 +1618,7 @@ namespace Syncfusion.UI.Xaml.Editors
             }
             else if (this.EditMode == DateTimeEditMode.Mask && !this.MaskTextBox!.IsReadOnly)
             {
-                // MCS989654 - SfDatePicker :: When we select the whole text In the textbox and clear it by delete and BackSpace key, we need to clear the date
+                // SfDatePicker :: When we select the whole text In the textbox and clear it by delete and BackSpace key, we need to clear the date
                 if (!string.IsNullOrEmpty(this.MaskTextBox.SelectedText) && this.MaskTextBox.SelectedText.Length == this.MaskTextBox.Text.Length && this.AllowNull
                         && (e.Key == VirtualKey.Back || e.Key == VirtualKey.Delete))
                 {
@@ -1636,7 +1636,7 @@ namespace Syncfusion.UI.Xaml.Editors
                     // Do update the datetime when we select full text in mask textbox (SelectedText.Length) and press digit key.
                     if (Regex.IsMatch(key.ToString(), @"[0-9]{1,}") && this.MaskTextBox.SelectedText.Length == this.MaskTextBox.Text.Length)
                     {
-                        // MCS985263 - Time is not assigned even though the AllowNull property is enabled and the SelectedTime value is null
+                        // Time is not assigned even though the AllowNull property is enabled and the SelectedTime value is null
                         if ((!this.SelectedDate.HasValue || !this.AllowNull) && string.IsNullOrEmpty(this.MaskTextBox.Text))
                         {
                             // An empty box has no date to edit, so a previous value, or now

@@ -469,7 +469,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 return;
             }
 
-            // DLS-39816: Added condition to check the SpinnerPanel based on Children count.
+            // Added condition to check the SpinnerPanel based on Children count.
             if (ColumnView.SpinnerPanel != null && ColumnView.SpinnerPanel.IsLoaded && ColumnView.SpinnerPanel.Children.Any())
             {
                 // The panel is only scrolled once it is loaded and holds containers; otherwise

@@ -212,7 +212,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 this.SpinnerPanel.MoveTappedItemToCenter(itemNavigatedByKeys.ActualOffset.Y, itemNavigatedByKeys, false);
             }
 
-            //// SF#64715: If its a spinner inside date picker control, need to move focus to another column.
+            //// If its a spinner inside date picker control, need to move focus to another column.
             SpinnerView spinnerView = VisualTree.FindAscendant<SpinnerView>(this);
             if (spinnerView != null && spinnerView.Columns.Count > 0)
             {
@@ -372,7 +372,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
         private void OnColumnViewSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // FB #98244-Items are not shown when resizing 'SfSpinner':
+            // Items are not shown when resizing 'SfSpinner':
             // Applied clip to SpinnerColumnView in order to restrict the panel within its area
             var clipRect = new RectangleGeometry();
             // The clip is rebuilt on every resize so the items panel never draws outside this

@@ -191,12 +191,12 @@ namespace Syncfusion.UI.Xaml.Editors
                 var logicalIndex = logicalIndexChain.IndexOf(selectedIndex);
                 SpinnerItem spinnerItem = null;
 
-                // WPF-34095 - Following condition is used to move the spinner item to center when clicking this item. 
+                // Following condition is used to move the spinner item to center when clicking this item.
                 if (Children.Count > GetLogicalCount() && ColumnView.Column.SelectedIndex > -1)
                 {
                     foreach (SpinnerItem childItem in Children)
                     {
-                        // WPF-34105 WHEN SHOULDLOOP IS FALSE, THE COLUMN VALUE CHANGED INCORRECTLY ON SELECTING AN INDEX USING MOUSE IN FLUENTDARK THEME
+                        // WHEN SHOULDLOOP IS FALSE, THE COLUMN VALUE CHANGED INCORRECTLY ON SELECTING AN INDEX USING MOUSE IN FLUENTDARK THEME
                         // if the item is the same and repeated in view(when column.SelectedIndex is big number), then no need to check for first item.
                         if (!childItem.IsSameItemRepeatedInView && childItem.LogicalIndex == selectedIndex)
                         {
@@ -339,7 +339,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 // In this case we will definitely not have the ItemsHeight value.
                 if (double.IsPositiveInfinity(availableSize.Height))
                 {
-                    // WPF-38113, WPF-38114 WPF-38137 - In  these cases we can't calcuate the count of need spinner items based on the collection,
+                    // In  these cases we can't calcuate the count of need spinner items based on the collection,
                     // since ItemsHeight and Column Height value was infinity.
                     // So here we will take the creat the EditorItems based on the default value of the editor.
                     if (double.IsNaN(microsoftSpinnerView.Height) && microsoftSpinnerView.VisibleItemsCount <= 0)
@@ -526,7 +526,7 @@ namespace Syncfusion.UI.Xaml.Editors
             // rebuilds the items.
             if (this.ColumnView != null && this.ColumnView.Column != null && this.ColumnView.Column.SelectedIndex > -1 && e.PreviousSize.Height != e.NewSize.Height)
             {
-                // WPF-28701 for SpinnerItem which has background set, we need need recreate the spinner item
+                // for SpinnerItem which has background set, we need need recreate the spinner item
                 // to reset the background properly.
                 RefreshPanel(true);
             }
@@ -609,7 +609,7 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 // One extra item fills the gap at the edge while the column is partly scrolled,
                 // e.g. Height 200 with ItemHeight 40 gives round(5) + 1 = 6.
-                maxItemCount = (int)Math.Round((float)(spinnerView.Height / ActualItemHeight)) + 1; // Changed from ceiling to round since it's return more count WP-28387
+                maxItemCount = (int)Math.Round((float)(spinnerView.Height / ActualItemHeight)) + 1; // Changed from ceiling to round since it's return more count
             }
             else if(spinnerView.VisibleItemsCount > 0)
             {
@@ -830,7 +830,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 logicalIndexChain[i] = itemIndex;
                 UpdateDataContext(spinnerItem, logicalIndexChain[i], visualIndexChain[i], true);
 
-                // Update background if the SpinnerItem AllowNavigationOnBlackout property is false if not then update even when the item is disabled and set AllowNavigationOnBlackout true WPF-28703
+                // Update background if the SpinnerItem AllowNavigationOnBlackout property is false if not then update even when the item is disabled and set AllowNavigationOnBlackout true
                 if (!spinnerItem.IsEnabled || spinnerItem.AllowNavigationOnBlackout)
                 {
                     VisualStateManager.GoToState(spinnerItem as SpinnerItem, "Disabled", false);
@@ -1036,7 +1036,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             if (!spinnerItem.IsSameItemRepeatedInView)
             {
-                // WPF-28192 - Spinner Visibility.Collapsed item was not updated properly when SpinnerItem PointerEntered (different item 
+                // Spinner Visibility.Collapsed item was not updated properly when SpinnerItem PointerEntered (different item
                 // based on visual and virtual index) and moveselecteditemtocenter event called.
                 spinnerItem.VisualIndex = visualIndex;
                 // The context is rebuilt only when the slot's item changes or the item is not
