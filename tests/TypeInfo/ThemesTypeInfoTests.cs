@@ -23,20 +23,20 @@ namespace Syncfusion.WinUI.Tests.TypeInfo
         /// So is each member a template binds on its templated parent, on the template's target type or a base type.
         /// </summary>
         [Theory]
-        [InlineData("002_SyncfusionUIXamlCalendar/Themes/Generic.xaml")]
-        [InlineData("003_SyncfusionUIXamlEditors/Themes/Generic.xaml")]
-        [InlineData("003_SyncfusionUIXamlEditors/Themes/combobox.xaml")]
-        [InlineData("003_SyncfusionUIXamlEditors/Themes/autocomplete.xaml")]
-        [InlineData("004_Syncfusion/Themes/Generic.xaml")]
-        [InlineData("005_SyncfusionUIXamlSliders/Themes/Generic.xaml")]
-        [InlineData("005_SyncfusionUIXamlSliders/Themes/common.xaml")]
+        [InlineData("Syncfusion.Calendar.WinUI/Themes/Generic.xaml")]
+        [InlineData("Syncfusion.Editors.WinUI/Themes/Generic.xaml")]
+        [InlineData("Syncfusion.Editors.WinUI/Themes/combobox.xaml")]
+        [InlineData("Syncfusion.Editors.WinUI/Themes/autocomplete.xaml")]
+        [InlineData("Syncfusion.Notifications.WinUI/Themes/Generic.xaml")]
+        [InlineData("Syncfusion.Sliders.WinUI/Themes/Generic.xaml")]
+        [InlineData("Syncfusion.Sliders.WinUI/Themes/common.xaml")]
         public void ProvidersResolveWhatTheThemesName(string file)
         {
-            IXamlMetadataProvider provider = file.Substring(0, 3) switch
+            IXamlMetadataProvider provider = file.Split('/')[0] switch
             {
-                "002" => new LibraryProvider(typeof(SfCalendar), new EditorsProvider()),
-                "003" => new EditorsProvider(),
-                "004" => new NotificationsProvider(),
+                "Syncfusion.Calendar.WinUI" => new LibraryProvider(typeof(SfCalendar), new EditorsProvider()),
+                "Syncfusion.Editors.WinUI" => new EditorsProvider(),
+                "Syncfusion.Notifications.WinUI" => new NotificationsProvider(),
                 _ => new LibraryProvider(typeof(SfSlider), new CoreProvider()),
             };
             string root = AppContext.BaseDirectory;
