@@ -162,7 +162,7 @@ namespace Syncfusion.UI.Xaml.Core
         /// </summary>
         private void UpdateShadow()
         {
-            var target = this.contentElement != null && this.contentElement.ActualWidth > 0 ? this.contentElement : (FrameworkElement)this;
+            var target = this.contentElement != null && this.contentElement.ActualWidth > 0 ? this.contentElement : this;
             var size = new Vector2((float)target.ActualWidth, (float)target.ActualHeight);
             if (size.X <= 0 || size.Y <= 0)
             {

@@ -444,7 +444,7 @@ namespace Syncfusion.UI.Xaml.Calendar
                 if (MaxDatesCountInRange != null)
                 {
                     // A count large enough to move past DateTime's range makes AddDays throw.
-                    if (date > selectStart.AddDays((double)MaxDatesCountInRange.Value) || date < selectStart.AddDays(-Convert.ToInt64(MaxDatesCountInRange.Value)))
+                    if (date > selectStart.AddDays(MaxDatesCountInRange.Value) || date < selectStart.AddDays(-Convert.ToInt64(MaxDatesCountInRange.Value)))
                     {
                         return true;
                     }
@@ -453,7 +453,7 @@ namespace Syncfusion.UI.Xaml.Calendar
                 // The min check is reached only when the max window passes.
                 if (MinDatesCountInRange != 0ul)
                 {
-                    return date < selectStart.AddDays((double)MinDatesCountInRange) && date > selectStart.AddDays(-Convert.ToInt64(MinDatesCountInRange));
+                    return date < selectStart.AddDays(MinDatesCountInRange) && date > selectStart.AddDays(-Convert.ToInt64(MinDatesCountInRange));
                 }
             }
             return false;

@@ -582,7 +582,7 @@ namespace Syncfusion.UI.Xaml.Calendar
                             var year = this.NavigatorState.SysCalendar.GetYear(origin1.Date);
                             // The range ends at the last year of the decade. For example, year
                             // 2023 gives 2029, so the start is moved forward by 6 years.
-                            var endYear = ((int)year / 10 * 10) + 9;
+                            var endYear = (year / 10 * 10) + 9;
                             endYear -= year;
                             calendarInfo.StartDate = origin1;
                             calendarInfo.EndDate = this.AddYears(origin1, endYear, out _, false, true);
@@ -915,7 +915,7 @@ namespace Syncfusion.UI.Xaml.Calendar
                     // Origin is moved back to the first year of its decade. minus is then the
                     // number of years from the original origin to the next decade.
                     var year = this.GetYear(origin);
-                    var tempYear = ((int)year / 10) * 10;
+                    var tempYear = (year / 10) * 10;
                     minus = tempYear + 10 - year;
                     origin = this.AddYears(origin, minus - 10, out _);
                     feb = this.AddYears(origin, 10, out _);
@@ -925,7 +925,7 @@ namespace Syncfusion.UI.Xaml.Calendar
                     break;
                 case CalendarDisplayMode.Century:
                     var year1 = this.GetYear(origin);
-                    var tempYear1 = ((int)year1 / 100) * 100;
+                    var tempYear1 = (year1 / 100) * 100;
                     minus = tempYear1 + 100 - year1;
                     origin = this.AddYears(origin, minus - 100, out _);
                     feb = this.AddYears(origin, 100, out _);

@@ -1603,7 +1603,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             await renderAction;
             if (activeNavigator != null && navigationImage != null && outterGrid != null && renderAction.AsTask().IsCompleted)
             {
-                navigationImage.Source = (ImageSource)renderer;
+                navigationImage.Source = renderer;
                 navigationImage.Height = activeNavigator.DesiredSize.Height;
                 navigationImage.Width = activeNavigator.DesiredSize.Width;
                 navigationImage.Visibility = Visibility.Visible;

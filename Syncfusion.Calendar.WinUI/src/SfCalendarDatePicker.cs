@@ -1302,7 +1302,7 @@ namespace Syncfusion.UI.Xaml.Calendar
             // is not itself an SfCalendar.
             if (this.calendar == null && this.flyout.Content is DependencyObject)
             {
-                this.calendar = VisualTree.FindDescendant<SfCalendar>(this.flyout.Content as DependencyObject);
+                this.calendar = VisualTree.FindDescendant<SfCalendar>(this.flyout.Content);
             }
 
             if (this.calendar != null)

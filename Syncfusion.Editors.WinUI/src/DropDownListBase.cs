@@ -1480,7 +1480,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 // GetNestedPropertyValue. A missing property gives an empty string, not
                 // item.ToString().
                 memberValue = !selectionMemberPath.Contains('.') ?
-                    item.GetType()?.GetRuntimeProperty((string)selectionMemberPath)?.GetValue(item)?.ToString() : GetNestedPropertyValue(selectionMemberPath, item);
+                    item.GetType()?.GetRuntimeProperty(selectionMemberPath)?.GetValue(item)?.ToString() : GetNestedPropertyValue(selectionMemberPath, item);
             }
 
             return memberValue != null ? memberValue.ToString() : string.Empty;
@@ -2225,7 +2225,7 @@ namespace Syncfusion.UI.Xaml.Editors
 				}
 
 				var focusedElement = FocusManager.GetFocusedElement(this.XamlRoot) as DependencyObject;
-				if (focusedElement == null || (focusedElement != null && this.DropdownPopup?.Child != focusedElement && focusedElement.FindAscendants().Contains((DependencyObject)(this.DropdownPopup?.Child)) == false))
+				if (focusedElement == null || (focusedElement != null && this.DropdownPopup?.Child != focusedElement && focusedElement.FindAscendants().Contains(this.DropdownPopup?.Child) == false))
 				{
 					this.IsDropDownOpen = false;
 				}

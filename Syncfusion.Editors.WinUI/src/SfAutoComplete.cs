@@ -681,9 +681,9 @@ namespace Syncfusion.UI.Xaml.Editors
                 if (e.Key == VirtualKey.Back)
                 {
                     if (multiSelectionSuggestionTextBlock != null && SelectionMode == AutoCompleteSelectionMode.Multiple)
-                        (multiSelectionSuggestionTextBlock as TextBlock).Visibility = Visibility.Visible;
+                        multiSelectionSuggestionTextBlock.Visibility = Visibility.Visible;
                     else if (singleSelectionSuggestionTextBlock != null)
-                        (singleSelectionSuggestionTextBlock as TextBlock).Visibility = Visibility.Visible;
+                        singleSelectionSuggestionTextBlock.Visibility = Visibility.Visible;
                 }
                 IsFiltering = true;
             }
@@ -1296,7 +1296,7 @@ namespace Syncfusion.UI.Xaml.Editors
                         {
                             // while suggesting the suggestion text provided for start with mode.
                             //so while suggesting the suggestion text, need to append the text without providing the hyphen as started with mode does.
-                            (uIElement as TextBlock).Text = GetMemberValue(filterText);
+                            uIElement.Text = GetMemberValue(filterText);
                         }
                         DropDownListHost.SelectedItem = matchingItem;
                         DropDownListHost.ScrollIntoView(matchingItem);
@@ -1312,7 +1312,7 @@ namespace Syncfusion.UI.Xaml.Editors
                         // text string value is assigned to TextBox.Text,before string comparison we need to check the string value with empty value for avoiding the crash.
                         if (uIElement != null)
                         {
-                            (uIElement as TextBlock).Text = string.Empty;
+                            uIElement.Text = string.Empty;
                         }
                         return;
                     }
@@ -1324,24 +1324,24 @@ namespace Syncfusion.UI.Xaml.Editors
                     // item. Otherwise its text is cleared.
                     if (IsDropDownOpen && DropDownListHost?.Items != null && DropDownListHost.Items.Any())
                     {
-                        var suggestionText = (uIElement as TextBlock).Text;
+                        var suggestionText = uIElement.Text;
                         // In right-to-left layout the overlay is hidden. The code below still
                         // updates its text.
                         if (FlowDirection == FlowDirection.RightToLeft)
                         {
-                            (uIElement as TextBlock).Visibility = Visibility.Collapsed;
+                            uIElement.Visibility = Visibility.Collapsed;
                         }
                         // An empty `enteredText` clears the overlay and stops here, so no leftover
                         // suggestion stays visible over an empty box.
                         if (enteredText == string.Empty)
                         {
-                            (uIElement as TextBlock).Text = string.Empty;
+                            uIElement.Text = string.Empty;
                             return;
                         }
                         // If the typed text is longer than the current suggestion, there is
                         // nothing left to suggest. Returning here also keeps the Substring(0,
                         // enteredText.Length) calls below within range.
-                        if (enteredText != null && (uIElement as TextBlock).Text != null && enteredText.Length > (uIElement as TextBlock).Text.Length)
+                        if (enteredText != null && uIElement.Text != null && enteredText.Length > uIElement.Text.Length)
                         {
                             return;
                         }
@@ -1380,7 +1380,7 @@ namespace Syncfusion.UI.Xaml.Editors
                                     }
                                     else if (enteredText.Length == selectedText.Length)
                                     {
-                                        (uIElement as TextBlock).Visibility = Visibility.Collapsed;
+                                        uIElement.Visibility = Visibility.Collapsed;
                                     }
                                 }
                             }
@@ -1392,15 +1392,15 @@ namespace Syncfusion.UI.Xaml.Editors
                             // edge over the typed characters.
                             if (enteredText.Equals(suggestionText.Substring(0, enteredText.Length), StringComparison.CurrentCultureIgnoreCase))
                             {
-                                (uIElement as TextBlock).Inlines.Clear();
-                                (uIElement as TextBlock).Inlines.Add(new Run() { Text = suggestionText.Substring(0, enteredText.Length), Foreground = new SolidColorBrush(Color.FromArgb(0, 255, 0, 0)) });
-                                (uIElement as TextBlock).Inlines.Add(new Run() { Text = suggestionText.Substring(enteredText.Length) });
+                                uIElement.Inlines.Clear();
+                                uIElement.Inlines.Add(new Run() { Text = suggestionText.Substring(0, enteredText.Length), Foreground = new SolidColorBrush(Color.FromArgb(0, 255, 0, 0)) });
+                                uIElement.Inlines.Add(new Run() { Text = suggestionText.Substring(enteredText.Length) });
                             }
                         }
                     }
                     else
                     {
-                        (uIElement as TextBlock).Text = string.Empty;
+                        uIElement.Text = string.Empty;
                     }
                 }
             }

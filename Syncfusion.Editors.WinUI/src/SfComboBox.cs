@@ -1059,7 +1059,7 @@ namespace Syncfusion.UI.Xaml.Editors
             {
 
                 // Null unless text search is on and the index is within the drop-down items.
-                return (IsTextSearchEnabled && DropDownListHost?.Items != null && HighlightedItemIndex >= 0 && HighlightedItemIndex < (int)DropDownListHost.Items.Count)
+                return (IsTextSearchEnabled && DropDownListHost?.Items != null && HighlightedItemIndex >= 0 && HighlightedItemIndex < DropDownListHost.Items.Count)
                     ? DropDownListHost.Items[HighlightedItemIndex]
                     : null;
             }
@@ -2168,7 +2168,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 }
 
                 item1 = null;
-                if (DropDownListHost?.Items != null && index >= 0 && index < (int)DropDownListHost.Items.Count)
+                if (DropDownListHost?.Items != null && index >= 0 && index < DropDownListHost.Items.Count)
                 {
                     item1 = DropDownListHost.Items![index];
                     if (IsEditable && (SelectionMode == ComboBoxSelectionMode.Single || MultiSelectionDisplayMode == ComboBoxMultiSelectionDisplayMode.Token)
@@ -2180,7 +2180,7 @@ namespace Syncfusion.UI.Xaml.Editors
             }
             else
             {
-                if (DropDownListHost?.Items != null && index >= 0 && index < (int)DropDownListHost.Items.Count)
+                if (DropDownListHost?.Items != null && index >= 0 && index < DropDownListHost.Items.Count)
                 {
                     var item = DropDownListHost.Items[index];
                     var path = !string.IsNullOrEmpty(TextMemberPath) ? TextMemberPath : DisplayMemberPath;
@@ -2254,7 +2254,7 @@ namespace Syncfusion.UI.Xaml.Editors
                                 // so it keeps its width but is not seen, and only the suggested
                                 // remainder shows. For item "Apple" with "ap" typed, the first run
                                 // holds "ap" and is not drawn, and the second run shows "ple".
-                                highlightTextControl.Inlines.Add(new Microsoft.UI.Xaml.Documents.Run() { Text = suggestionText.Substring(0, enteredText.Length), Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb((byte)0, (byte)255, (byte)0, (byte)0)) });
+                                highlightTextControl.Inlines.Add(new Microsoft.UI.Xaml.Documents.Run() { Text = suggestionText.Substring(0, enteredText.Length), Foreground = new SolidColorBrush(Windows.UI.Color.FromArgb(0, 255, 0, 0)) });
                                 highlightTextControl.Inlines.Add(new Microsoft.UI.Xaml.Documents.Run() { Text = suggestionText.Substring(enteredText.Length) });
                             }
                         }

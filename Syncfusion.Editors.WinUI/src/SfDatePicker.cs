@@ -523,8 +523,8 @@ namespace Syncfusion.UI.Xaml.Editors
             this.DateTimeHandlerValue.CurrentDate = this.SelectedDate;
             this.DateTimeHandlerValue.CalendarIdentifier = this.CalendarIdentifier;
             this.DateTimeHandlerValue.ClockIdentifier = Windows.Globalization.ClockIdentifiers.TwelveHour;
-            this.DateTimeHandlerValue.MaxDate = ((DateTimeOffset)this.MaxDate);
-            this.DateTimeHandlerValue.MinDate = ((DateTimeOffset)this.MinDate);
+            this.DateTimeHandlerValue.MaxDate = this.MaxDate;
+            this.DateTimeHandlerValue.MinDate = this.MinDate;
         }
         
         protected override void AttachFlyout()
@@ -1068,8 +1068,8 @@ namespace Syncfusion.UI.Xaml.Editors
                 dateTimeSpinner.ShowHeader = this.ShowDropDownHeader;
                 dateTimeSpinner.Header = this.DropDownHeader;
                 dateTimeSpinner.HeaderTemplate = this.DropDownHeaderTemplate;
-                dateTimeSpinner.MinDateTime = ((DateTimeOffset)this.MinDate);
-                dateTimeSpinner.MaxDateTime = ((DateTimeOffset)this.MaxDate);
+                dateTimeSpinner.MinDateTime = this.MinDate;
+                dateTimeSpinner.MaxDateTime = this.MaxDate;
                 dateTimeSpinner.VisibleItemsCount = this.VisibleItemsCount;
                 dateTimeSpinner.DisplayDateTimeFormat = this.DisplayDateFormat;
                 dateTimeSpinner.ItemTemplate = this.ItemTemplate;
@@ -1253,7 +1253,7 @@ namespace Syncfusion.UI.Xaml.Editors
             var timeSpinner = dropDown?.Content as DateTimeSpinnerBase;
             if (timeSpinner == null && dropDown?.Content is DependencyObject)
             {
-                timeSpinner = Syncfusion.UI.Xaml.Core.VisualTree.FindDescendant<DateTimeSpinnerBase>(dropDown.Content as DependencyObject);
+                timeSpinner = Syncfusion.UI.Xaml.Core.VisualTree.FindDescendant<DateTimeSpinnerBase>(dropDown.Content);
             }
 
             return timeSpinner;
@@ -1545,8 +1545,8 @@ namespace Syncfusion.UI.Xaml.Editors
                     dateTimeSpinner.SelectedDateTime = this.SelectedDate;
                 }
 
-                dateTimeSpinner.MinDateTime = ((DateTimeOffset)this.MinDate);
-                dateTimeSpinner.MaxDateTime = ((DateTimeOffset)this.MaxDate);
+                dateTimeSpinner.MinDateTime = this.MinDate;
+                dateTimeSpinner.MaxDateTime = this.MaxDate;
             }
         }
 

@@ -174,7 +174,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </value>
         public object Content
         {
-            get { return (object)this.GetValue(ContentProperty); }
+            get { return this.GetValue(ContentProperty); }
             set { this.SetValue(ContentProperty, value); }
         }
         

@@ -265,7 +265,7 @@ namespace Syncfusion.UI.Xaml.Editors
             // made when the direct cast fails.
             if (this.colorPalette == null && this.flyout.Content is DependencyObject)
             {
-                this.colorPalette = VisualTree.FindDescendant<SfColorPalette>(this.flyout.Content as DependencyObject);
+                this.colorPalette = VisualTree.FindDescendant<SfColorPalette>(this.flyout.Content);
             }
           
             if (this.colorPalette != null)

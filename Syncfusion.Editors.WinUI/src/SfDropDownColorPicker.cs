@@ -224,7 +224,7 @@ namespace Syncfusion.UI.Xaml.Editors
             SfColorPicker? colorPicker = flyout.Content as SfColorPicker;
 
             if (colorPicker == null && flyout.Content is DependencyObject)
-                colorPicker = VisualTree.FindDescendant<SfColorPicker>(flyout.Content as DependencyObject);
+                colorPicker = VisualTree.FindDescendant<SfColorPicker>(flyout.Content);
             return colorPicker;
         }
 

@@ -90,7 +90,7 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             // Any owner other than SfAutoComplete, including a null Owner, gets SfComboBoxItem
             // containers.
-            return !(Owner is SfAutoComplete) ? new SfComboBoxItem() : new SfAutoCompleteItem() as DependencyObject;
+            return !(Owner is SfAutoComplete) ? new SfComboBoxItem() : new SfAutoCompleteItem();
         }
 
         /// <summary>

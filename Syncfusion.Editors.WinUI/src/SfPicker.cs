@@ -299,7 +299,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <seealso cref="DropDownHeaderTemplate"/>
         public object DropDownHeader
         {
-            get { return (object)this.GetValue(DropDownHeaderProperty); }
+            get { return this.GetValue(DropDownHeaderProperty); }
             set { this.SetValue(DropDownHeaderProperty, value); }
         }
 
@@ -462,7 +462,7 @@ namespace Syncfusion.UI.Xaml.Editors
             if (this.spinnerView == null && this.flyout.Content is DependencyObject)
             {
                 // Covers content that wraps the spinner, such as a templated container.
-                this.spinnerView = (this.flyout.Content as DependencyObject).FindDescendant<SpinnerView>();
+                this.spinnerView = this.flyout.Content.FindDescendant<SpinnerView>();
             }
 
             if (this.spinnerView != null)

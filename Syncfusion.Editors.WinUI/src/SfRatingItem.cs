@@ -469,7 +469,7 @@ namespace Syncfusion.UI.Xaml.Editors
             {
                 for (var i = 0; i < Rating.Items.Count; i++)
                 {
-                    var item = Rating.Items[i] as SfRatingItem;
+                    var item = Rating.Items[i];
                     // Items with an index below the value are marked selected before templates are
                     // chosen, since the selector can read IsSelected.
                     if (i < Rating.Value)

@@ -252,7 +252,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// </summary>         
         public object SelectedItem
         {
-            get { return (object)GetValue(SelectedItemProperty); }
+            get { return GetValue(SelectedItemProperty); }
             set { SetValue(SelectedItemProperty, value); }
         }
 
@@ -699,13 +699,13 @@ namespace Syncfusion.UI.Xaml.Editors
                     {
                         // previousItem is non-null only when oldValue ≥ 0 and a container exists
                         // at that index, which keeps Items[oldValue] within range.
-                        DataTemplate previousTemplate = segmentItemsControl.ItemTemplateSelector.SelectTemplate((object)Items[oldValue], previousItem) as DataTemplate;
+                        DataTemplate previousTemplate = segmentItemsControl.ItemTemplateSelector.SelectTemplate(Items[oldValue], previousItem);
                         previousItem.segmentedItemContent.ContentTemplate = previousTemplate;
                     }
 
                     if (currentItem != null && currentItem.segmentedItemContent != null)
                     {
-                        DataTemplate presentTemplate = segmentItemsControl.ItemTemplateSelector.SelectTemplate((object)Items[newValue], currentItem) as DataTemplate;
+                        DataTemplate presentTemplate = segmentItemsControl.ItemTemplateSelector.SelectTemplate(Items[newValue], currentItem);
                         currentItem.segmentedItemContent.ContentTemplate = presentTemplate;
                     }
                 }
@@ -971,7 +971,7 @@ namespace Syncfusion.UI.Xaml.Editors
 
                 if (ItemTemplateSelector != null && segmentItemsControl != null && sfSegmentedItem.segmentedItemContent != null)
                 {
-                    DataTemplate newTemplate = segmentItemsControl.ItemTemplateSelector.SelectTemplate(Items[SelectedIndex], sfSegmentedItem) as DataTemplate;
+                    DataTemplate newTemplate = segmentItemsControl.ItemTemplateSelector.SelectTemplate(Items[SelectedIndex], sfSegmentedItem);
                     sfSegmentedItem.segmentedItemContent.ContentTemplate = newTemplate;
                 }
             }

@@ -382,7 +382,7 @@ namespace Syncfusion.UI.Xaml.Editors
             // so the selected and disabled brushes from the visual states are not overwritten.
             if (sfSegmentedItem != null && !sfSegmentedItem.IsSelected && sfSegmentedItem.IsEnabled && sfSegmentedItem.segmentedItemContent != null)
             {
-                (sfSegmentedItem.segmentedItemContent as ContentPresenter).Foreground = this.Foreground;
+                sfSegmentedItem.segmentedItemContent.Foreground = this.Foreground;
             }
         }
 

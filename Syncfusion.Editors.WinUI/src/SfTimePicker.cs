@@ -478,7 +478,7 @@ namespace Syncfusion.UI.Xaml.Editors
         /// <remarks> Gets and sets the Header for picker drop down. </remarks>
         public object DropDownHeader
         {
-            get { return (object)GetValue(DropDownHeaderProperty); }
+            get { return GetValue(DropDownHeaderProperty); }
             set { SetValue(DropDownHeaderProperty, value); }
         }
 
@@ -1363,7 +1363,7 @@ namespace Syncfusion.UI.Xaml.Editors
             var spinnerControl = flyout?.Content as DateTimeSpinnerBase;
             if (spinnerControl == null && flyout?.Content is DependencyObject)
             {
-                spinnerControl = (flyout.Content as DependencyObject).FindDescendant<DateTimeSpinnerBase>();
+                spinnerControl = flyout.Content.FindDescendant<DateTimeSpinnerBase>();
             }
 
             return spinnerControl;

@@ -125,8 +125,8 @@ namespace Syncfusion.UI.Xaml.Editors
                 foreach (SpinnerItem item in Children)
                 {
                     item.PointerEntered -= OnColumnItemPointerEntered;
-                    (item as SpinnerItem).DataContext = null;
-                    (item as SpinnerItem).Dispose();
+                    item.DataContext = null;
+                    item.Dispose();
                 }
 
                 Children.Clear();
@@ -833,7 +833,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 // Update background if the SpinnerItem AllowNavigationOnBlackout property is false if not then update even when the item is disabled and set AllowNavigationOnBlackout true
                 if (!spinnerItem.IsEnabled || spinnerItem.AllowNavigationOnBlackout)
                 {
-                    VisualStateManager.GoToState(spinnerItem as SpinnerItem, "Disabled", false);
+                    VisualStateManager.GoToState(spinnerItem, "Disabled", false);
                 }
                 else
                 {

@@ -47,8 +47,8 @@ namespace Syncfusion.UI.Xaml.Editors
             tokenCloseButton = GetTemplateChild(TokenCloseButton) as Button;
             if (tokenCloseButton != null)
             {
-                ((Button)tokenCloseButton).Click -= OnTokenCloseButtonClick;
-                ((Button)tokenCloseButton).Click += OnTokenCloseButtonClick;
+                tokenCloseButton.Click -= OnTokenCloseButtonClick;
+                tokenCloseButton.Click += OnTokenCloseButtonClick;
             }
             // The editable slot is handed to the owning control once its template parts exist.
             if(Owner != null && Owner.Owner != null && ShowEditableTextBox)
