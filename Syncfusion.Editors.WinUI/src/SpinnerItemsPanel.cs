@@ -745,8 +745,6 @@ namespace Syncfusion.UI.Xaml.Editors
         {
             if (animate)
             {
-                this.CanAnimateItem = true;
-
                 // Transform the item bound from spinnerItem to SpinnerItemsPanel
                 var itemTop = item.TransformToVisual(this).TransformBounds(new Rect(0, 0, item.DesiredSize.Width, item.DesiredSize.Height)).Y;
                 // The offset is shifted by the item's distance from the centre slot, e.g. item top
@@ -754,6 +752,7 @@ namespace Syncfusion.UI.Xaml.Editors
                 var to = this.CenterOffset - (itemTop - ((ActualHeight - this.ActualItemHeight) / 2));
                 if (to != this.CenterOffset)
                 {
+                    this.CanAnimateItem = true;
                     AnimatePanel(this.CenterOffset, to);
                 }
             }
