@@ -256,8 +256,8 @@ namespace Syncfusion.UI.Xaml.Calendar
             if (flyout != null
                 && flyout.SelectedDateRangeChanged != null)
             {
-                // No event is raised when the range is first set from null or cleared to null.
-                if (oldValue != null && newValue != null)
+                // The event is raised too when the range is first set from null or cleared to null.
+                if (oldValue != null || newValue != null)
                 {
                     SelectedDateRangeChangedEventArgs eventargs = new(oldValue, newValue);
                     flyout.SelectedDateRangeChanged.Invoke(flyout, eventargs);
