@@ -1043,7 +1043,7 @@ namespace Syncfusion.UI.Xaml.Editors
                     {
                         hour = hour >= 12 ? hour - 12 : hour;
                     }
-                    else if (!string.IsNullOrEmpty(culture.DateTimeFormat.PMDesignator) && !string.IsNullOrEmpty(text) && CultureInfo.CurrentUICulture.DateTimeFormat.PMDesignator.ToLower(culture)[0] == (text.ToLower(culture))[0])
+                    else if (!string.IsNullOrEmpty(culture.DateTimeFormat.PMDesignator) && !string.IsNullOrEmpty(text) && culture.DateTimeFormat.PMDesignator.ToLower(culture)[0] == (text.ToLower(culture))[0])
                     {
                         hour = hour < 12 ? hour + 12 : hour;
                     }
